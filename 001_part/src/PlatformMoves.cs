@@ -1,0 +1,26 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class PlatformMoves : MonoBehaviour
+{
+	public PlatformMoves()
+	{
+	}
+	
+	/// <summary>
+	/// Each layer turns by a smaller share of the angle, 1/2 down to 1/5, so outer layers move
+	/// slower. For example, 60 degrees turns them by 30, 20, 15 and 12.
+	/// </summary>
+	public virtual void SetMoves(float _angle)
+	{
+		float angle = _angle / 2;
+		(((Component)((Component)(transform.FindChild("katman1")))).transform).Rotate(Vector3.up * angle);
+		angle = _angle / 3;
+		(((Component)((Component)(transform.FindChild("katman2")))).transform).Rotate(Vector3.up * angle);
+		angle = _angle / 4;
+		(((Component)((Component)(transform.FindChild("katman3")))).transform).Rotate(Vector3.up * angle);
+		angle = _angle / 5;
+		(((Component)((Component)(transform.FindChild("katman4")))).transform).Rotate(Vector3.up * angle);
+	}
+}

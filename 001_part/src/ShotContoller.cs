@@ -1,0 +1,323 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ShotContoller : MonoBehaviour
+{
+	public Transform mco;
+
+	/// <summary>
+	/// Tag of the last creature hit, shared across instances and sent with each score message.
+	/// </summary>
+	[NonSerialized]
+	public static string alientag = string.Empty;
+
+	private int shotTime;
+
+	private int _state;
+
+	private RaycastHit hit;
+
+	private int myScore;
+
+	private int killedAline;
+
+	private int spentBullets;
+
+	private GameObject bhole;
+
+	private int shooted;
+
+	private Transform eye;
+
+	private Transform gun;
+
+	private Transform isc;
+
+	private int _ctime;
+
+	private int _time;
+
+	private int sttime;
+
+	private bool isSend;
+
+	private bool isReceived;
+
+	private int rootState;
+
+	private int infostate;
+
+	private int pastate;
+
+	private int bullet;
+
+	private int sendtime;
+
+	public virtual void Start()
+	{
+		// Siblings under this parent are the players of the match; every score and stats message
+		// is sent to them.
+		mco = transform.parent.transform;
+		foreach (Transform item in mco)
+		{
+			item.SendMessage("MatchName", PlayerPrefs.GetString("Hunter"));
+		}
+		bhole = (GameObject)(object)Resources.Load("Aliens/bhole", typeof(GameObject));
+		shooted = 0;
+		eye = Camera.mainCamera.transform.Find("eye").transform;
+		gun = Camera.mainCamera.transform.Find("gun").transform;
+		isc = Camera.mainCamera.transform.Find("iscore").transform;
+		_time = 60;
+		// Round start in whole seconds; Update compares whole-second differences against _time.
+		_ctime = (int)Mathf.Round(Time.realtimeSinceStartup);
+		// Only the object whose root is tagged "mc" sends the final statistics.
+		if (transform.root.tag.Equals("mc"))
+		{
+			rootState = 1;
+		}
+		sttime = -1;
+		bullet = PlayerPrefs.GetInt("Bullet");
+	}
+
+	public virtual void Update()
+	{
+		// Whole seconds since the round began; the remaining time is _time - num.
+		int num = (int)(Mathf.Round(Time.realtimeSinceStartup) - (float)_ctime);
+		// This branch fires only while the rounded remaining time is exactly zero, so it can run
+		// for several frames within that second.
+		if (_time - num == 0)
+		{
+			pastate = 1;
+			sttime = (int)(Mathf.Round(Time.realtimeSinceStartup) + 2f);
+			if (!isSend && rootState == 1)
+			{
+				// With no opponent state the results screen opens at once and nothing is sent.
+				if (Creator.playerState == -1)
+				{
+					if (Camera.mainCamera.gameObject.GetComponent("MatchStatistics") == (UnityEngine.Object)null)
+					{
+						pastate = 1;
+						Camera.mainCamera.gameObject.AddComponent("MatchStatistics");
+						Camera.mainCamera.gameObject.SendMessage("SetStatisticsScene", 0);
+					}
+					return;
+				}
+				// Setting _time to -1 pushes later frames into the after-round branch so the stats
+				// are sent only once.
+				_time = -1;
+				isSend = true;
+				// If no stats arrive from the opponent within about three seconds, the after-round
+				// branch opens the results anyway.
+				sendtime = (int)(Mathf.Round(Time.realtimeSinceStartup) + 3f);
+				// Format is "score;kills;shots;", the three fields SendStatsOf reads back into
+				// mydata[3..5].
+				string text = Creator.mydata[0] + ";" + Creator.mydata[1] + ";" + Creator.mydata[2] + ";";
+				foreach (Transform item in mco)
+				{
+					if ((UnityEngine.Object)item != (UnityEngine.Object)transform)
+					{
+						item.SendMessage("SendStatsOf", text);
+					}
+				}
+			}
+		}
+		else if (_time - num > 0)
+		{
+			if (Input.touches.Length > 0)
+			{
+				// Only one shot per touch: shooted stays 1 until SetShooted clears it.
+				if (bullet > 0 && shooted == 0 && Input.touches[0].phase == TouchPhase.Began)
+				{
+					Creator.mydata[2]++;
+					shooted = 1;
+					gun.SendMessage("SetShot");
+					bullet--;
+					if (!Physics.Raycast(eye.position, eye.forward, out hit, 1000f))
+					{
+						return;
+					}
+					if (hit.transform.tag.Equals("reptile") || hit.transform.tag.Equals("rhinoceros"))
+					{
+						alientag = hit.transform.tag;
+						killedAline++;
+						myScore += 1000;
+						Creator.mydata[0] += 1000;
+						Creator.mydata[1]++;
+						// Retagging stops a second hit on the same creature from scoring again.
+						hit.transform.tag = "injured";
+						isc.SendMessage("WriteText", string.Empty + myScore);
+						hit.transform.root.gameObject.SendMessage("Shooted", 0);
+						SendScore(myScore, hit.transform.root.gameObject.name, hit.transform.root.transform.position);
+					}
+					else if (hit.transform.tag.Equals("fbird"))
+					{
+						alientag = hit.transform.tag;
+						killedAline++;
+						myScore += 3000;
+						Creator.mydata[0] += 3000;
+						Creator.mydata[1]++;
+						isc.SendMessage("WriteText", string.Empty + myScore);
+						hit.transform.root.gameObject.SendMessage("Shooted", 0);
+						SendScore(myScore, hit.transform.root.gameObject.name, hit.transform.root.transform.position);
+					}
+					else if (hit.transform.tag.Equals("grave"))
+					{
+						GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(bhole);
+						gameObject.transform.position = hit.point;
+						gameObject.transform.parent = hit.transform;
+					}
+				}
+				else if (bullet <= 0 && shooted == 0 && infostate == 0)
+				{
+					// Shown when out of bullets; infostate is never set here, so this can repeat
+					// each touch frame.
+					Camera.main.SendMessage("SetInfoWindow");
+				}
+			}
+		}
+		else
+		{
+			// Compared against level time though sttime was set from real time, so the two match
+			// only when both clocks agree.
+			if (sttime == (float)(int)Mathf.Round(Time.timeSinceLevelLoad))
+			{
+				sttime = -1;
+				if (Camera.mainCamera.gameObject.GetComponent("MatchStatistics") == (UnityEngine.Object)null)
+				{
+					pastate = 1;
+					Camera.mainCamera.gameObject.AddComponent("MatchStatistics");
+					Camera.mainCamera.gameObject.SendMessage("SetStatisticsScene", 0);
+				}
+			}
+			// Falls back to opening the results five seconds after time runs out, or once the send
+			// deadline passes.
+			if ((pastate == 0 && _time - num < -5) || sendtime < Mathf.Round(Time.realtimeSinceStartup))
+			{
+				if (Camera.mainCamera.gameObject.GetComponent("MatchStatistics") == (UnityEngine.Object)null)
+				{
+					pastate = 1;
+					Camera.mainCamera.gameObject.AddComponent("MatchStatistics");
+					Camera.mainCamera.gameObject.SendMessage("SetStatisticsScene", 0);
+				}
+			}
+		}
+	}
+
+	public virtual void SetShooted()
+	{
+		shooted = 0;
+	}
+
+	public virtual void SendScore(int scr, string eid, Vector3 pos)
+	{
+		// Message is "score;objectName;x;z;tag;", with x and z truncated to whole units;
+		// ParseInfos reads these five fields.
+		string text = scr + ";" + eid + ";";
+		int num = (int)pos.x;
+		text = text + num + ";";
+		num = (int)pos.z;
+		text = text + num + ";";
+		text = text + alientag + ";";
+		foreach (Transform item in mco)
+		{
+			if ((UnityEngine.Object)item != (UnityEngine.Object)transform)
+			{
+				item.SendMessage("MatchScore", text);
+			}
+		}
+	}
+
+	public virtual void MatchName(string info)
+	{
+		Camera.main.transform.Find("match").transform.SendMessage("WriteText", info);
+		Camera.main.transform.Find("itext").transform.SendMessage("WriteText", PlayerPrefs.GetString("Hunter"));
+	}
+
+	public virtual void MatchScore(string info)
+	{
+		MonoBehaviour.print("Score = " + info);
+		ParseInfos(info);
+	}
+
+	public virtual void SendStatsOf(string info)
+	{
+		// Fields split on ";"; text after the last separator is dropped, and an empty string
+		// leaves the array empty so int.Parse below would fail.
+		UnityScript.Lang.Array array = new UnityScript.Lang.Array();
+		// Only the first stats message is accepted.
+		if (!isReceived)
+		{
+			isReceived = true;
+			MonoBehaviour.print("SendStatsOf info = " + info);
+			if (!info.Equals(string.Empty))
+			{
+				int num = 0;
+				int num2 = 0;
+				string item = string.Empty;
+				for (int i = 0; i < info.Length; i++)
+				{
+					string text = info.Substring(i, 1);
+					num++;
+					if (text.Equals(";"))
+					{
+						item = info.Substring(num2, num - 1);
+						array.Add(item);
+						num2 = i + 1;
+						num = 0;
+					}
+				}
+			}
+			if (Camera.mainCamera.gameObject.GetComponent("MatchStatistics") == (UnityEngine.Object)null)
+			{
+				Creator.mydata[3] = int.Parse((string)array[0]);
+				Creator.mydata[4] = int.Parse((string)array[1]);
+				Creator.mydata[5] = int.Parse((string)array[2]);
+				pastate = 1;
+				Camera.mainCamera.gameObject.AddComponent("MatchStatistics");
+				Camera.mainCamera.gameObject.SendMessage("SetStatisticsScene", 0);
+				// Leftover bullets carry over to the next round.
+				PlayerPrefs.SetInt("Bullet", bullet);
+			}
+		}
+	}
+
+	public virtual void ParseInfos(string _data)
+	{
+		MonoBehaviour.print("_data = " + _data);
+		UnityScript.Lang.Array array = new UnityScript.Lang.Array(4);
+		int num = 0;
+		if (!_data.Equals(string.Empty))
+		{
+			int num2 = 0;
+			int num3 = 0;
+			string item = string.Empty;
+			for (int i = 0; i < _data.Length; i++)
+			{
+				string text = _data.Substring(i, 1);
+				num2++;
+				if (text.Equals(";"))
+				{
+					item = _data.Substring(num3, num2 - 1);
+					array[num] = item;
+					num3 = i + 1;
+					num++;
+					num2 = 0;
+				}
+			}
+		}
+		// Index 4 is the tag field; the array is created with length 4, so the fifth field must
+		// grow it.
+		alientag = (string)array[4];
+		Creator.mydata[3] = int.Parse((string)array[0]);
+		// Opponent kills and shots are counted one per score message rather than read from it.
+		Creator.mydata[4]++;
+		Creator.mydata[5]++;
+		Camera.main.transform.Find("mscore").transform.SendMessage("WriteText", string.Empty + array[0]);
+		Camera.main.transform.root.transform.SendMessage("SetAlien", array[1]);
+	}
+
+	public virtual void Main()
+	{
+	}
+}
