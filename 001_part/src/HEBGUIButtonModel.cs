@@ -75,7 +75,7 @@ public class HEBGUIButtonModel : GUIViewModel
 		this._info.render();
 	}
 
-	public override void DoSetRect(Rect value)
+	protected override void DoSetRect(Rect value)
 	{
 		// Both children get the new rect, and the badge recomputes its corner from it.
 		base.DoSetRect(value);

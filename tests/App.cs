@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Loader;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the example host as a player would, each time in a fresh load context (so the
+/// scripts' static fields start anew, as in a new run of the app), feeds it commands and returns
+/// what it printed. Runs that share a prefs file share the saved state, as on a device.</summary>
+public sealed class App
+{
+	public readonly string prefs = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".json");
+
+	public string Run(string commands, params string[] options)
+	{
+		var context = new Fresh(AppContext.BaseDirectory);
+		var output = new StringWriter();
+		TextWriter old = Console.Out;
+		Console.SetOut(output);
+		try
+		{
+			Type host = context.LoadFromAssemblyName(new AssemblyName("Example")).GetType("Host");
+			string[] args = new[] { "--prefs", prefs }.Concat(options);
+			host.GetMethod("Run").Invoke(null, new object[] { args, new StringReader(commands) });
+		}
+		finally
+		{
+			Console.SetOut(old);
+			context.Unload();
+		}
+		return output.ToString();
+	}
+
+	/// <summary>First launch up to the menu: the intro, the loading bar, a village name and OK.</summary>
+	public string StartVillage(string more = "") => Run("frames 200\ntype village\nclick 640 540\nframes 12\n" + more);
+
+	sealed class Fresh : AssemblyLoadContext
+	{
+		readonly string dir;
+		public Fresh(string dir) : base(isCollectible: true) { this.dir = dir; }
+
+		protected override Assembly Load(AssemblyName name)
+		{
+			string path = Path.Combine(dir, name.Name + ".dll");
+			bool ours = name.Name == "Example" || name.Name == "Assembly-CSharp" || name.Name == "UnityEngine";
+			return ours && File.Exists(path) ? LoadFromAssemblyPath(path) : null;
+		}
+	}
+}
+
+static class ArrayExtensions
+{
+	public static string[] Concat(this string[] a, string[] b)
+	{
+		var all = new string[a.Length + b.Length];
+		a.CopyTo(all, 0);
+		b.CopyTo(all, a.Length);
+		return all;
+	}
+}
