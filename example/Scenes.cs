@@ -59,7 +59,7 @@ public static class Scenes
 
 		// The buildings' parent; a grid cell (r, c) lies at (-4.64 + (c - r) * 2.32, 0, 37.9 - (r + c) * 1.45).
 		var creator = Obj("creator");
-		creator.transform.position = new Vector3(29.4f, 0, 30.4f);
+		creator.transform.position = new Vector3(41.6f, 0, 42.6f);
 		creator.AddComponent<d>();
 
 		var menu = Wire(cam.AddComponent<_ScreenMenu>(), "menu");

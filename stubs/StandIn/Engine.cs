@@ -299,6 +299,7 @@ namespace StandIn
 			destroyQueue.Clear();
 			Time.levelStart = Time.now;
 			loadedLevel = name;
+			GUI.drawn.Clear();
 			loading = true;
 			try { build(); }
 			finally { loading = false; }
