@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
 using Xunit;
@@ -22,7 +23,7 @@ public sealed class App
 		try
 		{
 			Type host = context.LoadFromAssemblyName(new AssemblyName("Example")).GetType("Host");
-			string[] args = new[] { "--prefs", prefs }.Concat(options);
+			string[] args = new[] { "--prefs", prefs }.Concat(options).ToArray();
 			host.GetMethod("Run").Invoke(null, new object[] { args, new StringReader(commands) });
 		}
 		finally
@@ -32,6 +33,22 @@ public sealed class App
 		}
 		return output.ToString();
 	}
+
+	/// <summary>A saved state to start from, as a device that has run the game before: whole
+	/// numbers and strings, in the stand-in's prefs file.</summary>
+	public App Seed(params (string key, object value)[] values)
+	{
+		var ints = new System.Collections.Generic.Dictionary<string, int>();
+		var strings = new System.Collections.Generic.Dictionary<string, string>();
+		foreach (var (key, value) in values)
+			if (value is int i) ints[key] = i; else strings[key] = (string)value;
+		File.WriteAllText(prefs, System.Text.Json.JsonSerializer.Serialize(new { ints, floats = new { }, strings }));
+		return this;
+	}
+
+	/// <summary>A returning player with the given gold, straight to the menu.</summary>
+	public App Player(int golds, params (string key, object value)[] more) =>
+		Seed(new[] { ("RichesSaved", (object)1), ("Golds", golds), ("ixir", 10000), ("icapacity", 1000), ("Diamonds", 500), ("Ulevel", 1), ("Hunter", "village") }.Concat(more).ToArray());
 
 	/// <summary>First launch up to the menu: the intro, the loading bar, a village name and OK.</summary>
 	public string StartVillage(string more = "") => Run("frames 200\ntype village\nclick 640 540\nframes 12\n" + more);
@@ -50,13 +67,3 @@ public sealed class App
 	}
 }
 
-static class ArrayExtensions
-{
-	public static string[] Concat(this string[] a, string[] b)
-	{
-		var all = new string[a.Length + b.Length];
-		a.CopyTo(all, 0);
-		b.CopyTo(all, a.Length);
-		return all;
-	}
-}

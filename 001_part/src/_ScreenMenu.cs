@@ -442,6 +442,24 @@ public class _ScreenMenu : MonoBehaviour
                 _buttonId = 9; _clickSound.Play();
             }
 
+            GUI.DrawTexture(new Rect(Screen.width - Screen.width / 16 - Screen.width / 16 / 2 - _but7XY / 2, Screen.height - Screen.width / 5 - Screen.width / 40 - Screen.width / 16 - _but7XY / 2,
+                Screen.width / 16 + _but7XY, Screen.width / 16 + _but7XY), _magic);
+
+            if (activeState >= 0 && GUI.Button(new Rect(Screen.width - Screen.width / 16 - Screen.width / 16 / 2 - _but7XY / 2, Screen.height - Screen.width / 5 - Screen.width / 40 - Screen.width / 16 - _but7XY / 2,
+                Screen.width / 16 + _but7XY, Screen.width / 16 + _but7XY), string.Empty))
+            {
+                _buttonId = 7; _clickSound.Play();
+            }
+
+            GUI.DrawTexture(new Rect(Screen.width - Screen.width / 16 - Screen.width / 16 / 2 - _but5XY / 2, Screen.height - Screen.width / 32 * 9 - Screen.width / 40 - Screen.width / 16 - _but5XY / 2,
+                Screen.width / 16 + _but5XY, Screen.width / 16 + _but5XY), _league);
+
+            if (activeState >= 0 && GUI.Button(new Rect(Screen.width - Screen.width / 16 - Screen.width / 16 / 2 - _but5XY / 2, Screen.height - Screen.width / 32 * 9 - Screen.width / 40 - Screen.width / 16 - _but5XY / 2,
+                Screen.width / 16 + _but5XY, Screen.width / 16 + _but5XY), string.Empty))
+            {
+                _buttonId = 5; _clickSound.Play();
+            }
+
             GUI.DrawTexture(new Rect(Screen.width - Screen.width / 16 - Screen.width / 8 / 2 - _but4XY / 2, Screen.height - Screen.width / 40 - Screen.width / 10 - _but4XY / 2,
                 Screen.width / 10 + _but4XY, Screen.width / 10 + _but4XY), _duello);
 
