@@ -75,7 +75,7 @@ public static class Scenes
 
 		// The ground under the village, for the screen-corner rays that let the camera pan.
 		var terrain = Obj("terrain");
-		var ground = Obj("ground", terrain.transform);
+		var ground = Obj("ground", terrain.transform, "ground");
 		ground.transform.localPosition = new Vector3(25, -0.5f, 25);
 		ground.AddComponent<BoxCollider>().size = new Vector3(200, 1, 200);
 
@@ -86,7 +86,7 @@ public static class Scenes
 		BuildingPrefab("objects/drawwells", 3, typeof(DrawWells), "_iksir", typeof(_WaterFallAnim), null);
 		BuildingPrefab("objects/plant", 2, typeof(Plants), "_tomato", typeof(_PlantLoop), "sources/plant/1/");
 		BuildingPrefab("objects/garden", 2, typeof(Garden), null, null, null);
-		BuildingPrefab("objects/windmell", 3, null, null, typeof(WindAnim), null);
+		BuildingPrefab("objects/windmell", 3, typeof(WindMell), "_iksir", typeof(WindAnim), null);
 
 		Engine.Prefab("objects/balloon", () =>
 		{
@@ -94,6 +94,7 @@ public static class Scenes
 			balloon.AddComponent<Renderer>();
 			var text = Obj("text", Obj("talking", balloon.transform).transform);
 			text.AddComponent<TextMesh>();
+			text.AddComponent<_TalkText>();
 			return balloon;
 		});
 		Engine.Prefab("objects/eduar", () =>
@@ -138,7 +139,16 @@ public static class Scenes
 				if (frames != null)
 					animation.GetField("_sequences").SetValue(anim, new[] { (Texture)Resources.Load(frames + "0"), (Texture)Resources.Load(frames + "1") });
 			}
-			if (producer != null) Obj(producer, root.transform);
+			if (producer != null)
+			{
+				// The elixir bubble over the building, shown when a round of elixir is ready.
+				var elixir = Obj(producer, root.transform);
+				var bubble = Obj("bubble", elixir.transform, "elixircollect");
+				bubble.transform.localPosition = new Vector3(0, 6, 0);
+				bubble.AddComponent<Renderer>();
+				bubble.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+				elixir.AddComponent<_ElixirCollect>();
+			}
 			return root;
 		});
 	}

@@ -34,15 +34,16 @@ public sealed class App
 		return output.ToString();
 	}
 
-	/// <summary>A saved state to start from, as a device that has run the game before: whole
-	/// numbers and strings, in the stand-in's prefs file.</summary>
+	/// <summary>A saved state to start from, as a device that has run the game before: ints,
+	/// floats and strings, in the stand-in's prefs file.</summary>
 	public App Seed(params (string key, object value)[] values)
 	{
 		var ints = new System.Collections.Generic.Dictionary<string, int>();
+		var floats = new System.Collections.Generic.Dictionary<string, float>();
 		var strings = new System.Collections.Generic.Dictionary<string, string>();
 		foreach (var (key, value) in values)
-			if (value is int i) ints[key] = i; else strings[key] = (string)value;
-		File.WriteAllText(prefs, System.Text.Json.JsonSerializer.Serialize(new { ints, floats = new { }, strings }));
+			if (value is int i) ints[key] = i; else if (value is float f) floats[key] = f; else strings[key] = (string)value;
+		File.WriteAllText(prefs, System.Text.Json.JsonSerializer.Serialize(new { ints, floats, strings }));
 		return this;
 	}
 

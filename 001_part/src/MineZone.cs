@@ -8,9 +8,9 @@ public class MineZone : MonoBehaviour
 {
     public virtual void _SetStartPosition(int[] _idCode)
     {
-        // The save key is "M" followed by the zone id; the same key gets the suffixes "X" and "Z"
+        // The save key is the key letter ("M") followed by the zone id; the same key gets the suffixes "X" and "Z"
         // for the position and the prefix "IX" for the timestamp.
-        var _string = ("M" + _idCode[0]);
+        var _string = (_letter + _idCode[0]);
         var _data = String.Empty;
         // A missing key reads back as an empty string, so a record shorter than 8 characters is
         // treated as absent and a fresh one is written.
@@ -19,7 +19,7 @@ public class MineZone : MonoBehaviour
             // Semicolon-terminated fields: [0] type, [1] key, [2] level "1", [3] and [4] "3", [5]
             // row, [6] column, [7] "4", [8] "4" joined with the id (id 7 gives "47"). _ParseInfos
             // reads fields by these indexes.
-            _data = (((((((((((("Mine Zone;" + _string) + ";") + "1;") + "3;3;") + _idCode[1]) + ";") + _idCode[2]) + ";") + "4;") + "4") + _idCode[0]) + ";");
+            _data = ((((((((((((_title + ";" + _string) + ";") + "1;") + "3;3;") + _idCode[1]) + ";") + _idCode[2]) + ";") + "4;") + "4") + _idCode[0]) + ";");
             PlayerPrefs.SetString(_string, _data);
             // Isometric placement. Each row step moves by (-2.32, -1.45) in x,z and each column
             // step by (+2.32, -1.45). Row 2, column 1 gives an offset of x -2.32, z -4.35.
@@ -356,14 +356,14 @@ public class MineZone : MonoBehaviour
         switch(level)
         {
             case 1:
-                _green = (Resources.Load("sources/mine/1/green") as Texture2D);
-                _red = (Resources.Load("sources/mine/1/red") as Texture2D);
-                _own = (Resources.Load("sources/mine/1/0") as Texture2D);
+                _green = (Resources.Load("sources/" + _folder + "/1/green") as Texture2D);
+                _red = (Resources.Load("sources/" + _folder + "/1/red") as Texture2D);
+                _own = (Resources.Load("sources/" + _folder + "/1/0") as Texture2D);
                 break;
             case 2:
-                _green = (Resources.Load("sources/mine/2/green") as Texture2D);
-                _red = (Resources.Load("sources/mine/2/red") as Texture2D);
-                _own = (Resources.Load("sources/mine/2/0") as Texture2D);
+                _green = (Resources.Load("sources/" + _folder + "/2/green") as Texture2D);
+                _red = (Resources.Load("sources/" + _folder + "/2/red") as Texture2D);
+                _own = (Resources.Load("sources/" + _folder + "/2/0") as Texture2D);
                 break;
         }
 
@@ -381,6 +381,10 @@ public class MineZone : MonoBehaviour
         _owngrid = new int[5];
         _gridBack = new int[2];
     }
+    // The key letter, the name and the texture folder: the windmill shares this class with its own.
+    protected string _letter = "M";
+    protected string _title = "Mine Zone";
+    protected string _folder = "mine";
     public Texture2D _own;
     public Texture2D _green;
     public Texture2D _red;

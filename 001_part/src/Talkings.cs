@@ -71,9 +71,9 @@ public class Talkings : MonoBehaviour
 
 	public virtual void SetEducation()
 	{
-		// Expects at least four digit characters; an unset or shorter key makes Substring throw,
-		// and a non-digit makes Parse throw.
+		// An unset or shorter key counts as no step done; a non-digit makes Parse throw.
 		string _educode = PlayerPrefs.GetString("educode");
+		if (_educode.Length < 4) _educode = "0000";
 		for (int i = 0;
 		i < 4; i++)
 		{

@@ -323,6 +323,7 @@ public class UpdateWindow : MonoBehaviour
 			}
 			break;
 		}
+		if (res == 1) PlayerPrefs.SetInt("Golds", _ScreenMenu.goldCount);
 		// Sent even when the purchase failed, so the receiver always gets the result.
 		SendMessage("SetUpdateWindow", res);
 	}

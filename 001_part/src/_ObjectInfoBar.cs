@@ -10,6 +10,7 @@ public class _ObjectInfoBar : MonoBehaviour {
 	private Texture _info_image;
 	public  Texture _info_button;
 	private Texture _exitTexture;
+	private Texture _upgrade_button;
 	/// <summary>
 	/// 1 draws the bar, -1 hides it while a window from SetUpdateWindows is open.
 	/// </summary>
@@ -30,6 +31,7 @@ public class _ObjectInfoBar : MonoBehaviour {
 	private int upcode;
 	public virtual void Start() {
 		_exitTexture = (Texture) Resources.Load("Menu_Images/informations/exit");
+		_upgrade_button = (Texture) Resources.Load("Menu_Images/informations/upgrade");
 		// Smaller font on screens narrower than 1500 pixels.
 		if ( Screen.width < 1500 )
 			jungle28 = (Font) Resources.Load("fonts/jungle28");
@@ -133,6 +135,11 @@ public class _ObjectInfoBar : MonoBehaviour {
 				this.SendMessage("_PlayButtonSound");
 				print(_array[0]);
 				_info_image = (Texture) Resources.Load("Menu_Images/informations/" + _array[0]);
+			}
+			GUI.DrawTexture(new Rect((Screen.width / 2) - (Screen.width / 16) - (Screen.width / 64) - _but2XY/2, Screen.height - ((Screen.width/ 16)  + (Screen.width / 64) + _but2XY/2),(Screen.width / 16 + _but2XY),(Screen.width / 16 + _but2XY)),_upgrade_button);
+			if (GUI.Button(new Rect((Screen.width / 2) - (Screen.width / 16) - (Screen.width / 64), Screen.height - ((Screen.width/ 16) + (Screen.width / 64)),(Screen.width / 16),(Screen.width / 16)), string.Empty))  {
+				_buttonId = 2;
+				this.SendMessage("_PlayButtonSound");
 			}
 			GUI.skin.label.font = jungle28;
 			GUI.skin.label.alignment = TextAnchor.MiddleCenter;

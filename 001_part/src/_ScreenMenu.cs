@@ -296,6 +296,7 @@ public class _ScreenMenu : MonoBehaviour
                                 ixirCount -= 200;
                                 PlayerPrefs.SetInt("ixir", ixirCount);
                                 PlayerPrefs.SetInt("edu", 1);
+                                SendMessage("SetCodes", 3);
                                 Caching.CleanCache();
                                 Application.LoadLevel("DuelloScene");
                             }

@@ -574,8 +574,7 @@ public class _TouchStates : MonoBehaviour{
     public void SetSourceUpgrade()
     {
         _currentTransform.SendMessage("SetSourceLevel");
-        // Passing this camera's own transform ends the current selection, since the camera is not
-        // tagged "_unmovable".
-        _ChooseObject(transform);
+        // Choosing the selected object again ends the current selection.
+        _ChooseObject(_currentTransform);
     }
 }

@@ -137,7 +137,7 @@ namespace StandIn
 		public static void Report(Exception e, string where)
 		{
 			System.Diagnostics.StackFrame frame = new System.Diagnostics.StackTrace(e, false).GetFrames()?.FirstOrDefault(f =>
-				f.GetMethod()?.DeclaringType is Type t && t.Assembly != typeof(Engine).Assembly && !(t.Namespace ?? "").StartsWith("System"));
+				f.GetMethod()?.DeclaringType is Type t && t.Assembly != typeof(Engine).Assembly && !(t.Namespace ?? "").StartsWith("System") && !t.Name.StartsWith("ThrowHelper"));
 			string at = frame == null ? where : frame.GetMethod().DeclaringType.Name + "." + frame.GetMethod().Name;
 			Console.WriteLine(e.GetType().Name + ": " + e.Message + " (at " + at + ")");
 		}
