@@ -12,6 +12,7 @@ public static class Scenes
 	{
 		Engine.scenes["LoginScene"] = LoginScene;
 		Engine.scenes["MainScreen"] = MainScreen;
+		Engine.scenes["DuelloScene"] = DuelloScene;
 	}
 
 	static GameObject Obj(string name, Transform parent = null, string tag = null)
@@ -103,6 +104,113 @@ public static class Scenes
 			eduar.AddComponent<Renderer>();
 			return eduar;
 		});
+	}
+
+	static Texture2D[] Frames(string folder, int count)
+	{
+		var frames = new Texture2D[count];
+		for (int i = 0; i < count; i++) frames[i] = (Texture2D)Resources.Load(folder + "/" + i, typeof(Texture2D));
+		return frames;
+	}
+
+	/// <summary>The duel: the mc root with the hunter's camera, the search camera, the network
+	/// manager, the platform, the sounds and the sun. The camera looks along +z from the root.</summary>
+	static void DuelloScene()
+	{
+		var mc = Obj("mc", null, "mc");
+		mc.AddComponent<Creator>();
+		var cam = Obj("Main Camera", mc.transform);
+		MainCamera(cam, false);
+		cam.transform.localPosition = new Vector3(0, 2, 0);
+		var moves = Wire(cam.AddComponent<CameraMoves>(), "DuelloSceneTextures");
+		Obj("eye", cam.transform);
+		var gun = Obj("gun", cam.transform);
+		gun.AddComponent<Renderer>();
+		gun.AddComponent<AudioSource>();
+		gun.AddComponent<GunShot>().gun = Frames("DuelloSceneTextures/gun", 4);
+		foreach (string name in new[] { "iscore", "mscore", "match", "itext", "time" })
+		{
+			var text = Obj(name, cam.transform, name == "iscore" ? "score" : null);
+			text.AddComponent<TextMesh>();
+			if (name.EndsWith("score")) text.AddComponent<b>();
+			else if (name == "time") text.AddComponent<TimeMesh>();
+			else text.AddComponent<c>();
+		}
+		cam.transform.Find("match").gameObject.AddComponent<MatchControll>();
+
+		var search = Obj("cCamera");
+		search.transform.position = new Vector3(0, 50, 0);
+		search.AddComponent<Camera>();
+		var networking = Wire(search.AddComponent<Networking>(), "DuelloSceneTextures");
+		networking.compass = Frames("DuelloSceneTextures/compass", 8);
+		var bg = Obj("bg", search.transform);
+		bg.transform.localPosition = new Vector3(0, 0, 20);
+		bg.AddComponent<ForestZoom>();
+		Obj("bg", bg.transform).AddComponent<Renderer>();
+
+		var manager = Obj("networkManager");
+		networking.networkManager = manager;
+		var connection = manager.AddComponent<BRIDATOPhotonConnection>();
+		connection.mController = mc;
+		connection.cCamera = search;
+		connection.iHunter = Engine.Prefab("DuelloScene/hunter", () => { var h = Obj("hunter"); h.AddComponent<Renderer>(); return h; });
+		connection.viewIns = Engine.Prefab("DuelloScene/ViewIns", () => { var v = Obj("ViewIns"); v.AddComponent<ShotContoller>(); return v; });
+
+		var platform = Obj("platform");
+		platform.AddComponent<PlatformMoves>();
+		for (int i = 1; i <= 4; i++) Obj("katman" + i, platform.transform);
+		moves._platform = platform;
+		Wire(Obj("sounds").AddComponent<SoundPlay>(), "DuelloScene");
+		var sun = Obj("sun");
+		sun.AddComponent<Light>();
+		sun.AddComponent<SunLight>();
+
+		Engine.Prefab("Aliens/grave", () =>
+		{
+			var grave = Obj("grave", null, "grave");
+			grave.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+			Obj("mat", grave.transform).AddComponent<Renderer>();
+			return grave;
+		});
+		Engine.Prefab("Aliens/bhole", () =>
+		{
+			var hole = Obj("bhole");
+			hole.AddComponent<Renderer>();
+			hole.AddComponent<BulletAnim>()._frames = Frames("Aliens/bhole", 3);
+			return hole;
+		});
+		Creature<Reptile>("reptile", new Vector3(3, 4, 6), new Vector3(0, 0, 30), new Vector3(0, 0, 60));
+		Creature<Rhinoceros>("rhinoceros", new Vector3(4, 4, 6), new Vector3(-25, 0, 45), new Vector3(25, 0, 45));
+		GameObject dying = Engine.Prefab("Aliens/FBirdDie", () => { var d = Obj("FBirdDie"); d.AddComponent<FBirdDie>(); return d; });
+		Creature<FBird>("fbird", new Vector3(3, 2, 3), new Vector3(-30, 1, 20), new Vector3(30, 1, 20), new Vector3(30, 1, 80), new Vector3(-30, 1, 80)).dying = dying;
+	}
+
+	/// <summary>A creature prefab: its root and a collider child tagged with its kind, a pivot, and
+	/// fixed waypoints (objects of their own, outside the creature) for _way.</summary>
+	static T Creature<T>(string kind, Vector3 size, params Vector3[] way) where T : MonoBehaviour
+	{
+		T script = null;
+		Engine.Prefab("Aliens/" + kind, () =>
+		{
+			var root = Obj(kind, null, kind);
+			var body = Obj("body", root.transform, kind);
+			var box = body.AddComponent<BoxCollider>();
+			box.size = size;
+			box.center = new Vector3(0, size.y / 2, 0);
+			Obj("pivot", root.transform);
+			var waypoints = new Transform[way.Length];
+			for (int i = 0; i < way.Length; i++)
+			{
+				waypoints[i] = Obj(kind + "-way" + i).transform;
+				waypoints[i].position = way[i];
+			}
+			script = root.AddComponent<T>();
+			typeof(T).GetField("_way").SetValue(script, waypoints);
+			FieldInfo anim = typeof(T).GetField("_anim");
+			if (anim != null) anim.SetValue(script, root.AddComponent<Animator>());
+			return root;
+		});
+		return script;
 	}
 
 	/// <summary>A building as its classes find it: a root tagged _unmovable with an animation, and

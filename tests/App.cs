@@ -14,17 +14,33 @@ public sealed class App
 {
 	public readonly string prefs = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".json");
 
-	public string Run(string commands, params string[] options)
+	public string Run(string commands, params string[] options) => Run(new StringReader(commands), null, options);
+
+	/// <summary>Plays as a person would, deciding each command from what was printed so far.</summary>
+	public string Play(Func<Func<string>, System.Collections.Generic.IEnumerable<string>> script, params string[] options)
+	{
+		var output = new StringWriter();
+		return Run(new Lines(script(() => output.ToString()).GetEnumerator()), output, options);
+	}
+
+	sealed class Lines : TextReader
+	{
+		readonly System.Collections.Generic.IEnumerator<string> lines;
+		public Lines(System.Collections.Generic.IEnumerator<string> lines) { this.lines = lines; }
+		public override string ReadLine() => lines.MoveNext() ? lines.Current : null;
+	}
+
+	string Run(TextReader commands, StringWriter output, string[] options)
 	{
 		var context = new Fresh(AppContext.BaseDirectory);
-		var output = new StringWriter();
+		output ??= new StringWriter();
 		TextWriter old = Console.Out;
 		Console.SetOut(output);
 		try
 		{
 			Type host = context.LoadFromAssemblyName(new AssemblyName("Example")).GetType("Host");
 			string[] args = new[] { "--prefs", prefs }.Concat(options).ToArray();
-			host.GetMethod("Run").Invoke(null, new object[] { args, new StringReader(commands) });
+			host.GetMethod("Run").Invoke(null, new object[] { args, commands });
 		}
 		finally
 		{

@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+using static Screens;
+
+/// <summary>Jobs 18 to 21: the duel button's checks, the search and the match, the hunt and the
+/// results.</summary>
+public class DuelTests
+{
+	const string Menu = "frames 200\n";
+	const string Duel = "click 1184 693\nframes 12\n";
+
+	static App Hunter(int bullets, params (string key, object value)[] more) => new App().Player(200000,
+		new[] { ("education", (object)1), ("edu", 1), ("educode", "1111"), ("GunCode", 1), ("Bullet", bullets), ("tutorial", 9) }.Concat(more).ToArray());
+
+	static string Text(string show, string name) => Regex.Match(show, "text mc/Main Camera/" + name + " \"([^\"]*)\"").Groups[1].Value;
+
+	[Fact]
+	public void DuelButtonSaysWhatIsMissing()
+	{
+		var cases = new (App app, string message, string[] options)[]
+		{
+			(Hunter(5), " no internet connection.", new[] { "--offline" }),
+			(Hunter(5, ("ixir", 499)), " You don't have enough elixir.", new string[0]),
+			(Hunter(5, ("GunCode", 0)), " You don't have a gun. You should buy gun in the shop.", new string[0]),
+			(Hunter(0), " You don't have enough bullet. You should buy bullets in the shop.", new string[0]),
+		};
+		foreach (var (app, message, options) in cases)
+		{
+			string o = app.Run(Menu + Duel + "show\nclick 940 540\nframes 12\nshow\nprefs\n", options);
+			var shows = Shows(o);
+			Assert.StartsWith("MainScreen", shows[0]);
+			Assert.Contains("\"" + message + "\"", shows[0]);
+			Assert.Contains("\"menu/_duello\"", shows[1]);
+			Assert.DoesNotContain("DuelloScene", o);
+		}
+	}
+
+	[Fact]
+	public void PoorPlayerGetsTenBulletsThenTheDuelSpendsElixir()
+	{
+		App app = new App().Player(500, ("education", 1), ("edu", 1), ("educode", "1111"), ("GunCode", 1), ("Diamonds", 10));
+		string o = app.Run(Menu + Duel + "show\nprefs\n" + Duel + "show\nprefs\n");
+		var shows = Shows(o);
+		Assert.StartsWith("MainScreen", shows[0]);
+		Assert.Contains("Bullet = 10", o);
+		Assert.Contains("ixir = 10000", o);
+		Assert.StartsWith("DuelloScene", shows[1]);
+		Assert.Contains("ixir = 9800", o);
+	}
+
+	[Fact]
+	public void OpponentIsFoundAndNamedAndTheCreaturesComeOut()
+	{
+		string o = Hunter(5).Run(Menu + Duel + "frames 40\nshow\nwait 4\nshow\n");
+		var shows = Shows(o);
+		Assert.Contains("\"Searching opponent...\"", shows[0]);
+		Assert.Contains("\"DuelloSceneTextures/compass/", shows[0]);
+		Assert.DoesNotContain("collider", shows[0]);
+		Assert.NotEqual("", Text(shows[1], "match"));
+		Assert.Equal("village", Text(shows[1], "itext"));
+		foreach (string kind in new[] { "reptile", "rhinoceros", "fbird" })
+			Assert.Contains("/body tag " + kind + " at", shows[1]);
+
+		o = Hunter(5).Run(Menu + Duel + "frames 5\nclick 1220 740\nframes 12\nshow\n");
+		Assert.StartsWith("LoginScene", Shows(o)[0]);
+	}
+
+	[Fact]
+	public void ShotsScoreSpendBulletsAndLeaveGraves()
+	{
+		string o = Hunter(2, ("tutorial", 0)).Run(Menu + Duel + "wait 3\nshow\nclick 640 400\nframes 10\nshow\nwait 2\nshow\nclick 640 400\nframes 10\nclick 640 400\nframes 5\nshow\nwait 30\nshow\nprefs\n");
+		var shows = Shows(o);
+		Assert.Contains("\"DuelloSceneTextures/tutorial\"", shows[0]);
+		Assert.Equal("0", Text(shows[0], "iscore"));
+		Assert.Equal("1000", Text(shows[1], "iscore"));
+		Assert.Contains("tag grave", shows[2]);
+		Assert.Contains("/body tag reptile at 640", shows[2]);
+		Assert.Equal("2000", Text(shows[3], "iscore"));
+		Assert.Contains("\"NO BULLET\"", shows[3]);
+		Assert.True(int.Parse(Text(shows[3], "time")) < 60);
+		Assert.NotEqual("", Text(shows[4], "mscore"));
+		Assert.Contains("tutorial = 9", o);
+	}
+
+	[Fact]
+	public void BirdHitScoresThreeThousand()
+	{
+		int scored = 0;
+		IEnumerable<string> Hunt(Func<string> output)
+		{
+			foreach (string line in (Menu + Duel + "wait 3").Split('\n')) yield return line;
+			for (int tries = 0; tries < 1500 && scored != 3000; tries++)
+			{
+				yield return "frames 1";
+				yield return "show";
+				string now = Shows(output()).Last();
+				if (!Regex.Matches(now, @"tag fbird at (-?\d+) ").Any(m => Math.Abs(int.Parse(m.Groups[1].Value) - 640) < 60)) continue;
+				int before = int.Parse(Text(now, "iscore"));
+				yield return "click 640 400";
+				yield return "frames 1";
+				yield return "show";
+				scored = int.Parse(Text(Shows(output()).Last(), "iscore")) - before;
+			}
+		}
+		Hunter(100).Play(Hunt);
+		Assert.Equal(3000, scored);
+	}
+
+	[Fact]
+	public void WonDuelBanksItsGoldOnceAndLostDuelCosts()
+	{
+		string shoot = string.Concat(Enumerable.Repeat("click 640 400\nframes 75\n", 22));
+		App won = Hunter(100, ("Cups", 5));
+		string o = won.Run(Menu + Duel + "frames 100\n" + shoot + "wait 10\nshow\nframes 100\nprefs\nclick 640 578\nframes 12\nshow\nprefs\n");
+		var shows = Shows(o);
+		Assert.Contains("\"You won.\"", shows[0]);
+		// The shown count may step past the amount (it is not clamped); the amount is banked once.
+		int shown = int.Parse(Regex.Match(shows[0], @"""(\d+)""\ntexture \([^)]*\) ""DuelloSceneTextures/gold""").Groups[1].Value);
+		var golds = Regex.Matches(o, @"Golds = (\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToList();
+		int kills = int.Parse(Regex.Match(shows[0], @"""killed alien : (\d+)""").Groups[1].Value);
+		Assert.True(kills > 0);
+		Assert.StartsWith("MainScreen", shows[1]);
+		Assert.Equal(2, golds.Count);
+		Assert.Equal(golds[0], golds[1]);
+		Assert.InRange(golds[0] - 200000, shown * 49 / 50, shown);
+		foreach (string saved in new[] { "victory = 1", "kill = " + kills, "spent = 22", "Bullet = 78" })
+			Assert.Contains(saved + "\n", o);
+		Assert.InRange(int.Parse(Regex.Match(o, @"Cups = (\d+)").Groups[1].Value), 6, 8);
+		Assert.Matches(@"Ulevel = [2-4]\n", o);
+
+		o = Hunter(2).Run(Menu + Duel + "frames 100\nclick 640 400\nframes 75\nclick 640 400\nwait 70\nshow\nprefs\n");
+		Assert.Contains("\"You lost.\"", Shows(o)[0]);
+		Assert.Contains("Golds = 199940", o);
+		Assert.Contains("defeat = 1", o);
+	}
+}
