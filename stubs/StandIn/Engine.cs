@@ -109,13 +109,15 @@ namespace StandIn
 
 		static bool Alive(MonoBehaviour mb) => !mb.destroyed && !mb.go.destroyed;
 
-		static MethodInfo FindMethod(Type type, string name, Func<MethodInfo, bool> accept)
+		/// <summary>A script's methods of that name, public or not, its own class's first.</summary>
+		static IEnumerable<MethodInfo> Methods(Type type, string name)
 		{
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (m.Name == name && accept(m)) return m;
-			return null;
+					if (m.Name == name) yield return m;
 		}
+
+		static MethodInfo FindMethod(Type type, string name, Func<MethodInfo, bool> accept) => Methods(type, name).FirstOrDefault(accept);
 
 		static void Call(MonoBehaviour mb, string method)
 		{
@@ -150,10 +152,10 @@ namespace StandIn
 			foreach (Component c in go.components.ToArray())
 			{
 				if (!(c is MonoBehaviour mb) || c.destroyed) continue;
-				MethodInfo withValue = hasValue ? FindMethod(mb.GetType(), method, m => m.GetParameters().Length == 1 && Fits(m.GetParameters()[0].ParameterType, value)) : null;
-				MethodInfo plain = FindMethod(mb.GetType(), method, m => m.GetParameters().Length == 0);
-				MethodInfo any = FindMethod(mb.GetType(), method, m => true);
-				if (any == null) continue;
+				List<MethodInfo> named = Methods(mb.GetType(), method).ToList();
+				if (named.Count == 0) continue;
+				MethodInfo withValue = hasValue ? named.FirstOrDefault(m => m.GetParameters().Length == 1 && Fits(m.GetParameters()[0].ParameterType, value)) : null;
+				MethodInfo plain = named.FirstOrDefault(m => m.GetParameters().Length == 0);
 				received = true;
 				if (withValue != null) Invoke(mb, withValue, new[] { Convert(value, withValue.GetParameters()[0].ParameterType) });
 				else if (plain != null) Invoke(mb, plain, null);
