@@ -178,11 +178,10 @@ namespace UnityEngine
 	{
 		/// <summary>Length of each clip in seconds.</summary>
 		public float length;
-		public string lastPlayed = "";
 		double startedAt = double.NaN;
 
 		public bool Play() => Play("");
-		public bool Play(string animation) { lastPlayed = animation; startedAt = Time.now; return true; }
+		public bool Play(string animation) { startedAt = Time.now; return true; }
 		public bool isPlaying => !double.IsNaN(startedAt) && Time.now - startedAt < length;
 
 		internal override void CopyFrom(Component original, Func<object, object> remap) => length = ((Animation)original).length;

@@ -204,8 +204,6 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { Transform t = this; while (t._parent != null) t = t._parent; return t; } }
-		public int childCount => children.Count;
-		public Transform GetChild(int index) => children[index];
 
 		public Vector3 localPosition { get => _localPosition; set => _localPosition = value; }
 		public Quaternion localRotation { get => _localRotation; set => _localRotation = value; }

@@ -187,8 +187,7 @@ namespace UnityEngine
 	/// <summary>No network here: the request object is only built.</summary>
 	public sealed class WWW
 	{
-		public readonly string url;
-		public WWW(string url) { this.url = url; }
+		public WWW(string url) { }
 	}
 
 	public static class Caching
