@@ -168,7 +168,10 @@ public static class Scenes
 		Engine.Prefab("Aliens/grave", () =>
 		{
 			var grave = Obj("grave", null, "grave");
-			grave.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+			// As tall as the creatures, so the eye's level line of sight (2 units up) meets it.
+			var box = grave.AddComponent<BoxCollider>();
+			box.size = new Vector3(2, 4, 2);
+			box.center = new Vector3(0, 2, 0);
 			Obj("mat", grave.transform).AddComponent<Renderer>();
 			return grave;
 		});

@@ -78,7 +78,8 @@ public class DuelTests
 		Assert.Equal("1000", Text(shows[1], "iscore"));
 		Assert.Contains("tag grave", shows[2]);
 		Assert.Contains("/body tag reptile at 640", shows[2]);
-		Assert.Equal("2000", Text(shows[3], "iscore"));
+		// The second shot takes the grave in front of the new reptile.
+		Assert.Equal("1000", Text(shows[3], "iscore"));
 		Assert.Contains("\"NO BULLET\"", shows[3]);
 		Assert.True(int.Parse(Text(shows[3], "time")) < 60);
 		Assert.NotEqual("", Text(shows[4], "mscore"));
@@ -91,49 +92,112 @@ public class DuelTests
 		int scored = 0;
 		IEnumerable<string> Hunt(Func<string> output)
 		{
-			foreach (string line in (Menu + Duel + "wait 3").Split('\n')) yield return line;
+			foreach (string line in Lines(Menu + Duel + "wait 3")) yield return line;
 			for (int tries = 0; tries < 1500 && scored != 3000; tries++)
 			{
 				yield return "frames 1";
 				yield return "show";
-				string now = Shows(output()).Last();
-				if (!Regex.Matches(now, @"tag fbird at (-?\d+) ").Any(m => Math.Abs(int.Parse(m.Groups[1].Value) - 640) < 60)) continue;
+				string now = Last(output);
+				if (!Centred(now, "fbird", 60)) continue;
 				int before = int.Parse(Text(now, "iscore"));
-				yield return "click 640 400";
-				yield return "frames 1";
-				yield return "show";
-				scored = int.Parse(Text(Shows(output()).Last(), "iscore")) - before;
+				foreach (string line in Lines("click 640 400\nframes 1\nshow")) yield return line;
+				scored = int.Parse(Text(Last(output), "iscore")) - before;
 			}
 		}
 		Hunter(100).Play(Hunt);
 		Assert.Equal(3000, scored);
 	}
 
-	[Fact]
-	public void WonDuelBanksItsGoldOnceAndLostDuelCosts()
+	/// <summary>The last "show" printed so far.</summary>
+	static string Last(Func<string> output) { string o = output(); return o.Substring(o.LastIndexOf("\n-- ")); }
+
+	static bool Centred(string show, string kinds, int within) =>
+		Regex.Matches(show, "tag (" + kinds + @") at (-?\d+) ").Any(m => Math.Abs(int.Parse(m.Groups[2].Value) - 640) < within);
+
+	static IEnumerable<string> Lines(string commands) => commands.Split('\n', StringSplitOptions.RemoveEmptyEntries);
+
+	/// <summary>Plays frame by frame until the results come up: shoots a creature in the sight, and
+	/// while a grave stands in it, tilts the view a few degrees, sweeping up to 46 either side.</summary>
+	static IEnumerable<string> Hunt(Func<string> output)
 	{
-		string shoot = string.Concat(Enumerable.Repeat("click 640 400\nframes 75\n", 22));
-		App won = Hunter(100, ("Cups", 5));
-		string o = won.Run(Menu + Duel + "frames 100\n" + shoot + "wait 10\nshow\nframes 100\nprefs\nclick 640 578\nframes 12\nshow\nprefs\n");
+		for (int frame = 0, turns = 0, way = 1; frame < 3000; frame++)
+		{
+			yield return "frames 1";
+			yield return "show";
+			string now = Last(output);
+			if (now.Contains("\"You ")) yield break;
+			if (Centred(now, "grave", 20))
+			{
+				if (Math.Abs(turns + way) > 12) way = -way;
+				turns += way;
+				foreach (string line in Lines((way > 0 ? "tilt 0.1" : "tilt -0.1") + " 0 0\nframes 3\ntilt 0 0 0")) yield return line;
+			}
+			else if (Centred(now, "reptile|rhinoceros|fbird", 25)) foreach (string line in Lines("click 640 400\nframes 1")) yield return line;
+		}
+	}
+
+	[Fact]
+	public void TiltTurnsTheViewAndTheShotFollowsIt()
+	{
+		string turned = null, back = null;
+		int scored = 0;
+		IEnumerable<string> Aim(Func<string> output)
+		{
+			foreach (string line in Lines(Menu + Duel + "wait 3\ntilt 0.1 0 0\nframes 15\ntilt 0 0 0\nshow")) yield return line;
+			turned = Last(output);
+			for (int tries = 0; tries < 600 && scored == 0; tries++)
+			{
+				yield return "frames 1";
+				yield return "show";
+				if (!Centred(Last(output), "rhinoceros", 25)) continue;
+				foreach (string line in Lines("click 640 400\nframes 1\nshow")) yield return line;
+				scored = int.Parse(Text(Last(output), "iscore"));
+			}
+			foreach (string line in Lines("tilt -0.1 0 0\nframes 15\ntilt 0 0 0\nshow")) yield return line;
+			back = Last(output);
+		}
+		Hunter(5).Play(Aim);
+		Assert.False(Centred(turned, "reptile", 100));
+		Assert.Equal(1000, scored);
+		Assert.True(Centred(back, "reptile", 5));
+	}
+
+	[Fact]
+	public void LongWonDuelBanksItsGoldOnce()
+	{
+		string o = Hunter(100, ("Cups", 5)).Play(output => Lines(Menu + Duel + "frames 100").Concat(Hunt(output))
+			.Concat(Lines("wait 10\nshow\nframes 100\nprefs\nclick 640 578\nframes 12\nshow\nprefs")));
+		Assert.DoesNotContain("Exception", o);
 		var shows = Shows(o);
-		Assert.Contains("\"You won.\"", shows[0]);
+		string results = shows[^2];
+		Assert.Contains("\"You won.\"", results);
+		int Label(string name) => int.Parse(Regex.Match(results, "\"" + name + @" : (\d+)""").Groups[1].Value);
+		Assert.True(Label("killed alien") + Label("op. killed alien") >= 17);
 		// The shown count may step past the amount (it is not clamped); the amount is banked once.
-		int shown = int.Parse(Regex.Match(shows[0], @"""(\d+)""\ntexture \([^)]*\) ""DuelloSceneTextures/gold""").Groups[1].Value);
+		int shown = int.Parse(Regex.Match(results, @"""(\d+)""\ntexture \([^)]*\) ""DuelloSceneTextures/gold""").Groups[1].Value);
 		var golds = Regex.Matches(o, @"Golds = (\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToList();
-		int kills = int.Parse(Regex.Match(shows[0], @"""killed alien : (\d+)""").Groups[1].Value);
-		Assert.True(kills > 0);
-		Assert.StartsWith("MainScreen", shows[1]);
+		Assert.StartsWith("MainScreen", shows[^1]);
 		Assert.Equal(2, golds.Count);
 		Assert.Equal(golds[0], golds[1]);
 		Assert.InRange(golds[0] - 200000, shown * 49 / 50, shown);
-		foreach (string saved in new[] { "victory = 1", "kill = " + kills, "spent = 22", "Bullet = 78" })
+		foreach (string saved in new[] { "victory = 1", "kill = " + Label("killed alien"), "spent = " + Label("spent bullets"), "Bullet = " + (100 - Label("spent bullets")) })
 			Assert.Contains(saved + "\n", o);
 		Assert.InRange(int.Parse(Regex.Match(o, @"Cups = (\d+)").Groups[1].Value), 6, 8);
 		Assert.Matches(@"Ulevel = [2-4]\n", o);
+	}
 
-		o = Hunter(2).Run(Menu + Duel + "frames 100\nclick 640 400\nframes 75\nclick 640 400\nwait 70\nshow\nprefs\n");
-		Assert.Contains("\"You lost.\"", Shows(o)[0]);
-		Assert.Contains("Golds = 199940", o);
+	[Fact]
+	public void LostDuelCostsEvenWhenOkIsPressedAtOnce()
+	{
+		IEnumerable<string> Lose(Func<string> output)
+		{
+			foreach (string line in Lines(Menu + Duel + "frames 100\nclick 640 400\nframes 75\nclick 640 400")) yield return line;
+			do { yield return "frames 1"; yield return "show"; } while (!Last(output).Contains("\"You lost.\""));
+			foreach (string line in Lines("click 640 578\nframes 12\nshow\nprefs\nframes 100\nprefs")) yield return line;
+		}
+		string o = Hunter(2).Play(Lose);
+		Assert.StartsWith("MainScreen", Shows(o).Last());
+		Assert.Equal(2, Count(o, "Golds = 199940\n"));
 		Assert.Contains("defeat = 1", o);
 	}
 }

@@ -52,9 +52,9 @@ public class CameraMoves : MonoBehaviour {
 		// Example: baseline 0.5, reading 0.4 gives (0.5-0.4)*5 = 0.5 degrees of pitch this frame.
 		var _verird=(_verAcc-Input.acceleration.y)*5;
 		if(Mathf.Abs(_horird)>0.02f&&_horird<0){
-			// Turning left is only allowed while the camera yaw is below 90, and turning right
-			// only above 280, so yaw stays inside the 280..360..90 arc.
-			if(Camera.mainCamera.transform.rotation.eulerAngles.y<90){
+			// A step either way is taken only when the yaw after it stays inside the 280..360..90
+			// arc.
+			if(_InArc(Camera.mainCamera.transform.rotation.eulerAngles.y+_horird,280,90)){
 				Quaternion _rot=this.transform.localRotation;
 				Vector3 _euler=_rot.eulerAngles;
 				_euler.y=_euler.y+_horird;
@@ -65,7 +65,7 @@ public class CameraMoves : MonoBehaviour {
 				 _platform.SendMessage("SetMoves",-_horird);
 			}}
 		if(Mathf.Abs(_horird)>0.02f&&_horird>0){
-			if(Camera.mainCamera.transform.rotation.eulerAngles.y>280){
+			if(_InArc(Camera.mainCamera.transform.rotation.eulerAngles.y+_horird,280,90)){
 				Quaternion _rot=this.transform.localRotation;
 				Vector3 _euler=_rot.eulerAngles;
 				_euler.y=_euler.y+_horird;
@@ -74,9 +74,9 @@ public class CameraMoves : MonoBehaviour {
 				 _platform.SendMessage("SetMoves",-_horird);
 			}}
 		if(Mathf.Abs(_verird)>0.005f&&_verird<0){
-			// Pitch is kept within 280..359 degrees; euler angles wrap, so the checks use the
-			// angle after the step.
-			if(Camera.mainCamera.transform.rotation.eulerAngles.x+_verird<=280){
+			// Pitch is kept within 280..360 degrees (level reads 0); euler angles wrap, so the
+			// checks use the angle after the step, wrapped.
+			if(_InArc(Camera.mainCamera.transform.rotation.eulerAngles.x+_verird,280,0)){
 				Quaternion _rot=this.transform.localRotation;
 				Vector3 _euler=_rot.eulerAngles;
 				_euler.x=_euler.x+_verird;
@@ -88,7 +88,7 @@ public class CameraMoves : MonoBehaviour {
 			_SetAccArray(Input.acceleration.y);
 		}
 		if(Mathf.Abs(_verird)>0.005f&&_verird>0){
-			if(Camera.mainCamera.transform.rotation.eulerAngles.x+_verird>=359){
+			if(_InArc(Camera.mainCamera.transform.rotation.eulerAngles.x+_verird,280,0)){
 				Quaternion _rot=this.transform.localRotation;
 				Vector3 _euler=_rot.eulerAngles;
 				_euler.x=_euler.x+_verird;
@@ -104,6 +104,13 @@ public class CameraMoves : MonoBehaviour {
 		}
 		if(Input.GetKeyDown(KeyCode.Home))pausestate=1;
 		
+	}
+	/// <summary>
+	/// True when the angle, wrapped through 0/360, lies on the arc from 'from' up through 360 to 'to'.
+	/// </summary>
+	bool _InArc(float angle,float from,float to){
+		angle=(angle+360)%360;
+		return angle>=from||angle<=to;
 	}
 	public void _SetAccArray(float _variable)
 	{

@@ -21,8 +21,8 @@ public class Creator : MonoBehaviour {
 		CreateAlien("fbird");
 	}
 	public void CreateAlien(string type){
-		// Ids are array indexes with no bound check; more than 16 creatures overflow the 16-slot
-		// array.
+		// Ids are array indexes; the array doubles when it is full.
+		if(alienId==aliens.Length)System.Array.Resize(ref aliens,aliens.Length*2);
 		GameObject alien = (GameObject)Instantiate(Resources.Load("Aliens/"+type, typeof(GameObject)));
 		// The object name is the index, so SetAlien can find it again from a name string.
 		alien.transform.name=""+alienId;

@@ -101,16 +101,17 @@ public class MatchStatistics : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		// Counts the shown gold toward goldCount by countDif per frame. Gold is only banked once
-		// the count stops moving, and buttonState then becomes 1, so it is banked once per screen.
-		if (won == 1 && cCount < goldCount)
+		// Counts the shown gold toward goldCount by countDif per frame. Gold is banked once the
+		// count stops moving or OK is pressed, and buttonState then becomes 1, so it is banked
+		// once per screen.
+		if (won == 1 && cCount < goldCount && _buttonId == 0)
 		{
 			// countDif is goldCount/50 and the count steps past the target without clamping. With
 			// 130 gold, countDif is 2 and the display ends at 130. With 30 gold, countDif is 0,
-			// the count never moves, and the gold is never banked.
+			// the count never moves, and the gold is banked when OK is pressed.
 			cCount += countDif;
 		}
-		else if (won == -1 && cCount > goldCount)
+		else if (won == -1 && cCount > goldCount && _buttonId == 0)
 		{
 			cCount -= countDif;
 		}
