@@ -224,12 +224,17 @@ public static class Scenes
 		root.transform.localPosition = new Vector3(-4.64f + (col - row) * 2.32f, 0, 37.9f - (row + col) * 1.45f);
 		root.AddComponent<Animation>();
 		Obj("own", root.transform).AddComponent<Renderer>();
+		// _collider stands facing the camera, a thin board whose local z points at it: its mover
+		// waits 4 units behind it and is lifted 4 units in front while a drag lasts, turned so
+		// that the drag's scale over x and z widens it on the screen.
 		var collider = Obj("_collider", root.transform);
+		collider.transform.localRotation = Quaternion.Euler(-60, 225, 0);
 		var box = collider.AddComponent<BoxCollider>();
-		box.center = new Vector3(0, 1, 0);
-		box.size = new Vector3(cells * 1.6f, 2, cells * 1.6f);
+		box.center = new Vector3(0, 0.5f, 0);
+		box.size = new Vector3(cells * 1.6f, cells * 1.6f, 0.2f);
 		var mover = Obj("mover", collider.transform);
 		mover.transform.localPosition = new Vector3(0, 0, -4);
+		mover.transform.localRotation = Quaternion.Euler(-90, 0, 0);
 		mover.AddComponent<BoxCollider>().enabled = false;
 		Obj("_arrows", root.transform).AddComponent<Renderer>().enabled = false;
 		Obj("_black", root.transform).AddComponent<Renderer>().enabled = false;

@@ -18,21 +18,38 @@ public class VillageTests
 		$"touch began {x} {y} 0 0\nframes 1\ntouch moved {x + dx} {y + dy} {dx} {dy}\nframes 1\ntouch ended {x + dx} {y + dy} 0 0\nframes 3\n";
 
 	[Fact]
-	public void SavedBuildingComesBackAndMovesOnlyOntoFreeCells()
+	public void SavedBuildingComesBackAndMovesEachWayOntoFreeCellsOnly()
 	{
-		App app = WithMine(DateTime.Now);
-		string o = app.Run(Menu + "show\nclick 525 204\nframes 5\n" + Drag(525, 199, 60, -20) + "show\nclick 552 193\nframes 5\nshow\nprefs\n");
-		var shows = Shows(o);
-		Assert.Contains("collider creator/M1/_collider tag Untagged at 525 204", shows[0]);
-		Assert.Contains("collider creator/M1/_collider tag Untagged at 552 193", shows[1]);
-		Assert.Contains("collider creator/M1/_collider tag Untagged at 525 204", shows[2]);
-		Assert.Contains("M1 = \"Mine Zone;M1;1;3;3;12;10;4;41;\"", o);
+		// A drag past the building's edge toward each screen diagonal; the next column is the
+		// shack's, so the mine zone goes back there.
+		var cases = new (int dx, int dy, string moved, string saved, string after)[]
+		{
+			(40, -40, "519 222", "13;10", "519 227"),
+			(-40, 40, "531 175", "11;10", "531 180"),
+			(-40, -40, "552 193", "12;10", "525 204"),
+			(40, 40, "498 204", "12;9", "498 209"),
+		};
+		foreach (var (dx, dy, moved, saved, after) in cases)
+		{
+			App app = WithMine(DateTime.Now);
+			string o = app.Run(Menu + "show\nclick 525 204\nframes 5\n" + Drag(525, 199, dx, dy) + "show\nclick " + moved + "\nframes 5\nprefs\n");
+			var shows = Shows(o);
+			Assert.Contains("collider creator/M1/_collider tag Untagged at 525 204", shows[0]);
+			Assert.Contains("collider creator/M1/_collider tag Untagged at " + moved + "\n", shows[1]);
+			Assert.Contains("M1 = \"Mine Zone;M1;1;3;3;" + saved + ";4;41;", o);
+			Assert.Contains("collider creator/M1/_collider tag Untagged at " + after + "\n", Shows(app.Run(Menu + "show\n"))[0]);
+		}
+	}
 
-		o = app.Run(Menu + "click 525 204\nframes 5\n" + Drag(525, 199, 0, -60) + "click 519 222\nframes 5\nprefs\n");
-		Assert.Contains("M1 = \"Mine Zone;M1;1;3;3;13;10;4;41;;\"", o);
-		Assert.Contains("LocSaved = 1", o);
-		o = app.Run(Menu + "show\n");
-		Assert.Contains("collider creator/M1/_collider tag Untagged at 519 227", Shows(o)[0]);
+	[Fact]
+	public void WindmillDraggedOntoTheMineZoneGoesBack()
+	{
+		string o = WithMine(DateTime.Now).Run(Menu + "click 80 715\nframes 12\nclick 430 400\nframes 12\nclick 320 228\nframes 12\nclick 740 472\nframes 12\n" +
+			Drag(506, 263, -40, 40) + "show\nclick 513 245\nframes 5\nshow\nprefs\n");
+		var shows = Shows(o);
+		Assert.Contains("collider creator/W1/_collider tag Untagged at 513 245", shows[0]);
+		Assert.Contains("collider creator/W1/_collider tag Untagged at 506 273", shows[1]);
+		Assert.Contains("W1 = \"Wind Mell;W1;1;3;3;15;10;4;31;\"", o);
 	}
 
 	[Fact]

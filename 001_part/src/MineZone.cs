@@ -17,9 +17,9 @@ public class MineZone : MonoBehaviour
         if (PlayerPrefs.GetString(_string).Length < 8)
         {
             // Semicolon-terminated fields: [0] type, [1] key, [2] level "1", [3] and [4] "3", [5]
-            // row, [6] column, [7] "4", [8] "4" joined with the id (id 7 gives "47"). _ParseInfos
+            // row, [6] column, [7] "4", [8] the grid code joined with the id (id 7 gives "47"). _ParseInfos
             // reads fields by these indexes.
-            _data = ((((((((((((_title + ";" + _string) + ";") + "1;") + "3;3;") + _idCode[1]) + ";") + _idCode[2]) + ";") + "4;") + "4") + _idCode[0]) + ";");
+            _data = ((((((((((((_title + ";" + _string) + ";") + "1;") + "3;3;") + _idCode[1]) + ";") + _idCode[2]) + ";") + "4;") + _code) + _idCode[0]) + ";");
             PlayerPrefs.SetString(_string, _data);
             // Isometric placement. Each row step moves by (-2.32, -1.45) in x,z and each column
             // step by (+2.32, -1.45). Row 2, column 1 gives an offset of x -2.32, z -4.35.
@@ -381,8 +381,10 @@ public class MineZone : MonoBehaviour
         _owngrid = new int[5];
         _gridBack = new int[2];
     }
-    // The key letter, the name and the texture folder: the windmill shares this class with its own.
+    // The key letter, the name, the texture folder and the grid code: the windmill shares this
+    // class with its own.
     protected string _letter = "M";
+    protected string _code = "4";
     protected string _title = "Mine Zone";
     protected string _folder = "mine";
     public Texture2D _own;

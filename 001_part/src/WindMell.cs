@@ -1,6 +1,6 @@
 /// <summary>
-/// The windmill: a MineZone under the key letter W, with the name "Wind Mell" and the textures in
-/// sources/wind.
+/// The windmill: a MineZone under the key letter W, with the name "Wind Mell", the textures in
+/// sources/wind and the grid code 3.
 /// </summary>
 [System.Serializable]
 public class WindMell : MineZone
@@ -10,5 +10,6 @@ public class WindMell : MineZone
 		_letter = "W";
 		_title = "Wind Mell";
 		_folder = "wind";
+		_code = "3";
 	}
 }

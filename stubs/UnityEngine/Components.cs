@@ -82,8 +82,8 @@ namespace UnityEngine
 		public bool enabled = true;
 	}
 
-	/// <summary>A box in the object's local space; its world box follows position and scale
-	/// (rotation is not taken into account).</summary>
+	/// <summary>A box in the object's local space; its world box follows position, rotation and
+	/// scale.</summary>
 	public sealed class BoxCollider : Collider
 	{
 		public Vector3 center;
@@ -93,11 +93,14 @@ namespace UnityEngine
 		{
 			distance = 0f;
 			Vector3 s = transform.lossyScale;
-			Vector3 c = transform.position + Vector3.Scale(s, center);
+			// The ray is taken into the box's own axes (a rotation keeps distances).
+			Quaternion toLocal = Quaternion.Inverse(transform.rotation);
+			Vector3 origin = toLocal * (ray.origin - transform.position), direction = toLocal * ray.direction;
+			Vector3 c = Vector3.Scale(s, center);
 			Vector3 half = Vector3.Scale(s, size) / 2f;
 			half = new Vector3(Math.Abs(half.x), Math.Abs(half.y), Math.Abs(half.z));
 			float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
-			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
+			float[] o = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z };
 			float[] lo = { c.x - half.x, c.y - half.y, c.z - half.z }, hi = { c.x + half.x, c.y + half.y, c.z + half.z };
 			for (int i = 0; i < 3; i++)
 			{
