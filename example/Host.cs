@@ -104,7 +104,7 @@ public static class Host
 				break;
 			}
 			case "type":
-				Engine.Next(0).typed = line.Substring(line.IndexOf(' ') + 1);
+				Engine.Next(0).typed = w.Length > 1 ? line.Substring(line.IndexOf(' ') + 1) : "";
 				break;
 			case "key":
 				Engine.Next(0).keys.Add((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true));

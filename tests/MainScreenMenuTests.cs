@@ -94,11 +94,12 @@ public class MainScreenMenuTests
 	}
 
 	[Fact]
-	public void InterstitialIsShownOnceReadyAndFpsIsDrawn()
+	public void InterstitialIsShownOnceReadyAndFpsCountsFrames()
 	{
 		string o = new App().Run("frames 170\nshow\nwait 2\nshow\n");
 		Assert.True(o.IndexOf("-- MainScreen") < o.IndexOf("AdMob interstitial shown"));
 		Assert.Equal(1, Count(o, "AdMob interstitial shown"));
-		Assert.Contains("label (300, 30, 30, 30)", Shows(o)[1]);
+		// A second at 30 frames a second: the counter shows the frames it counted.
+		Assert.Contains("label (300, 30, 30, 30) \"30\"", Shows(o)[1]);
 	}
 }

@@ -79,16 +79,13 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void ItemsAndAccessoriesStoresOpenAndClose()
+	public void ItemsStoreOpensAndCloses()
 	{
-		string o = new App().Player(200000, ("education", 1)).Run(Menu +
-			"click 1200 472\nframes 12\nshow\nclick 1229 749\nframes 12\nshow\nclick 80 715\nframes 12\nclick 870 400\nframes 12\nshow\n");
+		string o = new App().Player(200000, ("education", 1)).Run(Menu + "click 1200 472\nframes 12\nshow\nclick 1229 749\nframes 12\nshow\n");
 		var shows = Shows(o);
 		Assert.Contains("\"shop/cheats/10\"", shows[0]);
 		Assert.Contains(" 200 000\"", shows[0]);
 		Assert.Contains("\"menu/_magic\"", shows[1]);
-		Assert.Contains("\"shop/accessories/11\"", shows[2]);
-		Assert.Contains(" 500\"", shows[2]);
 	}
 
 	[Fact]

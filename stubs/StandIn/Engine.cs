@@ -76,7 +76,7 @@ namespace StandIn
 		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 
 		/// <summary>A component class by its name, from the assemblies loaded beside the engine.</summary>
-		public static Type FindComponentType(string name)
+		internal static Type FindComponentType(string name)
 		{
 			if (types.TryGetValue(name, out Type found)) return found;
 			var context = System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(Engine).Assembly);
@@ -136,7 +136,7 @@ namespace StandIn
 		}
 
 		/// <summary>Prints a script's exception as Unity's console would, and the frame goes on.</summary>
-		public static void Report(Exception e, string where)
+		internal static void Report(Exception e, string where)
 		{
 			System.Diagnostics.StackFrame frame = new System.Diagnostics.StackTrace(e, false).GetFrames()?.FirstOrDefault(f =>
 				f.GetMethod()?.DeclaringType is Type t && t.Assembly != typeof(Engine).Assembly && !(t.Namespace ?? "").StartsWith("System") && !t.Name.StartsWith("ThrowHelper"));
@@ -247,20 +247,19 @@ namespace StandIn
 			return v;
 		}
 
-		/// <summary>Copies the fields that the engine would save with a script: public ones and
-		/// those marked [SerializeField], not [NonSerialized] ones.</summary>
+		/// <summary>Copies the fields that the engine would save with a script: public ones, not
+		/// [NonSerialized] ones.</summary>
 		static void CopyFields(Component from, Component to, Func<object, object> remap)
 		{
 			for (Type t = from.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly)
+					if (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly)
 						f.SetValue(to, remap(f.GetValue(from)));
 			((Behaviour)to).enabled = ((Behaviour)from).enabled;
 		}
 
 		internal static void QueueDestroy(Object o)
 		{
-			if (o is Transform) { Debug.LogError("Can't destroy Transform component of '" + o.name + "'."); return; }
 			if (!destroyQueue.Contains(o)) destroyQueue.Add(o);
 		}
 
@@ -291,7 +290,7 @@ namespace StandIn
 		{
 			if (!scenes.TryGetValue(name, out Action build))
 			{
-				Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
+				Debug.LogError("no scene named " + name + " in the host's table");
 				return;
 			}
 			foreach (GameObject go in objects.ToArray()) DestroyNow(go);

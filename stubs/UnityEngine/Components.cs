@@ -2,7 +2,6 @@
 // screen rays, box colliders with raycasts, and components that only hold state (renderer, audio,
 // text mesh, animation, animator, light).
 using System;
-using System.Collections.Generic;
 using StandIn;
 
 namespace UnityEngine
@@ -11,7 +10,7 @@ namespace UnityEngine
 	{
 		public bool orthographic;
 		public float orthographicSize = 5f;
-		public float fieldOfView = 60f;
+		internal float fieldOfView = 60f;
 
 		/// <summary>The first enabled camera tagged MainCamera.</summary>
 		public static Camera main
@@ -124,7 +123,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public float distance;
 		public Collider collider;
 		public Transform transform => collider == null ? null : collider.transform;
 	}
@@ -143,7 +141,7 @@ namespace UnityEngine
 					{
 						best = d;
 						found = true;
-						hitInfo = new RaycastHit { point = ray.origin + ray.direction * d, distance = d, collider = box };
+						hitInfo = new RaycastHit { point = ray.origin + ray.direction * d, collider = box };
 					}
 			return found;
 		}
@@ -177,23 +175,19 @@ namespace UnityEngine
 		internal override void CopyFrom(Component original, Func<object, object> remap) => text = ((TextMesh)original).text;
 	}
 
+	/// <summary>Its clips are blank placeholders with no length, so one that is played has ended
+	/// by the time anything asks.</summary>
 	public sealed class Animation : Behaviour
 	{
-		/// <summary>Length of each clip in seconds.</summary>
-		public float length;
-		double startedAt = double.NaN;
-
 		public bool Play() => Play("");
-		public bool Play(string animation) { startedAt = Time.now; return true; }
-		public bool isPlaying => !double.IsNaN(startedAt) && Time.now - startedAt < length;
-
-		internal override void CopyFrom(Component original, Func<object, object> remap) => length = ((Animation)original).length;
+		public bool Play(string animation) => true;
+		public bool isPlaying => false;
 	}
 
+	/// <summary>Takes the parameters that drive the creatures' (absent) animations.</summary>
 	public sealed class Animator : Behaviour
 	{
-		public readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		public void SetBool(string name, bool value) => bools[name] = value;
+		public void SetBool(string name, bool value) { }
 	}
 
 	public sealed class Light : Behaviour

@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { StretchToFill }
 
 	public sealed class GUIStyleState
 	{
@@ -34,7 +34,6 @@ namespace UnityEngine
 		public GUIStyle label = new GUIStyle();
 		public GUIStyle button = new GUIStyle();
 		public GUIStyle textField = new GUIStyle();
-		public GUIStyle box = new GUIStyle();
 	}
 
 	/// <summary>One thing drawn in a frame, with its rectangle on the screen (origin top left).</summary>

@@ -59,7 +59,6 @@ namespace UnityEngine
 			Attach(new Transform());
 		}
 
-		public GameObject() : this("GameObject") { }
 
 		public string tag { get => _tag; set => _tag = value; }
 		public Transform transform => (Transform)components[0];
@@ -78,7 +77,7 @@ namespace UnityEngine
 			Type type = Engine.FindComponentType(className);
 			if (type == null)
 			{
-				Debug.LogError("AddComponent asking for invalid class name '" + className + "'");
+				Debug.LogError("AddComponent: no component class named " + className);
 				return null;
 			}
 			return AddComponent(type);
@@ -208,7 +207,7 @@ namespace UnityEngine
 		public Vector3 localPosition { get => _localPosition; set => _localPosition = value; }
 		public Quaternion localRotation { get => _localRotation; set => _localRotation = value; }
 		public Vector3 localScale { get => _localScale; set => _localScale = value; }
-		public Vector3 lossyScale => _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale);
+		internal Vector3 lossyScale => _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale);
 
 		public Vector3 position
 		{
@@ -222,14 +221,13 @@ namespace UnityEngine
 			set => _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
 		}
 
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 right => rotation * Vector3.right;
 		public Vector3 up => rotation * Vector3.up;
 
 		public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
 
-		public Vector3 InverseTransformPoint(Vector3 p)
+		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 local = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
 			return new Vector3(local.x / s.x, local.y / s.y, local.z / s.z);
@@ -268,7 +266,4 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class ExecuteInEditMode : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
 }

@@ -41,7 +41,7 @@ namespace UnityEngine
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum KeyCode { None, Escape, Home }
+	public enum KeyCode { Escape, Home }
 
 	public struct Touch
 	{
@@ -167,9 +167,9 @@ namespace UnityEngine
 		public static string deviceName => Environment.MachineName;
 	}
 
-	public enum iPhoneNetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaWiFiNetwork }
-	public enum iPhoneMovieControlMode { Full, Minimal, CancelOnTouch, Hidden }
-	public enum iPhoneMovieScalingMode { None, AspectFit, AspectFill, Fill }
+	public enum iPhoneNetworkReachability { NotReachable, ReachableViaWiFiNetwork }
+	public enum iPhoneMovieControlMode { CancelOnTouch }
+	public enum iPhoneMovieScalingMode { Fill }
 
 	public static class iPhoneSettings
 	{
@@ -202,8 +202,8 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log(object message) => Console.WriteLine(message == null ? "Null" : message.ToString());
-		public static void LogError(object message) => Console.WriteLine("Error: " + message);
+		internal static void Log(object message) => Console.WriteLine(message == null ? "Null" : message.ToString());
+		internal static void LogError(object message) => Console.WriteLine("Error: " + message);
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
