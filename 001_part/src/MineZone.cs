@@ -17,8 +17,8 @@ public class MineZone : MonoBehaviour
         if (PlayerPrefs.GetString(_string).Length < 8)
         {
             // Semicolon-terminated fields: [0] type, [1] key, [2] level "1", [3] and [4] "3", [5]
-            // row, [6] column, [7] "4", [8] the grid code joined with the id (id 7 gives "47"). _ParseInfos
-            // reads fields by these indexes.
+            // row, [6] column, [7] "4", [8] the grid code joined with the id (id 7 gives "47").
+            // _ParseInfos reads fields by these indexes.
             _data = ((((((((((((_title + ";" + _string) + ";") + "1;") + "3;3;") + _idCode[1]) + ";") + _idCode[2]) + ";") + "4;") + _code) + _idCode[0]) + ";");
             PlayerPrefs.SetString(_string, _data);
             // Isometric placement. Each row step moves by (-2.32, -1.45) in x,z and each column
