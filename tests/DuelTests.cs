@@ -90,22 +90,24 @@ public class DuelTests
 	public void BirdHitScoresThreeThousand()
 	{
 		int scored = 0;
-		IEnumerable<string> Hunt(Func<string> output)
-		{
-			foreach (string line in Lines(Menu + Duel + "wait 3")) yield return line;
-			for (int tries = 0; tries < 1500 && scored != 3000; tries++)
-			{
-				yield return "frames 1";
-				yield return "show";
-				string now = Last(output);
-				if (!Centred(now, "fbird", 60)) continue;
-				int before = int.Parse(Text(now, "iscore"));
-				foreach (string line in Lines("click 640 400\nframes 1\nshow")) yield return line;
-				scored = int.Parse(Text(Last(output), "iscore")) - before;
-			}
-		}
-		Hunter(100).Play(Hunt);
+		Hunter(100).Play(output => Lines(Menu + Duel + "wait 3").Concat(ShootWhenCentred(output, "fbird", 60, gain => (scored = gain) == 3000)));
 		Assert.Equal(3000, scored);
+	}
+
+	/// <summary>Waits frame by frame for a creature of the kind in the sight, shoots, and goes on
+	/// until the shot's gain in score is enough.</summary>
+	static IEnumerable<string> ShootWhenCentred(Func<string> output, string kind, int within, Func<int, bool> enough)
+	{
+		for (int tries = 0; tries < 1500; tries++)
+		{
+			yield return "frames 1";
+			yield return "show";
+			string now = Last(output);
+			if (!Centred(now, kind, within)) continue;
+			int before = int.Parse(Text(now, "iscore"));
+			foreach (string line in Lines("click 640 400\nframes 1\nshow")) yield return line;
+			if (enough(int.Parse(Text(Last(output), "iscore")) - before)) yield break;
+		}
 	}
 
 	/// <summary>The last "show" printed so far.</summary>
@@ -145,14 +147,7 @@ public class DuelTests
 		{
 			foreach (string line in Lines(Menu + Duel + "wait 3\ntilt 0.1 0 0\nframes 15\ntilt 0 0 0\nshow")) yield return line;
 			turned = Last(output);
-			for (int tries = 0; tries < 600 && scored == 0; tries++)
-			{
-				yield return "frames 1";
-				yield return "show";
-				if (!Centred(Last(output), "rhinoceros", 25)) continue;
-				foreach (string line in Lines("click 640 400\nframes 1\nshow")) yield return line;
-				scored = int.Parse(Text(Last(output), "iscore"));
-			}
+			foreach (string line in ShootWhenCentred(output, "rhinoceros", 25, gain => (scored = gain) != 0)) yield return line;
 			foreach (string line in Lines("tilt -0.1 0 0\nframes 15\ntilt 0 0 0\nshow")) yield return line;
 			back = Last(output);
 		}
