@@ -58,9 +58,12 @@ public static class Scenes
 		cam.transform.position = new Vector3(-16, 100, -16);
 		cam.transform.rotation = Quaternion.Euler(60, 45, 0);
 
-		// The buildings' parent; a grid cell (r, c) lies at (-4.64 + (c - r) * 2.32, 0, 37.9 - (r + c) * 1.45).
+		// The buildings' parent, turned half round so that a building's steps along its local x and
+		// z go toward the finger; a grid cell (r, c) lies at (-4.64 + (c - r) * 2.32, 0,
+		// 37.9 - (r + c) * 1.45) in its local space, the grid's centre at (36.96, 0, 38.45).
 		var creator = Obj("creator");
-		creator.transform.position = new Vector3(41.6f, 0, 42.6f);
+		creator.transform.position = new Vector3(32.32f, 0, 34.3f);
+		creator.transform.rotation = Quaternion.Euler(0, 180, 0);
 		creator.AddComponent<d>();
 
 		var menu = Wire(cam.AddComponent<_ScreenMenu>(), "menu");
@@ -228,7 +231,7 @@ public static class Scenes
 		// waits 4 units behind it and is lifted 4 units in front while a drag lasts, turned so
 		// that the drag's scale over x and z widens it on the screen.
 		var collider = Obj("_collider", root.transform);
-		collider.transform.localRotation = Quaternion.Euler(-60, 225, 0);
+		collider.transform.localRotation = Quaternion.Euler(-60, 45, 0);
 		var box = collider.AddComponent<BoxCollider>();
 		box.center = new Vector3(0, 0.5f, 0);
 		box.size = new Vector3(cells * 1.6f, cells * 1.6f, 0.2f);

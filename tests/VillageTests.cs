@@ -20,21 +20,23 @@ public class VillageTests
 	[Fact]
 	public void SavedBuildingComesBackAndMovesEachWayOntoFreeCellsOnly()
 	{
-		// A drag past the building's edge toward each screen diagonal; the next column is the
-		// shack's, so the mine zone goes back there.
+		// A drag past the building's edge toward each screen diagonal steps it that way; the next
+		// column is the shack's, so the mine zone goes back there.
 		var cases = new (int dx, int dy, string moved, string saved, string after)[]
 		{
-			(40, -40, "519 222", "13;10", "519 227"),
-			(-40, 40, "531 175", "11;10", "531 180"),
-			(-40, -40, "552 193", "12;10", "525 204"),
-			(40, 40, "498 204", "12;9", "498 209"),
+			(40, -40, "740 243", "13;10", "740 248"),
+			(-40, 40, "728 289", "11;10", "728 294"),
+			(-40, -40, "707 271", "12;10", "734 271"),
+			(40, 40, "761 261", "12;9", "761 266"),
 		};
 		foreach (var (dx, dy, moved, saved, after) in cases)
 		{
 			App app = WithMine(DateTime.Now);
-			string o = app.Run(Menu + "show\nclick 525 204\nframes 5\n" + Drag(525, 199, dx, dy) + "show\nclick " + moved + "\nframes 5\nprefs\n");
+			string o = app.Run(Menu + "show\nclick 734 271\nframes 5\n" + Drag(734, 266, dx, dy) + "show\nclick " + moved + "\nframes 5\nprefs\n");
 			var shows = Shows(o);
-			Assert.Contains("collider creator/M1/_collider tag Untagged at 525 204", shows[0]);
+			int[] m = Array.ConvertAll(moved.Split(' '), int.Parse);
+			Assert.True((m[0] - 734) * dx + (m[1] - 266) * dy > 0, "the building steps toward the drag");
+			Assert.Contains("collider creator/M1/_collider tag Untagged at 734 271", shows[0]);
 			Assert.Contains("collider creator/M1/_collider tag Untagged at " + moved + "\n", shows[1]);
 			Assert.Contains("M1 = \"Mine Zone;M1;1;3;3;" + saved + ";4;41;", o);
 			Assert.Contains("collider creator/M1/_collider tag Untagged at " + after + "\n", Shows(app.Run(Menu + "show\n"))[0]);
@@ -42,13 +44,23 @@ public class VillageTests
 	}
 
 	[Fact]
+	public void FingerHeldPastTheEdgeCarriesTheBuildingUnderIt()
+	{
+		string hold = string.Concat(System.Linq.Enumerable.Repeat("touch stationary 759 174 0 0\nframes 1\n", 5));
+		string o = WithMine(DateTime.Now).Run(Menu + "click 734 271\nframes 5\ntouch began 734 266 0 0\nframes 1\ntouch moved 759 174 25 -92\nframes 1\n" +
+			hold + "touch ended 759 174 0 0\nframes 3\nshow\nclick 759 174\nframes 5\nprefs\n");
+		Assert.Contains("collider creator/M1/_collider tag Untagged at 753 197\n", Shows(o)[0]);
+		Assert.Contains("M1 = \"Mine Zone;M1;1;3;3;15;10;4;41;", o);
+	}
+
+	[Fact]
 	public void WindmillDraggedOntoTheMineZoneGoesBack()
 	{
 		string o = WithMine(DateTime.Now).Run(Menu + "click 80 715\nframes 12\nclick 430 400\nframes 12\nclick 320 228\nframes 12\nclick 740 472\nframes 12\n" +
-			Drag(506, 263, -40, 40) + "show\nclick 513 245\nframes 5\nshow\nprefs\n");
+			Drag(753, 192, -40, 40) + "show\nclick 746 220\nframes 5\nshow\nprefs\n");
 		var shows = Shows(o);
-		Assert.Contains("collider creator/W1/_collider tag Untagged at 513 245", shows[0]);
-		Assert.Contains("collider creator/W1/_collider tag Untagged at 506 273", shows[1]);
+		Assert.Contains("collider creator/W1/_collider tag Untagged at 746 220", shows[0]);
+		Assert.Contains("collider creator/W1/_collider tag Untagged at 753 202", shows[1]);
 		Assert.Contains("W1 = \"Wind Mell;W1;1;3;3;15;10;4;31;\"", o);
 	}
 
@@ -56,8 +68,8 @@ public class VillageTests
 	public void InformationBarNamesTheBuildingAndUpgradeChargesGold()
 	{
 		string o = WithMine(DateTime.Now, 4).Run(Menu +
-			"click 599 211\nframes 5\nshow\nclick 680 740\nframes 12\nshow\nclick 912 594\nframes 2\nclick 599 211\nframes 5\nclick 600 740\nframes 12\nshow\nclick 800 633\nframes 12\nprefs\n" +
-			"click 525 204\nframes 5\nclick 600 740\nframes 12\nclick 800 633\nframes 12\nprefs\n");
+			"click 660 264\nframes 5\nshow\nclick 680 740\nframes 12\nshow\nclick 912 594\nframes 2\nclick 660 264\nframes 5\nclick 600 740\nframes 12\nshow\nclick 800 633\nframes 12\nprefs\n" +
+			"click 734 271\nframes 5\nclick 600 740\nframes 12\nclick 800 633\nframes 12\nprefs\n");
 		var shows = Shows(o);
 		Assert.Contains("\"Hunter Shack (Level 1)\"", shows[0]);
 		Assert.Contains("\"Menu_Images/informations/Hunter Shack\"", shows[1]);
@@ -73,7 +85,7 @@ public class VillageTests
 	public void UpgradeBelowTheNeededLevelSaysWhichLevel()
 	{
 		string o = WithMine(DateTime.Now).Run(Menu +
-			"click 599 211\nframes 5\nclick 600 740\nframes 12\nshow\nclick 940 540\nframes 12\nclick 525 204\nframes 5\nclick 600 740\nframes 12\nshow\nprefs\n");
+			"click 660 264\nframes 5\nclick 600 740\nframes 12\nshow\nclick 940 540\nframes 12\nclick 734 271\nframes 5\nclick 600 740\nframes 12\nshow\nprefs\n");
 		var shows = Shows(o);
 		Assert.Contains("\" Your level is must be min. 4.\"", shows[0]);
 		Assert.Contains("\" Huntershack's level is must be min. 2.\"", shows[1]);
@@ -84,7 +96,7 @@ public class VillageTests
 	[Fact]
 	public void ElixirIsReadyAfterItsTimeAndATapCollectsIt()
 	{
-		string o = WithMine(DateTime.Now.AddYears(-1)).Run(Menu + "show\nclick 525 179\nframes 3\nshow\nprefs\n");
+		string o = WithMine(DateTime.Now.AddYears(-1)).Run(Menu + "show\nclick 734 246\nframes 3\nshow\nprefs\n");
 		var shows = Shows(o);
 		Assert.Contains("collider creator/M1/_iksir/bubble tag elixircollect", shows[0]);
 		Assert.DoesNotContain("bubble", shows[1]);
@@ -92,7 +104,7 @@ public class VillageTests
 		Assert.Contains("ixir = 11600", o);
 		Assert.Contains("IXM1 = \"" + DateTime.Now.Year + ";", o);
 
-		o = WithMine(DateTime.Now.AddHours(-3)).Run(Menu + "show\nclick 525 179\nframes 3\nprefs\n");
+		o = WithMine(DateTime.Now.AddHours(-3)).Run(Menu + "show\nclick 734 246\nframes 3\nprefs\n");
 		Assert.DoesNotContain("bubble", Shows(o)[0]);
 		Assert.Contains("ixir = 10000", o);
 	}
@@ -122,7 +134,7 @@ public class VillageTests
 	public void GuideLeadsThroughItsStepsAndSavesEach()
 	{
 		var app = new App();
-		string o = app.StartVillage("show\nclick 80 715\nframes 12\nclick 320 228\nframes 12\nclick 740 472\nframes 12\nshow\nprefs\nclick 525 199\nframes 12\nshow\n" +
+		string o = app.StartVillage("show\nclick 80 715\nframes 12\nclick 320 228\nframes 12\nclick 740 472\nframes 12\nshow\nprefs\nclick 734 266\nframes 12\nshow\n" +
 			"click 1200 568\nframes 12\nclick 320 300\nframes 12\nclick 740 472\nframes 12\n");
 		var shows = Shows(o);
 		Assert.Contains("text Main Camera/balloon(Clone)/talking/text \"Build a building in the shop.\"", shows[0]);
