@@ -165,16 +165,18 @@ public class DuelTests
 		Assert.DoesNotContain("Exception", o);
 		var shows = Shows(o);
 		string results = shows[^2];
+		// Each of the opponent's kills scores on a live creature.
+		Assert.Equal(Regex.Match(o, @"SendStatsOf info = \d+;(\d+);").Groups[1].Value, Count(o, "Score = ").ToString());
 		Assert.Contains("\"You won.\"", results);
 		int Label(string name) => int.Parse(Regex.Match(results, "\"" + name + @" : (\d+)""").Groups[1].Value);
 		Assert.True(Label("killed alien") + Label("op. killed alien") >= 17);
-		// The shown count may step past the amount (it is not clamped); the amount is banked once.
+		// The shown count stops at the amount, which is banked once.
 		int shown = int.Parse(Regex.Match(results, @"""(\d+)""\ntexture \([^)]*\) ""DuelloSceneTextures/gold""").Groups[1].Value);
 		var golds = Regex.Matches(o, @"Golds = (\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToList();
 		Assert.StartsWith("MainScreen", shows[^1]);
 		Assert.Equal(2, golds.Count);
 		Assert.Equal(golds[0], golds[1]);
-		Assert.InRange(golds[0] - 200000, shown * 49 / 50, shown);
+		Assert.Equal(shown, golds[0] - 200000);
 		foreach (string saved in new[] { "victory = 1", "kill = " + Label("killed alien"), "spent = " + Label("spent bullets"), "Bullet = " + (100 - Label("spent bullets")) })
 			Assert.Contains(saved + "\n", o);
 		Assert.InRange(int.Parse(Regex.Match(o, @"Cups = (\d+)").Groups[1].Value), 6, 8);
@@ -194,5 +196,19 @@ public class DuelTests
 		Assert.StartsWith("MainScreen", Shows(o).Last());
 		Assert.Equal(2, Count(o, "Golds = 199940\n"));
 		Assert.Contains("defeat = 1", o);
+	}
+
+	[Fact]
+	public void SuspendedDuelStillEndsCountsASmallLossAndSavesTheBullet()
+	{
+		// One missed shot, then the app sleeps past the end before the opponent has scored.
+		string o = Hunter(5).Run(Menu + Duel + "wait 3\ntilt 0.3 0 0\nframes 10\ntilt 0 0 0\nclick 640 400\nframes 5\nsleep 70\nframes 60\nshow\nprefs\n");
+		string results = Shows(o)[0];
+		Assert.Contains("SendStatsOf info = 0;0;0;", o);
+		Assert.Contains("\"You lost.\"", results);
+		Assert.Contains("\"spent bullets : 1\"", results);
+		Assert.Contains("\"-5\"", results);
+		Assert.Contains("Golds = 199995\n", o);
+		Assert.Contains("Bullet = 4\n", o);
 	}
 }

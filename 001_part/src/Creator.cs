@@ -36,13 +36,13 @@ public class Creator : MonoBehaviour {
 		}
 	}
 	public void IntelKilled(int inscore){
-		// Starts from a random live index and looks forward only; the last slot is never checked,
-		// and no live creature past the start means no score.
+		// Starts from a random index and looks forward, wrapping round to the first slot, so any
+		// live creature can be found.
 		int index=Random.Range(0,alienId);
 		GameObject resalien=null;
-		for(int idT=index;idT<aliens.Length-1;idT++){	
-			if(aliens[idT]!=null){
-				resalien=aliens[idT];
+		for(int idT=index;idT<index+alienId;idT++){	
+			if(aliens[idT%alienId]!=null){
+				resalien=aliens[idT%alienId];
 				break;
 			}
 		}

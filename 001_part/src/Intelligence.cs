@@ -12,9 +12,8 @@ public class Intelligence : MonoBehaviour {
 		_time=60;
 		// Match time uses real time, so it keeps running while Time.timeScale is changed.
 		_ctime=(int)Mathf.Round(Time.realtimeSinceStartup);
-		// The int upper bound is exclusive and one is also subtracted, so the last name is never
-		// picked.
-		int index=Random.Range(0,intells.Length-1);
+		// The int upper bound is exclusive, so any name can be picked.
+		int index=Random.Range(0,intells.Length);
 		this.SendMessage("MatchName",intells[index]);
 		rnds=(int)(Mathf.Round(Time.timeSinceLevelLoad)+Random.Range(4,20));
 	}
@@ -22,9 +21,9 @@ public class Intelligence : MonoBehaviour {
 	int lastattack;
 	public void Update () {
 		int _tt=(int)(Mathf.Round(Time.realtimeSinceStartup)-_ctime);
-		// Exact-equality check; if a frame skips the last second the stats are never sent and the
-		// component stays.
-		if(_time-_tt==0){
+		// Also past the end, so a frame hitch or a pause that skips the last second still sends the
+		// stats once; the component is then removed.
+		if(_time-_tt<=0){
 			var sendstr=intelScore+";"+intelAlien+";"+intelBullet+";";
 			this.SendMessage("SendStatsOf",sendstr);
 			Destroy(this.gameObject.GetComponent("Intelligence"));				

@@ -106,14 +106,13 @@ public class MatchStatistics : MonoBehaviour
 		// once per screen.
 		if (won == 1 && cCount < goldCount && _buttonId == 0)
 		{
-			// countDif is goldCount/50 and the count steps past the target without clamping. With
-			// 130 gold, countDif is 2 and the display ends at 130. With 30 gold, countDif is 0,
-			// the count never moves, and the gold is banked when OK is pressed.
-			cCount += countDif;
+			// countDif is goldCount/50, at least 1, and the count stops at the target. With 131
+			// gold, countDif is 2 and the display ends at 131. With 30 gold, countDif is 1.
+			cCount = Mathf.Min(cCount + countDif, goldCount);
 		}
 		else if (won == -1 && cCount > goldCount && _buttonId == 0)
 		{
-			cCount -= countDif;
+			cCount = Mathf.Max(cCount - countDif, goldCount);
 		}
 		else if (won != 0 && buttonState == 0)
 		{
@@ -319,19 +318,19 @@ public class MatchStatistics : MonoBehaviour
 				won = -1;
 				goldCount = -goldCount;
 			}
-			// A dropped connection overrides the result: -100 and a loss for us, +100 and a win if
-			// the opponent dropped.
+			// A dropped connection overrides the result: a loss for us that pays no gain and costs
+			// 100 more, or a win if the opponent dropped that loses nothing and pays 100 more.
 			if (connState == 1)
 			{
 				won = -1;
-				goldCount -= 100;
+				goldCount = Mathf.Min(goldCount, 0) - 100;
 			}
 			else if (connState == -1)
 			{
 				won = 1;
-				goldCount += 100;
+				goldCount = Mathf.Max(goldCount, 0) + 100;
 			}
-			countDif = Mathf.Abs(goldCount) / 50;
+			countDif = Mathf.Max(1, Mathf.Abs(goldCount) / 50);
 			// Lifetime kills and bullets are added on every call, so calling this twice for one
 			// match counts them twice.
 			int kil = PlayerPrefs.GetInt("kill");

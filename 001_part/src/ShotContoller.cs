@@ -100,6 +100,7 @@ public class ShotContoller : MonoBehaviour
 						pastate = 1;
 						Camera.mainCamera.gameObject.AddComponent("MatchStatistics");
 						Camera.mainCamera.gameObject.SendMessage("SetStatisticsScene", 0);
+						PlayerPrefs.SetInt("Bullet", bullet);
 					}
 					return;
 				}
@@ -170,17 +171,17 @@ public class ShotContoller : MonoBehaviour
 				}
 				else if (bullet <= 0 && shooted == 0 && infostate == 0)
 				{
-					// Shown when out of bullets; infostate is never set here, so this can repeat
-					// each touch frame.
+					// Shown once when out of bullets; infostate keeps later touch frames from
+					// sending it again.
+					infostate = 1;
 					Camera.main.SendMessage("SetInfoWindow");
 				}
 			}
 		}
 		else
 		{
-			// Compared against level time though sttime was set from real time, so the two match
-			// only when both clocks agree.
-			if (sttime == (float)(int)Mathf.Round(Time.timeSinceLevelLoad))
+			// Compared against real time, the clock sttime was set from.
+			if (sttime == (float)(int)Mathf.Round(Time.realtimeSinceStartup))
 			{
 				sttime = -1;
 				if (Camera.mainCamera.gameObject.GetComponent("MatchStatistics") == (UnityEngine.Object)null)
@@ -188,6 +189,7 @@ public class ShotContoller : MonoBehaviour
 					pastate = 1;
 					Camera.mainCamera.gameObject.AddComponent("MatchStatistics");
 					Camera.mainCamera.gameObject.SendMessage("SetStatisticsScene", 0);
+					PlayerPrefs.SetInt("Bullet", bullet);
 				}
 			}
 			// Falls back to opening the results five seconds after time runs out, or once the send
@@ -199,6 +201,7 @@ public class ShotContoller : MonoBehaviour
 					pastate = 1;
 					Camera.mainCamera.gameObject.AddComponent("MatchStatistics");
 					Camera.mainCamera.gameObject.SendMessage("SetStatisticsScene", 0);
+					PlayerPrefs.SetInt("Bullet", bullet);
 				}
 			}
 		}

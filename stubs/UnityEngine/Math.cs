@@ -145,6 +145,8 @@ namespace UnityEngine
 		internal const float Rad2Deg = (float)(180.0 / Math.PI);
 		public static float Abs(float f) => Math.Abs(f);
 		public static int Abs(int i) => Math.Abs(i);
+		public static int Min(int a, int b) => Math.Min(a, b);
+		public static int Max(int a, int b) => Math.Max(a, b);
 		/// <summary>Half-way values go to the even number.</summary>
 		public static float Round(float f) => (float)Math.Round(f);
 		internal static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
