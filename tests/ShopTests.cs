@@ -21,6 +21,16 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void PlantationIsCountedOnceAndComesBackAlone()
+	{
+		var app = new App().Player(200000, ("Ulevel", 4), ("H1", "Hunter Shack;H1;3;5;5;13;13;1;"));
+		string o = app.Run(Menu + "click 80 715\nframes 12\nclick 430 400\nframes 12\nclick 320 556\nframes 12\nclick 740 472\nframes 12\nprefs\n");
+		Assert.Contains("plant = 1\n", o);
+		Assert.Contains("PS1 = \"Plant;PS1;1;2;2;0;0;2;61;\"", o);
+		Assert.DoesNotContain("creator/PS2", app.Run(Menu + "show\n"));
+	}
+
+	[Fact]
 	public void TooLittleGoldBuysNothing()
 	{
 		string o = new App().Player(15000).Run(Menu + "click 80 715\nframes 12\nclick 660 228\nframes 12\nshow\nprefs\n");
@@ -84,7 +94,7 @@ public class ShopTests
 		string o = new App().Player(200000, ("education", 1)).Run(Menu + "click 1200 472\nframes 12\nshow\nclick 1229 749\nframes 12\nshow\n");
 		var shows = Shows(o);
 		Assert.Contains("\"shop/cheats/10\"", shows[0]);
-		Assert.Contains(" 200 000\"", shows[0]);
+		Assert.Contains("\"200 000\"", shows[0]);
 		Assert.Contains("\"menu/_magic\"", shows[1]);
 	}
 

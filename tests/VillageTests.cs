@@ -128,6 +128,14 @@ public class VillageTests
 		Assert.InRange(400 - y2, 2 * (400 - y1) - 2, 2 * (400 - y1) + 2);
 		Assert.Equal(Shack(shows[2]), Shack(shows[3]));
 		Assert.Equal(Shack(shows[2]), Shack(shows[4]));
+
+		// A long pan stops once the view's corner leaves the ground: with the ground's centre on
+		// the screen's middle row, its top corner on that side meets the ground's edge at about x
+		// 958 panning right and 322 panning left.
+		string Pan(int dx) => string.Concat(System.Linq.Enumerable.Repeat($"touch moved 600 400 {dx} 0\nframes 3\n", 80)) + "frames 30\nshow\n";
+		int Ground(int dx) => int.Parse(System.Text.RegularExpressions.Regex.Match(WithMine(DateTime.Now).Run(Menu + Pan(dx)), @"terrain/ground tag ground at (-?\d+) 400").Groups[1].Value);
+		Assert.InRange(Ground(60), 955, 1000);
+		Assert.InRange(Ground(-60), 280, 325);
 	}
 
 	[Fact]

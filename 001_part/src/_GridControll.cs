@@ -158,15 +158,15 @@ public class _GridControll : MonoBehaviour {
 			}
 	}
 	/// <summary>
-	/// Row-major scan from (0,0) for the first fully free _xy-by-_xy square. The bound 30 - _xy
-	/// stops a square flush with the last row or column from being tried.
+	/// Row-major scan from (0,0) for the first fully free _xy-by-_xy square, up to one flush with
+	/// the last row or column.
 	/// </summary>
 	public virtual void _FinalAreaControll(int _xy) {
 			int x = 0;
 			int i = 0;
 			int[] _newpoisiton = new int[2];
-			for(x = 0; x < (30 - (_xy)); x++) {
-					for(i = 0; i < (30 - (_xy)); i++) {
+			for(x = 0; x <= (30 - (_xy)); x++) {
+					for(i = 0; i <= (30 - (_xy)); i++) {
 							if(_grids[i, x] == 0) {
 								bool _boolAvalible = true;
 									for(int m = i; m < (i + _xy); m ++) 
@@ -217,8 +217,7 @@ public class _GridControll : MonoBehaviour {
 	}
 	/// <summary>
 	/// _xy is {size, x, y}. Tries only the four cells straight above, left, below and right at
-	/// distances 1..4. The first cell is read before the bounds check, so a start within 4 cells of
-	/// an edge can throw.
+	/// distances 1..4; a cell off the grid is skipped.
 	/// </summary>
 	public virtual void ControllNearstGrids(int[] _xy) {
 			int i = 0;
@@ -229,7 +228,7 @@ public class _GridControll : MonoBehaviour {
 			int gridX = _xy[1]; int gridY = _xy[2]; int layer = 1; int layery = 1;
 			while(_endController < 1) {		
 					while(_controll <= 0) {
-							if(_controll <= 0 && (_grids[(gridX), (gridY - layery)] == 0) && 
+							if(_controll <= 0 && (gridY - layery >= 0) && (_grids[(gridX), (gridY - layery)] == 0) && 
 								_AvalableAreaControll(_xy[0], gridX, (gridY - layery))
 							) 		{
 										_controll = 1; 
@@ -237,8 +236,8 @@ public class _GridControll : MonoBehaviour {
 										_newpoisiton[1] = gridY - layery; 
 										break;
 							}
-							print("i - m = " + (gridX - layer) + "   j = "+ (gridY) + "   _grids[i - m, j ] = " + _grids[(gridX - layer), (gridY)]);
-							if(_controll <= 0 && (_grids[(gridX - layer), (gridY)] == 0) &&
+							if(gridX - layer >= 0) print("i - m = " + (gridX - layer) + "   j = "+ (gridY) + "   _grids[i - m, j ] = " + _grids[(gridX - layer), (gridY)]);
+							if(_controll <= 0 && (gridX - layer >= 0) && (_grids[(gridX - layer), (gridY)] == 0) &&
 								_AvalableAreaControll(_xy[0], (gridX - layer), gridY)
 							)		{
 										_controll = 2; 
@@ -246,7 +245,7 @@ public class _GridControll : MonoBehaviour {
 										_newpoisiton[1] = gridY;
 										break;
 							}
-							if(_controll <= 0 && (_grids[(gridX), (gridY + layery)]== 0) &&
+							if(_controll <= 0 && (gridY + layery < 30) && (_grids[(gridX), (gridY + layery)]== 0) &&
 								_AvalableAreaControll(_xy[0], gridX, ( gridY + layery))
 							)	{
 										_controll = 3; 
@@ -254,7 +253,7 @@ public class _GridControll : MonoBehaviour {
 										_newpoisiton[1] = gridY + layery; 
 										break;
 							}
-							if(_controll <= 0 && (_grids[(gridX + layer), (gridY)] == 0) && 
+							if(_controll <= 0 && (gridX + layer < 30) && (_grids[(gridX + layer), (gridY)] == 0) && 
 								_AvalableAreaControll(_xy[0], gridX + layer, gridY)
 							)		{
 										_controll = 4; 

@@ -112,9 +112,9 @@ public class _ObjectMover : MonoBehaviour
 			}
 			_direction = 0;
 		} else  {
-			// Only becomes movable once the placement animation has stopped and no move is
-			// pending.
-			if( gameObject.tag == "_isPlaying" && !animation.isPlaying )
+			// Only becomes movable once the placement animation has stopped (or there is none)
+			// and no move is pending.
+			if( gameObject.tag == "_isPlaying" && (animation == null || !animation.isPlaying) )
 				gameObject.tag = "_movable";
 		}
 	}

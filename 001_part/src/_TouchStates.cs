@@ -88,7 +88,7 @@ public class _TouchStates : MonoBehaviour{
 
                     // Dragging only starts when the press lands on a child of the currently
                     // selected object, which is found by parent name.
-                    if(_currentTransform != null && Physics.Raycast(ray, out hit, 300) && hit.transform.parent.name.Equals(_currentTransform.name))
+                    if(_currentTransform != null && Physics.Raycast(ray, out hit, 300) && hit.transform.parent != null && hit.transform.parent.name.Equals(_currentTransform.name))
                     {
                         _touchState[4] = 1;
 
@@ -324,12 +324,12 @@ public class _TouchStates : MonoBehaviour{
                 }
             }
 
-            // Four rays at the screen corners check that the ground is still under the view.
-            // Panning in a direction is allowed only while a corner on that side still hits, which
-            // keeps the map edge in the view.
+            // Four rays at the screen corners (4 pixels in from the sides) check that the ground is
+            // still under the view. Panning in a direction is allowed only while a corner on that
+            // side still hits, which keeps the map edge in the view.
             bool checkXL = false;          
             RaycastHit hitXL = new RaycastHit();
-            Ray rayXL = Camera.main.ScreenPointToRay(new Vector3(transform.position.x + 20.0f, transform.position.y - 100.0f, transform.position.z));
+            Ray rayXL = Camera.main.ScreenPointToRay(new Vector3(4.0f, 0.0f, 0.0f));
             if(Physics.Raycast(rayXL, out hitXL, 256))
             {
                 Debug.DrawLine(rayXL.origin, hitXL.point, Color.red);
@@ -338,7 +338,7 @@ public class _TouchStates : MonoBehaviour{
 
             bool checkXR = false;          
             RaycastHit hitXR = new RaycastHit();
-            Ray rayXR = Camera.main.ScreenPointToRay(new Vector3(transform.position.x  + (Screen.width + 12.0f), transform.position.y + (Screen.height - 100.0f), transform.position.z));
+            Ray rayXR = Camera.main.ScreenPointToRay(new Vector3(Screen.width - 4.0f, Screen.height, 0.0f));
             if(Physics.Raycast(rayXR, out hitXR, 256))
             {
                 Debug.DrawLine(rayXR.origin, hitXR.point);
@@ -347,7 +347,7 @@ public class _TouchStates : MonoBehaviour{
 
             bool checkZTL = false;          
             RaycastHit hitZTL = new RaycastHit();
-            Ray rayZTL = Camera.main.ScreenPointToRay(new Vector3(transform.position.x + 20.0f, transform.position.y + (Screen.height - 100.0f), transform.position.z));
+            Ray rayZTL = Camera.main.ScreenPointToRay(new Vector3(4.0f, Screen.height, 0.0f));
             if(Physics.Raycast(rayZTL, out hitZTL, 256))
             {
                 Debug.DrawLine(rayZTL.origin, hitZTL.point);
@@ -356,7 +356,7 @@ public class _TouchStates : MonoBehaviour{
 
             bool checkZBR = false;          
             RaycastHit hitZBR = new RaycastHit();
-            Ray rayZBR = Camera.main.ScreenPointToRay(new Vector3(transform.position.x + (Screen.width + 12.0f), transform.position.y - 100.0f, transform.position.z));
+            Ray rayZBR = Camera.main.ScreenPointToRay(new Vector3(Screen.width - 4.0f, 0.0f, 0.0f));
             if(Physics.Raycast(rayZBR, out hitZBR, 256))
             {
                 Debug.DrawLine(rayZBR.origin, hitZBR.point);

@@ -111,10 +111,9 @@ public class d : MonoBehaviour
 	{
 		int _count;
 		_count = PlayerPrefs.GetInt("plant");
-		// The plant count goes up before placement is confirmed; a rejected placement does not
-		// lower it.
+		// The plant count itself goes up in _ObjectCreatable once a place is found; this is the
+		// number the new plant will take.
 		_count++;
-		PlayerPrefs.SetInt("plant", _count);
 		this._currentType = _type;
 		string _str;
 		_str = PlayerPrefs.GetString("PS" + (_count));
