@@ -85,6 +85,13 @@ public class GuiViewModelTests
 		bar.direction = ProgressDisplay.pRight;
 		bar.max = 50;
 		Assert.Equal("(100, 0, 100, 20)", Rects(Draw(bar), "texture"));
+		bar.direction = ProgressDisplay.pLeft;
+		bar.max = 100;
+		bar.min = 50;
+		bar.val = 75;
+		Assert.Equal("(0, 0, 100, 20)", Rects(Draw(bar), "texture"));
+		bar.max = 50;
+		Assert.Equal("", Rects(Draw(bar), "texture"));
 	}
 
 	[Fact]

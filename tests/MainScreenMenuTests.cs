@@ -36,12 +36,12 @@ public class MainScreenMenuTests
 	{
 		string o = new App().StartVillage("show\nkey Escape\nframes 2\nshow\nclick 540 472\nframes 10\nshow\nkey Escape\nframes 2\nclick 740 472\nframes 10\n");
 		var shows = Shows(o);
-		Assert.Contains(" 200 000\"", shows[0]);
+		Assert.Contains("\"200 000\"", shows[0]);
 		Assert.Contains("\"10 000\"", shows[0]);
-		Assert.Contains(" 500\"", shows[0]);
+		Assert.Contains("\"500\"", shows[0]);
 		Assert.Contains("\"ARE YOU SURE?\"", shows[1]);
 		Assert.DoesNotContain("200 000", shows[1]);
-		Assert.Contains(" 200 000\"", shows[2]);
+		Assert.Contains("\"200 000\"", shows[2]);
 		Assert.Equal(1, Count(o, "Application.Quit"));
 		Assert.EndsWith("Application.Quit\n", o);
 	}

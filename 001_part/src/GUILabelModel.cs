@@ -26,10 +26,10 @@ public class GUILabelModel : GUIViewModel
 		}
 		set
 		{
+			// Only the change from the last inset is applied, so the rect stays inset once from
+			// where it was.
+			rect = new Rect(rect.x + value.x - _inset.x, rect.y + value.y - _inset.y, rect.width - value.x + _inset.x, rect.height - value.y + _inset.y);
 			_inset = value;
-			// Each assignment shifts the rect again and shrinks its size, so setting inset twice
-			// adds both offsets.
-			rect = new Rect(rect.x + value.x, rect.y + value.y, rect.width - value.x, rect.height - value.y);
 		}
 	}
 

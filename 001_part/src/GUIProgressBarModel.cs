@@ -62,10 +62,9 @@ public class GUIProgressBarModel : GUIViewModel
 		set
 		{
 			_val = value;
-			// The fraction leaves out min: with min 0 and max 100, val 25 fills a quarter; with
-			// min 50 the same val fills a half. If min equals max the division gives infinity or
-			// NaN.
-			float num = _val / (max - min);
+			// The fraction of min..max: with min 0 and max 100, val 25 fills a quarter; with min 50,
+			// val 75 fills a half. If min equals max the bar is empty.
+			float num = max == min ? 0f : (_val - min) / (max - min);
 			switch (direction)
 			{
 			case ProgressDisplay.pLeft:

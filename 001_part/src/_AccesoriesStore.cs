@@ -287,7 +287,7 @@ public class _AccesoriesStore : MonoBehaviour
 		for(int ti=0; ti < iSt; ti++)
 			temp = temp + " " + tStr.Substring(firstSS+ti*3, 3);
 		
-		return temp;
+		return temp.TrimStart();
 	}
 	
 	/// <summary>

@@ -309,7 +309,7 @@ public class _BulletStore : MonoBehaviour {
 		for(int i = 0; i < groups; i++) {
 			theStr = theStr + " " + number.Substring(remainder + i * 3, 3);
 		}
-		return theStr;
+		return theStr.TrimStart();
 	}
 
 	/// <summary>

@@ -328,23 +328,24 @@ public class _DimaondScreen : MonoBehaviour
 			// for the other buttons.
 			GUI.DrawTexture(new Rect(Screen.width/32*4 - _but1XY/2 ,Screen.height/2-Screen.width/4+Screen.height/32 - _but1XY/2, mull + _but1XY, mull + _but1XY),_but1Tex);
 			// The hit area is width/4 square, slightly larger than the icon's width/64*14, and it
-			// is placed at a different vertical offset.
-			if(GUI.Button(new Rect(Screen.width/32*4 ,Screen.height/2-Screen.width/4-Screen.height/64, Screen.width/4, Screen.width/4), string.Empty)) _buttonId = 1; 
+			// is placed at a different vertical offset. A press waits until the last one's
+			// animation is over.
+			if(GUI.Button(new Rect(Screen.width/32*4 ,Screen.height/2-Screen.width/4-Screen.height/64, Screen.width/4, Screen.width/4), string.Empty) && _buttonId == 0) _buttonId = 1; 
 		
 			GUI.DrawTexture(new Rect(Screen.width/64*25 - _but2XY/2 ,Screen.height/2-Screen.width/4+Screen.height/32 - _but2XY/2, mull + _but2XY, mull + _but2XY),_but2Tex);
-			if(GUI.Button(new Rect(Screen.width/64*25 ,Screen.height/2-Screen.width/4-Screen.height/64, Screen.width/4, Screen.width/4), string.Empty)) _buttonId = 2;
+			if(GUI.Button(new Rect(Screen.width/64*25 ,Screen.height/2-Screen.width/4-Screen.height/64, Screen.width/4, Screen.width/4), string.Empty) && _buttonId == 0) _buttonId = 2;
 
 			GUI.DrawTexture(new Rect(Screen.width/32*21 - _but3XY/2 ,Screen.height/2-Screen.width/4+Screen.height/32 - _but3XY/2, mull + _but3XY, mull + _but3XY),_but3Tex);
-			if(GUI.Button(new Rect(Screen.width/32*21 ,Screen.height/2-Screen.width/4-Screen.height/64, Screen.width/4, Screen.width/4), string.Empty)) _buttonId = 3;
+			if(GUI.Button(new Rect(Screen.width/32*21 ,Screen.height/2-Screen.width/4-Screen.height/64, Screen.width/4, Screen.width/4), string.Empty) && _buttonId == 0) _buttonId = 3;
 
 			GUI.DrawTexture(new Rect(Screen.width/32*4 - _but4XY/2, Screen.height/2+Screen.height/64 - _but4XY/2 ,mull + _but4XY, mull + _but4XY),_but4Tex);
-			if(GUI.Button(new Rect(Screen.width/32*4 ,Screen.height/2+Screen.height/64, Screen.width/4, Screen.width/4), string.Empty)) _buttonId = 4; 
+			if(GUI.Button(new Rect(Screen.width/32*4 ,Screen.height/2+Screen.height/64, Screen.width/4, Screen.width/4), string.Empty) && _buttonId == 0) _buttonId = 4; 
 
 			GUI.DrawTexture(new Rect(Screen.width/64*25 - _but5XY/2 ,Screen.height/2+Screen.height/64 - _but5XY/2, mull + _but5XY, mull + _but5XY),_but5Tex);
-			if(GUI.Button(new Rect(Screen.width/64*25,Screen.height/2+Screen.height/64, Screen.width/4, Screen.width/4), string.Empty)) _buttonId = 5;
+			if(GUI.Button(new Rect(Screen.width/64*25,Screen.height/2+Screen.height/64, Screen.width/4, Screen.width/4), string.Empty) && _buttonId == 0) _buttonId = 5;
 
 			GUI.DrawTexture(new Rect(Screen.width/32*21 - _but6XY/2 ,Screen.height/2+Screen.height/64 - _but6XY/2, mull + _but6XY, mull + _but6XY),_but6Tex);
-			if(GUI.Button(new Rect(Screen.width/32*21 ,Screen.height/2+Screen.height/64, Screen.width/4, Screen.width/4), string.Empty)) _buttonId = 6;
+			if(GUI.Button(new Rect(Screen.width/32*21 ,Screen.height/2+Screen.height/64, Screen.width/4, Screen.width/4), string.Empty) && _buttonId == 0) _buttonId = 6;
 
 			GUI.DrawTexture(new Rect(Screen.width/16*5,-8,Screen.width/16*6, Screen.width/20),_caption);
 
@@ -417,7 +418,7 @@ public class _DimaondScreen : MonoBehaviour
 		for(int i=0; i<_s; i++)
 			_tmp = _tmp + " " + _number2.Substring(+_d + (i*3),3);
 		
-		return _tmp;
+		return _tmp.TrimStart();
 	}
 
 

@@ -348,8 +348,8 @@ public class _GunStore : MonoBehaviour
 
     /// <summary>
     /// Groups digits in threes from the right with spaces, e.g. 1234567 gives "1 234 567". For
-    /// 123456 the lead part j is 0, so the result starts with a space. A negative number keeps its
-    /// minus sign inside the first group.
+    /// 123456 the lead part j is 0, and the space before the first group is trimmed. A negative
+    /// number keeps its minus sign inside the first group.
     /// </summary>
     private string _IntStringFormat(int _number)
     {
@@ -364,7 +364,7 @@ public class _GunStore : MonoBehaviour
         {
             str = Boo.Lang.Runtime.RuntimeServices.op_Addition(str, Boo.Lang.Runtime.RuntimeServices.op_Addition(" ", locvar.Substring(j + k * 3, 3)));
         }
-        return str;
+        return str.TrimStart();
     }
 
     public virtual void SetText(int _type)

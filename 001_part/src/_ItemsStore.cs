@@ -327,8 +327,8 @@ public class _ItemsStore : MonoBehaviour
 	/// <summary>
 	/// Groups the decimal digits in threes from the right, separated by spaces. For example,
 	/// 1234567 gives head "1" and then " 234 567", so the result is "1 234 567". When the length is
-	/// a multiple of three the head is empty, so the result starts with a space: 123456 gives " 123
-	/// 456".
+	/// a multiple of three the head is empty and the space before the first group is trimmed:
+	/// 123456 gives "123 456".
 	/// </summary>
 	private string _IntStringFormat(int _number)
 	{
@@ -341,7 +341,7 @@ public class _ItemsStore : MonoBehaviour
 		{
 			result = result + (" " + digits.Substring(headLength + i * 3, 3));
 		}
-		return result;
+		return result.TrimStart();
 	}
 
 	/// <summary>

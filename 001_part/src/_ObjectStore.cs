@@ -565,6 +565,7 @@ public class _ObjectStore : MonoBehaviour {
 				GUI.Label(new Rect(0,0, Screen.width/16 * 6, Screen.width/16 * 2), text.ToUpper());
 				
 				GUI.EndGroup();
+				GUI.color 		= new Color32(255,255,255,255);
 			}
 		}
 		if(_drawState == 3)
@@ -590,7 +591,7 @@ public class _ObjectStore : MonoBehaviour {
 	/// <summary>
 	/// Groups digits by threes with spaces. For example, 1234567 has length 7, giving one leading
 	/// digit and two groups: "1 234 567". When the length is a multiple of 3, the leading part is
-	/// empty, so 123456 becomes " 123 456".
+	/// empty and the space before the first group is trimmed, so 123456 becomes "123 456".
 	/// </summary>
 	string _IntStringFormat(int _number)
 	{
@@ -604,7 +605,7 @@ public class _ObjectStore : MonoBehaviour {
 		for(int i = 0; i < digitcount; i++)
 			out_string = out_string + " " + _numString.Substring(firstdigitscount + i*3, 3);
 		
-		return out_string;
+		return out_string.TrimStart();
 	}
 	
 	/// <summary>

@@ -382,6 +382,7 @@ public class _ScreenMenu : MonoBehaviour
                 // waiting for a response. Only a thrown exception or an unreachable network gives
                 // -1.
                 WWW _www = new WWW("http://www.google.com");
+                _www.Dispose();
                 internetState = 1;
             }
             catch (Exception)
@@ -465,7 +466,7 @@ public class _ScreenMenu : MonoBehaviour
                 Screen.width / 10 + _but4XY, Screen.width / 10 + _but4XY), _duello);
 
             if (activeState >= 0 && GUI.Button(new Rect(Screen.width - Screen.width / 16 - Screen.width / 8 / 2 - _but4XY / 2, Screen.height - Screen.width / 40 - Screen.width / 10 - _but4XY / 2,
-                Screen.width / 10 + _but4XY, Screen.width / 12 + _but4XY), string.Empty))
+                Screen.width / 10 + _but4XY, Screen.width / 10 + _but4XY), string.Empty))
             {
                 _buttonId = 4; _clickSound.Play();
             }
@@ -586,7 +587,7 @@ public class _ScreenMenu : MonoBehaviour
             _str = _str + (" " + _longStr.Substring(firstNumbersLength + (i * 3), 3));
         }
 
-        return _str;
+        return _str.TrimStart();
     }
 
     public void SetGameState(int _state)

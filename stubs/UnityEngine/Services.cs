@@ -188,6 +188,7 @@ namespace UnityEngine
 	public sealed class WWW
 	{
 		public WWW(string url) { }
+		public void Dispose() { }
 	}
 
 	public static class Caching
