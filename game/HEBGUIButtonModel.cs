@@ -27,7 +27,7 @@ public class HEBGUIButtonModel : GUIViewModel
 		this._info.button.background = null;
 		this._info.size = 32f;
 		// Clicks on the inner button are forwarded to `OnClick` with this model as the argument.
-		this._button.OnClick = new CompilerGenerated.f(this._OnButtonClick);
+		this._button.OnClick = new ActionCallable(this._OnButtonClick);
 	}
 
 	public HEBGUIButtonModel(Rect rect) : base(rect)
@@ -37,7 +37,7 @@ public class HEBGUIButtonModel : GUIViewModel
 		this._info.button.activated = false;
 		this._info.button.background = null;
 		this._info.size = 32f;
-		this._button.OnClick = new CompilerGenerated.f(this._OnButtonClick);
+		this._button.OnClick = new ActionCallable(this._OnButtonClick);
 	}
 
 	public virtual GUIButtonModel button

@@ -5,8 +5,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static Screens;
 
-/// <summary>Jobs 18 to 21: the duel button's checks, the search and the match, the hunt and the
-/// results.</summary>
+/// <summary>The duel button's checks, the search and the match, the hunt and the results.</summary>
 public class DuelTests
 {
 	const string Menu = "frames 200\n";

@@ -6,7 +6,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 22: the GUI view models, drawn through the stand-in's GUI as scripts draw them.</summary>
+/// <summary>The GUI view models, drawn through the stand-in's GUI as scripts draw them.</summary>
 public class GuiViewModelTests
 {
 	sealed class View : MonoBehaviour

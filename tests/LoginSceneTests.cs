@@ -1,7 +1,7 @@
 using Xunit;
 using static Screens;
 
-/// <summary>Job 1: the intro movie once a run, then the loading bar, then MainScreen.</summary>
+/// <summary>The intro movie once a run, then the loading bar, then MainScreen.</summary>
 public class LoginSceneTests
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using Xunit;
 using static Screens;
 
-/// <summary>Jobs 2 to 5 and 17: first launch, the menu, settings, messages, ads.</summary>
+/// <summary>First launch, the menu, settings, messages, ads.</summary>
 public class MainScreenMenuTests
 {
 	[Fact]

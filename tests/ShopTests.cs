@@ -1,8 +1,8 @@
 using Xunit;
 using static Screens;
 
-/// <summary>Jobs 6 to 11: the shop and its stores, the gun, bullet, items, accessories and
-/// diamond stores, and the top score screen.</summary>
+/// <summary>The shop and its stores, the gun, bullet, items, accessories and diamond stores, and
+/// the top score screen.</summary>
 public class ShopTests
 {
 	const string Menu = "frames 200\n";

@@ -2,7 +2,7 @@ using System;
 using Xunit;
 using static Screens;
 
-/// <summary>Jobs 12 to 16: buildings on the grid, upgrades, elixir, the camera and the guide.</summary>
+/// <summary>Buildings on the grid, upgrades, elixir, the camera and the guide.</summary>
 public class VillageTests
 {
 	const string Menu = "frames 200\n";
