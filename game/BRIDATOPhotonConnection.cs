@@ -28,7 +28,7 @@ public class BRIDATOPhotonConnection : MonoBehaviour
 		match = new string[4];
 	}
 
-	public new virtual void Update()
+	public virtual void Update()
 	{
 		// Seconds are rounded, so with waittime 2 the game starts once the level time reaches 2.5.
 		if (gameState == 11 && Mathf.Round(Time.timeSinceLevelLoad) > (float)waittime) {
@@ -38,11 +38,10 @@ public class BRIDATOPhotonConnection : MonoBehaviour
 		}
 	}
 
-	public new virtual void GameStarted()
+	public virtual void GameStarted()
 	{
-		var self = this;
 		cCamera.SendMessage("Created");
-		self.CreatePlayer(0);
+		CreatePlayer(0);
 	}
 	
 	private void CreatePlayer( int type )
@@ -62,7 +61,7 @@ public class BRIDATOPhotonConnection : MonoBehaviour
 		catch(Exception){}
 	}
 
-	public new virtual void SetJoinGame()
+	public virtual void SetJoinGame()
 	{
 		gameState = 11;
 		// Integer Range excludes the upper bound, giving a wait of 1 to 3.

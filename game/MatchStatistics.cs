@@ -288,7 +288,6 @@ public class MatchStatistics : MonoBehaviour
 	/// </summary>
 	public virtual void SetStatisticsScene(int state)
 	{
-		MatchStatistics self_ = this;
 		connState = state;
 		for (int i = 0; i < 6; i++)
 		{
@@ -340,7 +339,7 @@ public class MatchStatistics : MonoBehaviour
 			kil += Creator.mydata[(2)];
 			PlayerPrefs.SetInt("spent", kil);
 			// mtPoint is our raw score, not goldCount, which was changed above.
-			self_.CalculateParams(mtPoint, point);
+			CalculateParams(mtPoint, point);
 		}
 	}
 	

@@ -52,7 +52,6 @@ public class _GunStore : MonoBehaviour
 
     public virtual void Start()
     {
-        _GunStore _gunStore = this;
         _background = (Texture)Resources.Load("shop/bg");
         _background2 = (Texture)Resources.Load("shop/bgbw");
         _caption = (Texture)Resources.Load("shop/guns/up");
@@ -84,9 +83,9 @@ public class _GunStore : MonoBehaviour
         goldc = _ScreenMenu.goldCount;
         ixirc = _ScreenMenu.ixirCount;
         diac = _ScreenMenu.diamondCount;
-        _goldCount = _gunStore._IntStringFormat(goldc);
-        _iksirCount = _gunStore._IntStringFormat(ixirc);
-        _diamondCount = _gunStore._IntStringFormat(diac);
+        _goldCount = _IntStringFormat(goldc);
+        _iksirCount = _IntStringFormat(ixirc);
+        _diamondCount = _IntStringFormat(diac);
         // mull is the base size of the gun tiles. Integer division truncates first, so a width of
         // 1920 gives 30 * 15 = 450. factor is width / 128, which is 15 at 1920, and it spaces the
         // currency row.
@@ -96,7 +95,6 @@ public class _GunStore : MonoBehaviour
 
     public virtual void Update()
     {
-        _GunStore _gunStore1 = this;
         // While the info overlay is open, balances, fades and button animations are all frozen.
         if (_info_state == 1)
             return;
@@ -127,17 +125,17 @@ public class _GunStore : MonoBehaviour
         if (goldc != _ScreenMenu.goldCount)
         {
             goldc = _ScreenMenu.goldCount;
-            _goldCount = _gunStore1._IntStringFormat(goldc);
+            _goldCount = _IntStringFormat(goldc);
         }
         if (ixirc != _ScreenMenu.ixirCount)
         {
             ixirc = _ScreenMenu.ixirCount;
-            _iksirCount = _gunStore1._IntStringFormat(ixirc);
+            _iksirCount = _IntStringFormat(ixirc);
         }
         if (diac != _ScreenMenu.diamondCount)
         {
             diac = _ScreenMenu.diamondCount;
-            _diamondCount = _gunStore1._IntStringFormat(diac);
+            _diamondCount = _IntStringFormat(diac);
         }
         if (_buttonId <= 0)
         {

@@ -88,7 +88,6 @@ public class _ItemsStore : MonoBehaviour
 
 	public virtual void Start()
 	{
-		_ItemsStore _ItemsStore = this;
 		_background = (Texture)Resources.Load("shop/bg");
 		_background2 = (Texture)Resources.Load("shop/bgbw");
 		_caption = (Texture)Resources.Load("shop/cheats/up");
@@ -116,9 +115,9 @@ public class _ItemsStore : MonoBehaviour
 		goldc = _ScreenMenu.goldCount;
 		ixirc = _ScreenMenu.ixirCount;
 		diac = _ScreenMenu.diamondCount;
-		_goldCount = _ItemsStore._IntStringFormat(goldc);
-		_iksirCount = _ItemsStore._IntStringFormat(ixirc);
-		_diamondCount = _ItemsStore._IntStringFormat(diac);
+		_goldCount = _IntStringFormat(goldc);
+		_iksirCount = _IntStringFormat(ixirc);
+		_diamondCount = _IntStringFormat(diac);
 		// Integer division truncates before multiplying. For example, width 1280 gives 1280/64*15
 		// = 300 px buttons and factor 10.
 		mull = Screen.width / 64 * 15;
@@ -127,7 +126,6 @@ public class _ItemsStore : MonoBehaviour
 
 	public virtual void Update()
 	{
-		_ItemsStore _ItemsStore = this;
 		// Fades the notice in by 5 per frame until curtime passes, then fades it out. It is hidden
 		// only once opacity reaches 0.
 		if (infoState == 1)
@@ -153,17 +151,17 @@ public class _ItemsStore : MonoBehaviour
 		if (goldc != _ScreenMenu.goldCount)
 		{
 			goldc = _ScreenMenu.goldCount;
-			_goldCount = _ItemsStore._IntStringFormat(goldc);
+			_goldCount = _IntStringFormat(goldc);
 		}
 		if (ixirc != _ScreenMenu.ixirCount)
 		{
 			ixirc = _ScreenMenu.ixirCount;
-			_iksirCount = _ItemsStore._IntStringFormat(ixirc);
+			_iksirCount = _IntStringFormat(ixirc);
 		}
 		if (diac != _ScreenMenu.diamondCount)
 		{
 			diac = _ScreenMenu.diamondCount;
-			_diamondCount = _ItemsStore._IntStringFormat(diac);
+			_diamondCount = _IntStringFormat(diac);
 		}
 		// Press animation: the offset moves 0 → -6 in steps of 2, then back to 0. One press takes
 		// six frames. Any new press during that time replaces _buttonId.

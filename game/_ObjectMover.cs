@@ -18,7 +18,7 @@ public class _ObjectMover : MonoBehaviour
 	{
 	}
 
-	public new virtual void  Start()
+	public virtual void  Start()
 	{
 		// Raises the piece to y = 1 while it is being placed; _FinishedMove drops it back to 0.
 		Vector3 position = this.transform.localPosition;
@@ -40,7 +40,7 @@ public class _ObjectMover : MonoBehaviour
 		transform.Find("_collider").transform.FindChild("mover").collider.enabled = true;
 	}
 
-	public new virtual void  Update()
+	public virtual void  Update()
 	{
 		// Counted in frames, not seconds, so the pulse speed depends on frame rate.
 		_waittime += 1;
@@ -119,12 +119,12 @@ public class _ObjectMover : MonoBehaviour
 		}
 	}
 
-	public new virtual void  _SetMoveParameters( int _params )
+	public virtual void  _SetMoveParameters( int _params )
 	{
 		_direction = _params;
 	}
 
-	public new virtual void  _FinishedMove()
+	public virtual void  _FinishedMove()
 	{
 		Vector3 position = this.transform.localPosition;
 		position.y = 0;
@@ -142,7 +142,7 @@ public class _ObjectMover : MonoBehaviour
 		Destroy( gameObject.GetComponent("_ObjectMover") );
 	}
 	 
-	public new virtual void  _OutArea( bool _out ) 
+	public virtual void  _OutArea( bool _out ) 
 	{
 		_outArea = _out;
 	}
