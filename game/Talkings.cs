@@ -108,8 +108,7 @@ public class Talkings : MonoBehaviour
 	/// </summary>
 	public virtual void SetTalkId(int type)
 	{
-		int _switch1 = type;
-		if (_switch1 == 0)
+		if (type == 0)
 		{
 			if (this.balloonState != 900)
 			{
@@ -123,7 +122,7 @@ public class Talkings : MonoBehaviour
 				// Parenting to the main camera keeps the balloon fixed on screen while the camera
 				// moves.
 				this.bubble.transform.parent = Camera.mainCamera.transform;
-				((Transform)((Transform)this.bubble.transform.Find("talking")).transform.Find("text")).SendMessage("_SetText", type);
+				this.bubble.transform.Find("talking").Find("text").SendMessage("_SetText", type);
 				if (this.eduar != null)
 				{
 					GameObject.Destroy(this.eduar.gameObject);
@@ -137,7 +136,7 @@ public class Talkings : MonoBehaviour
 			}
 		}
 
-		else if (_switch1 == 1)
+		else if (type == 1)
 		{
 			if (this.balloonState != 901)
 			{
@@ -149,7 +148,7 @@ public class Talkings : MonoBehaviour
 
 				this.bubble = (GameObject)GameObject.Instantiate(this.balloon);
 				this.bubble.transform.parent = Camera.mainCamera.transform;
-				((Transform)((Transform)this.bubble.transform.Find("talking")).transform.Find("text")).SendMessage("_SetText", type);
+				this.bubble.transform.Find("talking").Find("text").SendMessage("_SetText", type);
 				if (this.eduar != null)
 				{
 					GameObject.Destroy(this.eduar.gameObject);
@@ -160,9 +159,9 @@ public class Talkings : MonoBehaviour
 				Quaternion _quat;
 				_quat = this.eduar.transform.rotation;
 				Vector3 angs = _quat.eulerAngles;
-				angs.z = System.Convert.ToInt32(((long)180));
+				angs.z = 180;
 				_quat.eulerAngles = angs;
-				((Transform)this.eduar.transform).rotation = _quat;
+				this.eduar.transform.rotation = _quat;
 				this.eduar.transform.parent = Camera.mainCamera.transform;
 				this.SetPos(1);
 				// avatCount counts down with the steps: 3, 2, 1, 0.
@@ -171,7 +170,7 @@ public class Talkings : MonoBehaviour
 			}
 		}
 
-		else if (_switch1 == 2)
+		else if (type == 2)
 		{
 			if (this.balloonState != 902)
 			{
@@ -183,7 +182,7 @@ public class Talkings : MonoBehaviour
 
 				this.bubble = (GameObject)GameObject.Instantiate(this.balloon);
 				this.bubble.transform.parent = Camera.mainCamera.transform;
-				((Transform)((Transform)this.bubble.transform.Find("talking")).transform.Find("text")).SendMessage("_SetText", type);
+				this.bubble.transform.Find("talking").Find("text").SendMessage("_SetText", type);
 				if (this.eduar != null)
 				{
 					GameObject.Destroy(this.eduar.gameObject);
@@ -193,9 +192,9 @@ public class Talkings : MonoBehaviour
 				Quaternion _quat;
 				_quat = this.eduar.transform.rotation;
 				Vector3 angs = _quat.eulerAngles;
-				angs.z = System.Convert.ToInt32(((long)180));
+				angs.z = 180;
 				_quat.eulerAngles = angs;
-				((Transform)this.eduar.transform).rotation = _quat;
+				this.eduar.transform.rotation = _quat;
 				this.eduar.transform.parent = Camera.mainCamera.transform;
 				this.SetPos(2);
 				PlayerPrefs.SetInt("avatCount", 1);
@@ -205,7 +204,7 @@ public class Talkings : MonoBehaviour
 
 		else
 		{
-			if (_switch1 == 3)
+			if (type == 3)
 			{
 				if (this.balloonState != 903)
 				{
@@ -217,7 +216,7 @@ public class Talkings : MonoBehaviour
 	
 					this.bubble = (GameObject)GameObject.Instantiate(this.balloon);
 					this.bubble.transform.parent = Camera.mainCamera.transform;
-					((Transform)((Transform)this.bubble.transform.Find("talking")).transform.Find("text")).SendMessage("_SetText", type);
+					this.bubble.transform.Find("talking").Find("text").SendMessage("_SetText", type);
 					if (this.eduar != null)
 					{
 						GameObject.Destroy(this.eduar.gameObject);
@@ -227,9 +226,9 @@ public class Talkings : MonoBehaviour
 					Quaternion _quat;
 					_quat = this.eduar.transform.rotation;
 					Vector3 angs = _quat.eulerAngles;
-					angs.z = System.Convert.ToInt32(((long)180));
+					angs.z = 180;
 					_quat.eulerAngles = angs;
-					((Transform)this.eduar.transform).rotation = _quat;
+					this.eduar.transform.rotation = _quat;
 					this.eduar.transform.parent = Camera.mainCamera.transform;
 					this.SetPos(3);
 					PlayerPrefs.SetInt("avatCount", 0);
@@ -276,9 +275,9 @@ public class Talkings : MonoBehaviour
 	/// </summary>
 	public virtual void SetPos(int tid)
 	{
-		((Camera)this.camera).orthographicSize = System.Convert.ToInt32(((long)40));
-		((Transform)this.transform).position = new Vector3((float)- 16, (float)100, (float)- 16);
-		((Camera)((Camera)this.camera)).SendMessage("_CamMoveLock", -9);
+		this.camera.orthographicSize = 40;
+		this.transform.position = new Vector3(-16, 100, -16);
+		this.camera.SendMessage("_CamMoveLock", -9);
 		float _screenRatio = (Screen.width * 1f) / (Screen.height * 1f);
 		// Ratios of 1.7 or more, e.g. 1920x1080 = 1.78, use the wide layout; narrower screens use
 		// the second set of positions.
@@ -286,26 +285,26 @@ public class Talkings : MonoBehaviour
 		{
 			if (tid == 0)
 			{
-				this.bubble.transform.localPosition = new Vector3((float)- 32, (float)12, (float)32);
-				this.eduar.transform.localPosition = new Vector3((float)- 48, (float)- 31, (float)32);
+				this.bubble.transform.localPosition = new Vector3(-32, 12, 32);
+				this.eduar.transform.localPosition = new Vector3(-48, -31, 32);
 			}
 
 			else if (tid == 1)
 			{
-				this.bubble.transform.localPosition = new Vector3((float)- 32, (float)12, (float)32);
-				this.eduar.transform.localPosition = new Vector3((float)50, (float)- 9, (float)36);
+				this.bubble.transform.localPosition = new Vector3(-32, 12, 32);
+				this.eduar.transform.localPosition = new Vector3(50, -9, 36);
 			}
 
 			else if (tid == 2)
 			{
-				this.bubble.transform.localPosition = new Vector3((float)- 32, (float)12, (float)32);
-				this.eduar.transform.localPosition = new Vector3((float)41, (float)17.7, (float)36);
+				this.bubble.transform.localPosition = new Vector3(-32, 12, 32);
+				this.eduar.transform.localPosition = new Vector3(41, 17.7f, 36);
 			}
 
 			else if (tid == 3)
 			{
-				this.bubble.transform.localPosition = new Vector3((float)- 32, (float)12, (float)32);
-				this.eduar.transform.localPosition = new Vector3((float)48, (float)- 31, (float)36);
+				this.bubble.transform.localPosition = new Vector3(-32, 12, 32);
+				this.eduar.transform.localPosition = new Vector3(48, -31, 36);
 				// Reaching the last step already marks the guide finished.
 				PlayerPrefs.SetInt("education", 1);
 				PlayerPrefs.SetInt("avatCount", 0);
@@ -317,26 +316,26 @@ public class Talkings : MonoBehaviour
 		{
 			if (tid == 0)
 			{
-				this.bubble.transform.localPosition = new Vector3((float)- 27, (float)15, (float)32);
-				this.eduar.transform.localPosition = new Vector3((float)- 44, (float)- 31, (float)32);
+				this.bubble.transform.localPosition = new Vector3(-27, 15, 32);
+				this.eduar.transform.localPosition = new Vector3(-44, -31, 32);
 			}
 
 			else if (tid == 1)
 			{
-				this.bubble.transform.localPosition = new Vector3((float)- 27, (float)15, (float)32);
-				this.eduar.transform.localPosition = new Vector3((float)45, (float)- 12, (float)36);
+				this.bubble.transform.localPosition = new Vector3(-27, 15, 32);
+				this.eduar.transform.localPosition = new Vector3(45, -12, 36);
 			}
 
 			else if (tid == 2)
 			{
-				this.bubble.transform.localPosition = new Vector3((float)- 27, (float)15, (float)32);
-				this.eduar.transform.localPosition = new Vector3((float)36, (float)19.5, (float)36);
+				this.bubble.transform.localPosition = new Vector3(-27, 15, 32);
+				this.eduar.transform.localPosition = new Vector3(36, 19.5f, 36);
 			}
 
 			else if (tid == 3)
 			{
-				this.bubble.transform.localPosition = new Vector3((float)- 27, (float)15, (float)32);
-				this.eduar.transform.localPosition = new Vector3((float)44, (float)- 31, (float)36);
+				this.bubble.transform.localPosition = new Vector3(-27, 15, 32);
+				this.eduar.transform.localPosition = new Vector3(44, -31, 36);
 				PlayerPrefs.SetInt("education", 1);
 				PlayerPrefs.SetInt("avatCount", 0);
 			}

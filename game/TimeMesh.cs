@@ -19,17 +19,17 @@ public class TimeMesh : MonoBehaviour
 
 	public virtual void Start()
 	{
-		this._time = System.Convert.ToInt32(((long)60));
+		this._time = 60;
 		// Uses realtime, so the countdown keeps running when Time.timeScale is 0.
-		this._ctime = System.Convert.ToInt32(((long)Mathf.Round(Time.realtimeSinceStartup)));
-		this.myTextMesh = (TextMesh)((TextMesh)((Component)((Transform)this.transform)).GetComponent(typeof(TextMesh)) as TextMesh);
+		this._ctime = (int)Mathf.Round(Time.realtimeSinceStartup);
+		this.myTextMesh = (TextMesh)this.GetComponent(typeof(TextMesh));
 		this.myTextMesh.text = "" + (this._time);
 	}
 
 	public virtual void Update()
 	{
 		int _cTime;
-		_cTime = System.Convert.ToInt32(((long)Mathf.Round(Time.realtimeSinceStartup) - (this._ctime)));
+		_cTime = (int)Mathf.Round(Time.realtimeSinceStartup) - this._ctime;
 		// The text shows 60 down to 1; at 0 both objects are destroyed, so 0 is never shown.
 		if (this._time - _cTime > 0)
 		{
@@ -38,8 +38,8 @@ public class TimeMesh : MonoBehaviour
 
 		else
 		{
-			Destroy(((Component)((Transform)((Transform)this.transform.parent).Find("time"))).gameObject);
-			Destroy(((Component)this).gameObject);
+			Destroy(this.transform.parent.Find("time").gameObject);
+			Destroy(this.gameObject);
 		}
 
 	}

@@ -14,15 +14,15 @@ public class b : MonoBehaviour
 	private int iscore;
 	public b()
 	{
-		this.iscore = System.Convert.ToInt32(((long)0));
+		this.iscore = 0;
 	}
 
 	public virtual void Awake()
 	{
-		this.myTextMesh = (TextMesh)((TextMesh)((Component)((Transform)this.transform)).GetComponent(typeof(TextMesh)) as TextMesh);
+		this.myTextMesh = (TextMesh)this.GetComponent(typeof(TextMesh));
 		this.myTextMesh.text = "";
 		// Only objects tagged "score" start by showing 0; others start empty.
-		if (((Component)this).tag.Equals("score"))
+		if (this.tag.Equals("score"))
 			this.myTextMesh.text = "" + (this.iscore);
 	}
 
@@ -38,8 +38,8 @@ public class b : MonoBehaviour
 	/// </summary>
 	public virtual void WriteScore(int txt)
 	{
-		this.iscore += System.Convert.ToInt32((long)txt);
+		this.iscore += txt;
 		this.myTextMesh.text = "" + (this.iscore);
-		((Transform)this.transform.parent).SendMessage("SendInfo", "" + (this.iscore));
+		this.transform.parent.SendMessage("SendInfo", "" + (this.iscore));
 	}
 }

@@ -17,7 +17,7 @@ public class c : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		this.myTextMesh = (TextMesh)((TextMesh)((Component)((Transform)this.transform)).GetComponent(typeof(TextMesh)) as TextMesh);
+		this.myTextMesh = (TextMesh)this.GetComponent(typeof(TextMesh));
 		this.myTextMesh.text = "";
 	}
 

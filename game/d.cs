@@ -53,16 +53,16 @@ public class d : MonoBehaviour
 	public virtual void _SetObject(string _type, int _count)
 	{
 		int[] arr;
-		arr = new int[(int) 1];
+		arr = new int[1];
 		for (int i = 0;
 		i < _count; i++)
 		{
 			arr[0] = i + 1;
 			GameObject g;
 			g = (GameObject)GameObject.Instantiate((GameObject)Resources.Load("objects/" + _type, typeof(GameObject)));
-			((Transform)g.transform).parent = this.transform;
-			g.transform.localPosition = new Vector3((float)- 4.64, (float)0, (float)37.9);
-			g.transform.localRotation = Quaternion.Euler((float)0, (float)0, (float)0);
+			g.transform.parent = this.transform;
+			g.transform.localPosition = new Vector3(-4.64f, 0, 37.9f);
+			g.transform.localRotation = Quaternion.Euler(0, 0, 0);
 			g.SendMessage("_SetStartPosition", arr);
 		}
 	}
@@ -91,17 +91,17 @@ public class d : MonoBehaviour
 			this._currentType = _type;
 			int[] gridsize;
 			// Layout is {mode, width, height}: 3 with 15 by 15 for buildings, 2 for plants.
-			gridsize = new int[(int) 3];
-			gridsize[(int) 0] = System.Convert.ToInt32(3);
-			gridsize[(int) 1] = System.Convert.ToInt32(15);
-			gridsize[(int) 2] = System.Convert.ToInt32(15);
+			gridsize = new int[3];
+			gridsize[0] = 3;
+			gridsize[1] = 15;
+			gridsize[2] = 15;
 			Camera.mainCamera.SendMessage("ControllFirstGrids", gridsize);
 			// Until "edu" is set, placing a building ends guide step 0 and sets the camera lock to
 			// 1.
 			if (PlayerPrefs.GetInt("edu") == 0)
 			{
 				Camera.mainCamera.SendMessage("SetCodes", 0);
-				Camera.mainCamera.SendMessage("_CamMoveLock", System.Convert.ToInt32(((long)1)));
+				Camera.mainCamera.SendMessage("_CamMoveLock", 1);
 			}
 
 		}
@@ -118,23 +118,22 @@ public class d : MonoBehaviour
 		string _str;
 		_str = PlayerPrefs.GetString("PS" + (_count));
 		int[] gridsize;
-		gridsize = new int[(int) 3];
+		gridsize = new int[3];
 		// With no usable saved entry for this plant number, size 0 by 0 is sent.
 		if (_str.Length < 4)
 		{
-			gridsize[(int) 0] = System.Convert.ToInt32(2);
-			gridsize[(int) 1] = System.Convert.ToInt32(0);
-			gridsize[(int) 2] = System.Convert.ToInt32(0);
+			gridsize[0] = 2;
+			gridsize[1] = 0;
+			gridsize[2] = 0;
 		}
 
 		else
 		{
 			int[] grids;
-			grids = new int[(int) 1];
 			grids = this._ParseInfos(_str);
-			gridsize[(int) 0] = System.Convert.ToInt32(2);
-			gridsize[(int) 1] = grids[(int) 0];
-			gridsize[(int) 2] = grids[(int) 1];
+			gridsize[0] = 2;
+			gridsize[1] = grids[0];
+			gridsize[2] = grids[1];
 		}
 
 		Camera.mainCamera.SendMessage("ControllFirstGrids", gridsize);
@@ -146,19 +145,19 @@ public class d : MonoBehaviour
 	public virtual void _ObjectCreatable(int[] _grids)
 	{
 		int[] arr;
-		arr = new int[(int) 3];
+		arr = new int[3];
 		int _count;
 		// The new count doubles as the object's index, e.g. 2 saved windmills makes this one 3.
 		_count = PlayerPrefs.GetInt(this._currentType) + 1;
 		PlayerPrefs.SetInt(this._currentType, _count);
-		arr[(int) 0] = _count;
-		arr[(int) 1] = _grids[(int) 0];
-		arr[(int) 2] = _grids[(int) 1];
+		arr[0] = _count;
+		arr[1] = _grids[0];
+		arr[2] = _grids[1];
 		GameObject g;
 		g = (GameObject)GameObject.Instantiate((GameObject)Resources.Load("objects/" + this._currentType, typeof(GameObject)));
-		((Transform)g.transform).parent = this.transform;
-		g.transform.localPosition = new Vector3((float)- 4.64, (float)0, (float)37.9);
-		g.transform.localRotation = Quaternion.Euler((float)0, (float)0, (float)0);
+		g.transform.parent = this.transform;
+		g.transform.localPosition = new Vector3(-4.64f, 0, 37.9f);
+		g.transform.localRotation = Quaternion.Euler(0, 0, 0);
 		g.SendMessage("_SetStartPosition", arr);
 		Camera.mainCamera.SendMessage("_ChooseObject", g.transform);
 	}
@@ -176,7 +175,7 @@ public class d : MonoBehaviour
 	{
 		int _j = 0;
 		UnityScript.Lang.Array _arr;
-		_arr = new UnityScript.Lang.Array((int) 10);
+		_arr = new UnityScript.Lang.Array(10);
 		int[] _xyz = new int[5];
 		if (!_data.Equals(""))
 		{
@@ -191,7 +190,7 @@ public class d : MonoBehaviour
 				if (_str.Equals(";"))
 				{
 					_getB = _data.Substring(_b, _a - 1);
-					_arr[(int) _j] = _getB;
+					_arr[_j] = _getB;
 					_b = _i + 1;
 					_j++;
 					_a = 0;
@@ -200,11 +199,11 @@ public class d : MonoBehaviour
 		}
 
 		// Output order differs from field order: fields 5, 6, 3, 4, 7.
-		_xyz[(int) 0] = int.Parse((string)_arr[(int) 5]);
-		_xyz[(int) 1] = int.Parse((string)_arr[(int) 6]);
-		_xyz[(int) 2] = int.Parse((string)_arr[(int) 3]);
-		_xyz[(int) 3] = int.Parse((string)_arr[(int) 4]);
-		_xyz[(int) 4] = int.Parse((string)_arr[(int) 7]);
+		_xyz[0] = int.Parse((string)_arr[5]);
+		_xyz[1] = int.Parse((string)_arr[6]);
+		_xyz[2] = int.Parse((string)_arr[3]);
+		_xyz[3] = int.Parse((string)_arr[4]);
+		_xyz[4] = int.Parse((string)_arr[7]);
 		return _xyz;
 	}
 }
