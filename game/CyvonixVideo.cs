@@ -49,7 +49,7 @@ public class CyvonixVideo : MonoBehaviour
 			{
 				this.SendMessage("SetIntroMove");
 				// Removing itself stops the per-frame check after the intro starts.
-				GameObject.Destroy((UnityEngine.Object)this.GetComponent("CyvonixVideo"));
+				GameObject.Destroy(this.GetComponent("CyvonixVideo"));
 			}
 
 			else
@@ -64,7 +64,7 @@ public class CyvonixVideo : MonoBehaviour
 				else
 				{
 					this.SendMessage("SetIntroMove");
-					GameObject.Destroy((UnityEngine.Object)this.GetComponent("CyvonixVideo"));
+					GameObject.Destroy(this.GetComponent("CyvonixVideo"));
 				}
 
 			}

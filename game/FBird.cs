@@ -27,56 +27,56 @@ public class FBird : MonoBehaviour
 		// last waypoint.
 		if (Creator.birdDir == 1)
 		{
-			_targetId = checked((int)((Array)_way).Length - 1);
+			_targetId = checked(_way.Length - 1);
 			_add = -1;
-			Creator.birdDir = (int)0;
+			Creator.birdDir = 0;
 		}
 		else
 		{
-			Creator.birdDir = (int)1;
+			Creator.birdDir = 1;
 		}
 		// Spawns at one of waypoints 0..3, so _way needs at least four entries.
-		int num = UnityEngine.Random.Range(0, (int)4);
-		transform.position = _way[num].position;
+		int start = UnityEngine.Random.Range(0, 4);
+		transform.position = _way[start].position;
 	}
 
 	public virtual void  Update()
 	{
-		float num = 1f;
+		float step = 1f;
 		// Within 6 units the bird retargets; the index wraps at either end so the path loops.
-		if ((double)Vector3.Distance(transform.position, _way[_targetId].position) < 6f)
+		if (Vector3.Distance(transform.position, _way[_targetId].position) < 6f)
 		{
 			checked
 			{
-				_targetId += (int)_add;
-				if (_targetId >= ((Array)_way).Length)
+				_targetId += _add;
+				if (_targetId >= _way.Length)
 				{
-					_targetId = (int)0;
+					_targetId = 0;
 				}
 				else if (_targetId < 0)
 				{
-					_targetId = (int)((Array)_way).Length - 1;
+					_targetId = _way.Length - 1;
 				}
 			}
 		}
-		else if ((double)Vector3.Distance(transform.position, _way[_targetId].position) < 9.0)
+		else if (Vector3.Distance(transform.position, _way[_targetId].position) < 9.0)
 		{
 			// Between 6 and 9 units the step shrinks from 1 to 0.6 per frame; the step is per
 			// frame, not scaled by deltaTime.
-			num = 0.6f;
+			step = 0.6f;
 		}
-		Vector3 vector = (_way[_targetId].position - transform.position);
-		Vector3 forward = Vector3.RotateTowards(((Component)this).transform.forward, vector, 0.1f, (float)0);
+		Vector3 direction = _way[_targetId].position - transform.position;
+		Vector3 forward = Vector3.RotateTowards(transform.forward, direction, 0.1f, 0f);
 		transform.rotation = Quaternion.LookRotation(forward);
-		transform.position = Vector3.MoveTowards(((Component)this).transform.position, _way[_targetId].position, num);
+		transform.position = Vector3.MoveTowards(transform.position, _way[_targetId].position, step);
 	}
 
 	public virtual void  Shooted(int type)
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(dying);
-		gameObject.transform.position = transform.position;
+		GameObject body = (GameObject)UnityEngine.Object.Instantiate(dying);
+		body.transform.position = transform.position;
 		// The dying object receives the grave type before this bird is destroyed.
-		gameObject.SendMessage("GraveType", type);
-		UnityEngine.Object.Destroy(((Component)this).gameObject);
+		body.SendMessage("GraveType", type);
+		UnityEngine.Object.Destroy(gameObject);
 	}
 }

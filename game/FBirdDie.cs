@@ -19,27 +19,27 @@ public class FBirdDie : MonoBehaviour
 	{
 		// Equality against the rounded clock fires during the frames of that second; moving
 		// dietime into the past then stops a second firing.
-		if ((float)dietime == Mathf.Round(Time.timeSinceLevelLoad))
+		if (dietime == Mathf.Round(Time.timeSinceLevelLoad))
 		{
-			dietime = (int)checked((Mathf.Round(Time.timeSinceLevelLoad) - 2));
+			dietime = (int)(Mathf.Round(Time.timeSinceLevelLoad) - 2);
 			// A replacement target is requested before the grave is placed.
 			Camera.mainCamera.transform.root.SendMessage("CreateAlien", ShotContoller.alientag);
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Aliens/grave", typeof(GameObject)));
+			GameObject tomb = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Aliens/grave", typeof(GameObject)));
 			// Type 1 swaps the grave texture to the red variant.
 			if (graveType == 1)
 			{
-				((Component)((Component)gameObject.transform.FindChild("mat")).transform).renderer.material.mainTexture = (Texture)Resources.Load("Aliens/textures/gravered");
+				tomb.transform.FindChild("mat").renderer.material.mainTexture = (Texture)Resources.Load("Aliens/textures/gravered");
 			}
 			// Only x and z are copied, so the grave keeps its prefab height.
-			float x = ((Component)this).transform.position.x;
-			Vector3 position = gameObject.transform.position;
+			float x = transform.position.x;
+			Vector3 position = tomb.transform.position;
 			position.x = x;
-			gameObject.transform.position = position;
-			float z = ((Component)this).transform.position.z;
-			Vector3 position2 = gameObject.transform.position;
+			tomb.transform.position = position;
+			float z = transform.position.z;
+			Vector3 position2 = tomb.transform.position;
 			position2.z = z;
-			gameObject.transform.position = position2;
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			tomb.transform.position = position2;
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 

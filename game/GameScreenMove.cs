@@ -26,46 +26,46 @@ public class GameScreenMove : MonoBehaviour
 	{
 		// Vertical tilt is scaled by 160 and horizontal by 200, truncated to whole degrees per
 		// second.
-		int num = checked((int)((_acxz - Input.acceleration.y) * 160f));
-		int num2 = checked((int)((0f - (_acxy - Input.acceleration.x)) * 200f));
-		if (num2 < 0)
+		int pitch = checked((int)((_acxz - Input.acceleration.y) * 160f));
+		int yaw = checked((int)((0f - (_acxy - Input.acceleration.x)) * 200f));
+		if (yaw < 0)
 		{
 			// Yaw is limited to roughly 145..180 degrees and pitch to 330..355, the limit checked
 			// before rotating, so it can overshoot by one frame.
-			if ((double)((Component)Camera.mainCamera).transform.rotation.eulerAngles.y >= 145.0)
+			if (Camera.mainCamera.transform.rotation.eulerAngles.y >= 145.0)
 			{
-				((Component)Camera.mainCamera).transform.Rotate(Vector3.up * Time.deltaTime * (float)num2);
+				Camera.mainCamera.transform.Rotate(Vector3.up * Time.deltaTime * yaw);
 			}
 		}
-		else if (num2 > 0 && (double)((Component)Camera.mainCamera).transform.rotation.eulerAngles.y <= 180.0)
+		else if (yaw > 0 && Camera.mainCamera.transform.rotation.eulerAngles.y <= 180.0)
 		{
-			((Component)Camera.mainCamera).transform.Rotate(Vector3.up * Time.deltaTime * (float)num2);
+			Camera.mainCamera.transform.Rotate(Vector3.up * Time.deltaTime * yaw);
 		}
-		if (num < 0)
+		if (pitch < 0)
 		{
-			if ((double)((Component)Camera.mainCamera).transform.rotation.eulerAngles.x >= 330.0)
+			if (Camera.mainCamera.transform.rotation.eulerAngles.x >= 330.0)
 			{
-				((Component)Camera.mainCamera).transform.Rotate(Vector3.right * Time.deltaTime * (float)num);
+				Camera.mainCamera.transform.Rotate(Vector3.right * Time.deltaTime * pitch);
 			}
 		}
-		else if (num > 0 && (double)((Component)Camera.mainCamera).transform.rotation.eulerAngles.x <= 355.0)
+		else if (pitch > 0 && Camera.mainCamera.transform.rotation.eulerAngles.x <= 355.0)
 		{
-			((Component)Camera.mainCamera).transform.Rotate(Vector3.right * Time.deltaTime * (float)num);
+			Camera.mainCamera.transform.Rotate(Vector3.right * Time.deltaTime * pitch);
 		}
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		RaycastHit raycastHit = default(RaycastHit);
-		if (Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out raycastHit, (float)300))
+		if (Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out raycastHit, 300))
 		{
 			// Tapping a "cheats"-tagged object toggles between its come and go animations.
-			if (_state < 1 && ((Component)raycastHit.transform).tag.Equals("cheats"))
+			if (_state < 1 && raycastHit.transform.tag.Equals("cheats"))
 			{
-				((Component)raycastHit.transform).animation.Play("cheats_come");
+				raycastHit.transform.animation.Play("cheats_come");
 				_clkSound.Play();
 				_state = 1;
 			}
-			else if (_state == 1 && ((Component)raycastHit.transform).tag.Equals("cheats"))
+			else if (_state == 1 && raycastHit.transform.tag.Equals("cheats"))
 			{
-				((Component)raycastHit.transform).animation.Play("cheats_go");
+				raycastHit.transform.animation.Play("cheats_go");
 				_clkSound.Play();
 				_state = 0;
 			}

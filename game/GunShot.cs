@@ -14,7 +14,7 @@ public class GunShot : MonoBehaviour
 		// Shot sound is muted when the EFS preference is 1.
 		if (PlayerPrefs.GetInt("EFS") == 1)
 		{
-			((Component)this).audio.volume = (float)0;
+			audio.volume = 0f;
 		}
 	}
 
@@ -24,20 +24,20 @@ public class GunShot : MonoBehaviour
 		{
 			// Steps one frame per Update; on reaching the last texture it resets to frame 0 and
 			// signals the view instance, so the last frame is never shown.
-			if (texid < ((Array)gun).Length - 1)
+			if (texid < gun.Length - 1)
 			{
 				checked
 				{
 					texid++;
-					if (texid == ((Array)gun).Length - 1)
+					if (texid == gun.Length - 1)
 					{
 						shot = false;
-						texid = (int)0;
-						((Component)((Component)this).transform.root.FindChild("ViewIns(Clone)")).SendMessage("SetShooted");
+						texid = 0;
+						transform.root.FindChild("ViewIns(Clone)").SendMessage("SetShooted");
 					}
 				}
 			}
-			((Component)this).renderer.material.mainTexture = (Texture)gun[texid];
+			renderer.material.mainTexture = gun[texid];
 		}
 	}
 
@@ -46,7 +46,7 @@ public class GunShot : MonoBehaviour
 	/// </summary>
 	public virtual void  SetShot()
 	{
-		((Component)this).audio.Play();
+		audio.Play();
 		shot = true;
 	}
 }

@@ -15,12 +15,12 @@ public class PlatformMoves : MonoBehaviour
 	public virtual void SetMoves(float _angle)
 	{
 		float angle = _angle / 2;
-		(((Component)((Component)(transform.FindChild("katman1")))).transform).Rotate(Vector3.up * angle);
+		transform.FindChild("katman1").Rotate(Vector3.up * angle);
 		angle = _angle / 3;
-		(((Component)((Component)(transform.FindChild("katman2")))).transform).Rotate(Vector3.up * angle);
+		transform.FindChild("katman2").Rotate(Vector3.up * angle);
 		angle = _angle / 4;
-		(((Component)((Component)(transform.FindChild("katman3")))).transform).Rotate(Vector3.up * angle);
+		transform.FindChild("katman3").Rotate(Vector3.up * angle);
 		angle = _angle / 5;
-		(((Component)((Component)(transform.FindChild("katman4")))).transform).Rotate(Vector3.up * angle);
+		transform.FindChild("katman4").Rotate(Vector3.up * angle);
 	}
 }

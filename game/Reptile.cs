@@ -32,7 +32,7 @@ public class Reptile : MonoBehaviour
 		// Backward walkers get the last index as target, but still spawn at waypoint 0.
 		if (UnityEngine.Random.Range(0, 2).Equals(1))
 		{
-			_targetId = checked((int)_way.Length - 1);
+			_targetId = checked(_way.Length - 1);
 			_add = -1;
 		}
 		transform.position = _way[0].position;
@@ -42,50 +42,50 @@ public class Reptile : MonoBehaviour
 	{
 		if (!die)
 		{
-			float num = 1f;
-			if ((double)Vector3.Distance(transform.position, _way[_targetId].position) < 6.0)
+			float step = 1f;
+			if (Vector3.Distance(transform.position, _way[_targetId].position) < 6.0)
 			{
 				checked
 				{
 					_targetId += _add;
 					if (_targetId >= _way.Length)
 					{
-						_targetId = (int)0;
+						_targetId = 0;
 					}
 					else if (_targetId < 0)
 					{
-						_targetId = (int)_way.Length - 1;
+						_targetId = _way.Length - 1;
 					}
 				}
 			}
-			else if ((double)Vector3.Distance(transform.position, _way[_targetId].position) < 9.0)
+			else if (Vector3.Distance(transform.position, _way[_targetId].position) < 9.0)
 			{
 				// Inside 9 units the step drops from 1 to 0.8 per frame.
-				num = 0.8f;
+				step = 0.8f;
 			}
-			Vector3 vector = (_way[_targetId].position - transform.position);
-			Vector3 forward = Vector3.RotateTowards(((Component)this).transform.forward, vector, 0.1f, (float)0);
+			Vector3 direction = _way[_targetId].position - transform.position;
+			Vector3 forward = Vector3.RotateTowards(transform.forward, direction, 0.1f, 0f);
 			transform.rotation = Quaternion.LookRotation(forward);
-			transform.position = Vector3.MoveTowards(((Component)this).transform.position, _way[_targetId].position, num);
+			transform.position = Vector3.MoveTowards(transform.position, _way[_targetId].position, step);
 		}
-		else if ((float)dietime == Mathf.Round(Time.timeSinceLevelLoad))
+		else if (dietime == Mathf.Round(Time.timeSinceLevelLoad))
 		{
 			Camera.mainCamera.transform.root.SendMessage("CreateAlien", ShotContoller.alientag);
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Aliens/grave", typeof(GameObject)));
+			GameObject tomb = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Aliens/grave", typeof(GameObject)));
 			if (graveType == 1)
 			{
-				((Component)((Component)gameObject.transform.FindChild("mat")).transform).renderer.material.mainTexture = (Texture)Resources.Load("Aliens/textures/gravered");
+				tomb.transform.FindChild("mat").renderer.material.mainTexture = (Texture)Resources.Load("Aliens/textures/gravered");
 			}
 			// Grave position comes from the "pivot" child; x and z only.
-			float x = ((Component)((Component)this).transform.FindChild("pivot")).transform.position.x;
-			Vector3 position = gameObject.transform.position;
+			float x = transform.FindChild("pivot").position.x;
+			Vector3 position = tomb.transform.position;
 			position.x = x;
-			gameObject.transform.position = position;
-			float z = ((Component)((Component)this).transform.FindChild("pivot")).transform.position.z;
-			Vector3 position2 = gameObject.transform.position;
+			tomb.transform.position = position;
+			float z = transform.FindChild("pivot").position.z;
+			Vector3 position2 = tomb.transform.position;
 			position2.z = z;
-			gameObject.transform.position = position2;
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			tomb.transform.position = position2;
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 
@@ -101,7 +101,7 @@ public class Reptile : MonoBehaviour
 			_anim.SetBool("DoDie", false);
 		}
 		// Untagging children stops further hits from matching tagged targets.
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(((Component)this).transform);
+		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(transform);
 		while (enumerator.MoveNext())
 		{
 			object current = enumerator.Current;
@@ -109,9 +109,9 @@ public class Reptile : MonoBehaviour
 			{
 				current = RuntimeServices.Coerce(current, typeof(Transform));
 			}
-			Transform transform = (Transform)current;
-			((Component)transform).tag = "Untagged";
-			UnityRuntimeServices.Update(enumerator, transform);
+			Transform child = (Transform)current;
+			child.tag = "Untagged";
+			UnityRuntimeServices.Update(enumerator, child);
 		}
 	}
 }

@@ -32,12 +32,12 @@ public class Rhinoceros : MonoBehaviour
 		// Half the time it starts at the last waypoint and walks backwards.
 		if (UnityEngine.Random.Range(0, 2).Equals(1))
 		{
-			_targetId = checked((int)_way.Length - 1);
+			_targetId = checked(_way.Length - 1);
 			_add = -1;
 		}
 		else
 		{
-			_targetId = (int)0;
+			_targetId = 0;
 		}
 		transform.position = _way[_targetId].position;
 	}
@@ -46,15 +46,15 @@ public class Rhinoceros : MonoBehaviour
 	{
 		if (!die)
 		{
-			float num = 0.8f;
-			if ((double)Vector3.Distance(transform.position, _way[_targetId].position) < 6.0)
+			float step = 0.8f;
+			if (Vector3.Distance(transform.position, _way[_targetId].position) < 6.0)
 			{
 				// A random choice of 0 skips one waypoint, so the index can move by two; the wrap
 				// below resets it to 0 or the last index, not to the true modulo.
-				int num2 = UnityEngine.Random.Range(0, 2);
+				int coin = UnityEngine.Random.Range(0, 2);
 				checked
 				{
-					if (num2 == 0)
+					if (coin == 0)
 					{
 						_targetId += _add * 2;
 					}
@@ -64,43 +64,43 @@ public class Rhinoceros : MonoBehaviour
 					}
 					if (_targetId >= _way.Length)
 					{
-						_targetId = (int)0;
+						_targetId = 0;
 					}
 					else if (_targetId < 0)
 					{
-						_targetId = (int)_way.Length - 1;
+						_targetId = _way.Length - 1;
 					}
 				}
 			}
-			else if ((double)Vector3.Distance(transform.position, _way[_targetId].position) < 9.0)
+			else if (Vector3.Distance(transform.position, _way[_targetId].position) < 9.0)
 			{
-				num = 0.5f;
+				step = 0.5f;
 			}
-			Vector3 vector = (_way[_targetId].position - transform.position);
+			Vector3 direction = _way[_targetId].position - transform.position;
 			// Turn rate 0.5 rad per frame, faster than the birds' 0.1.
-			Vector3 forward = Vector3.RotateTowards(((Component)this).transform.forward, vector, 0.5f, (float)0);
+			Vector3 forward = Vector3.RotateTowards(transform.forward, direction, 0.5f, 0f);
 			transform.rotation = Quaternion.LookRotation(forward);
-			transform.position = Vector3.MoveTowards(((Component)this).transform.position, _way[_targetId].position, num);
+			transform.position = Vector3.MoveTowards(transform.position, _way[_targetId].position, step);
 		}
-		else if ((float)dietime == Mathf.Round(Time.timeSinceLevelLoad))
+		else if (dietime == Mathf.Round(Time.timeSinceLevelLoad))
 		{
 			Camera.mainCamera.transform.root.SendMessage("CreateAlien", ShotContoller.alientag);
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Aliens/grave", typeof(GameObject)));
+			GameObject tomb = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Aliens/grave", typeof(GameObject)));
 			if (graveType == 1)
 			{
-				((Component)((Component)gameObject.transform.FindChild("mat")).transform).renderer.material.mainTexture = (Texture)Resources.Load("Aliens/textures/gravered");
+				tomb.transform.FindChild("mat").renderer.material.mainTexture = (Texture)Resources.Load("Aliens/textures/gravered");
 			}
 			// The grave is placed at the "pivot" child rather than the root, so that child must
 			// exist.
-			float x = ((Component)((Component)this).transform.FindChild("pivot")).transform.position.x;
-			Vector3 position = gameObject.transform.position;
+			float x = transform.FindChild("pivot").position.x;
+			Vector3 position = tomb.transform.position;
 			position.x = x;
-			gameObject.transform.position = position;
-			float z = ((Component)((Component)this).transform.FindChild("pivot")).transform.position.z;
-			Vector3 position2 = gameObject.transform.position;
+			tomb.transform.position = position;
+			float z = transform.FindChild("pivot").position.z;
+			Vector3 position2 = tomb.transform.position;
 			position2.z = z;
-			gameObject.transform.position = position2;
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			tomb.transform.position = position2;
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 
@@ -116,7 +116,7 @@ public class Rhinoceros : MonoBehaviour
 			_anim.SetBool("DoDie", false);
 		}
 		// Children lose their tags, so raycasts filtering by tag no longer count them as targets.
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(((Component)this).transform);
+		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(transform);
 		while (enumerator.MoveNext())
 		{
 			object current = enumerator.Current;
@@ -124,9 +124,9 @@ public class Rhinoceros : MonoBehaviour
 			{
 				current = RuntimeServices.Coerce(current, typeof(Transform));
 			}
-			Transform transform = (Transform)current;
-			((Component)transform).tag = "Untagged";
-			UnityRuntimeServices.Update(enumerator, transform);
+			Transform child = (Transform)current;
+			child.tag = "Untagged";
+			UnityRuntimeServices.Update(enumerator, child);
 		}
 	}
 }
