@@ -85,39 +85,39 @@ public class CreateUserScreen : MonoBehaviour
 		}
 		_playerName = PlayerPrefs.GetString("Hunter");
 		// mull is a sixteenth of screen width, e.g. 1280 gives 80.
-		mull = checked((int)(Screen.width / 16));
-		flags = new Texture2D[((Array)nationcode).Length];
+		mull = checked(Screen.width / 16);
+		flags = new Texture2D[nationcode.Length];
 		int i = 0;
 		checked
 		{
-			int num = (int)(((Array)nationcode).Length - 1);
-			if (i <= num)
+			int last = nationcode.Length - 1;
+			if (i <= last)
 			{
 				do
 				{
 					flags[i] = (Texture)Resources.Load("flags/" + i);
 					i++;
 				}
-				while (i <= num);
+				while (i <= last);
 			}
 			// Default selection is index 148; it must stay below nationcode.Length.
-			countryid = (int)148;
+			countryid = 148;
 		}
 	}
 
 	public virtual void  Update()
 	{
-		if (flagstate == 1 && ((Array)Input.touches).Length > 0)
+		if (flagstate == 1 && Input.touches.Length > 0)
 		{
 			if (Input.touches[0].phase == TouchPhase.Moved)
 			{
-				touchstate = (int)1;
+				touchstate = 1;
 				// Dragging up by 1 px scrolls by -6, giving an inverted, amplified scroll.
 				curry += (int)(0f - Input.touches[0].deltaPosition.y * 6f);
 			}
 			else if (Input.touches[0].phase == TouchPhase.Canceled || Input.touches[0].phase == TouchPhase.Ended)
 			{
-				touchstate = (int)2;
+				touchstate = 2;
 			}
 		}
 		checked
@@ -145,7 +145,7 @@ public class CreateUserScreen : MonoBehaviour
 					}
 					else
 					{
-						curry = (int)0;
+						curry = 0;
 					}
 				}
 				else if (curry < 0)
@@ -167,53 +167,51 @@ public class CreateUserScreen : MonoBehaviour
 					}
 					else
 					{
-						curry = (int)0;
+						curry = 0;
 					}
 				}
 			}
 			// Past the top (more than width/64) or below 150 rows of width/32, momentum is set to
 			// pull the list back.
-			if (texty > (int)(Screen.width / 64))
+			if (texty > Screen.width / 64)
 			{
-				curry = -(texty - (int)(Screen.width / 64));
+				curry = -(texty - Screen.width / 64);
 			}
-			else if (texty < -(int)(Screen.width / 32 * 150))
+			else if (texty < -(Screen.width / 32 * 150))
 			{
-				curry = -(texty + (int)(Screen.width / 32 * 150));
+				curry = -(texty + Screen.width / 32 * 150);
 			}
 		}
 		if (_buttonId > 0)
 		{
 			checked
 			{
-				int direction = _direction;
-				if (direction == 1)
+				if (_direction == 1)
 				{
 					// Press animation shrinks the button 2 px per frame to -8, then grows it back
 					// to 0.
 					if (_buttonXY > -8)
 					{
-						_buttonXY -= (int)2;
+						_buttonXY -= 2;
 					}
-					if (_buttonXY == -(int)8)
+					if (_buttonXY == -8)
 					{
-						_direction = (int)(0 - 1);
+						_direction = -1;
 					}
 				}
-				else if (direction == -(int)1 && _buttonXY < 0)
+				else if (_direction == -1 && _buttonXY < 0)
 				{
-					_buttonXY += (int)2;
+					_buttonXY += 2;
 				}
-				int buttonId = _buttonId;
-				if (buttonId == 1)
+				if (_buttonId == 1)
 				{
-					_but1XY = (int)_buttonXY;
+					_but1XY = _buttonXY;
 					// Saving happens only when the animation returns to 0, and only with a
 					// non-empty name; otherwise the screen stays open.
 					if (_buttonXY == 0)
 					{
-						_direction = (int)1;
-						_buttonId = (int)0;
+						_direction = 1;
+						_buttonId = 0;
 						if (username.Length > 0)
 						{
 							PlayerPrefs.SetString("Hunter", username);
@@ -229,9 +227,7 @@ public class CreateUserScreen : MonoBehaviour
 	public virtual void  OnGUI()
 	{
 		// Background is oversized by 60 px on each side to cover the edges.
-		GUI.DrawTexture(new Rect((float)(-(int)60), (float)(-(int)60), (float)checked((Screen.width + (int)120)), (float)checked((Screen.height + (int)120))), _background);
-		int num = checked(checked((Screen.width - _buttonBackG.width * 3) / 2));
-		int num2 = checked(checked((Screen.height - _buttonBackG.height * 2) / 2));
+		GUI.DrawTexture(new Rect(-60, -60, checked(Screen.width + 120), checked(Screen.height + 120)), _background);
 		GUI.skin.button.normal.background = null;
 		GUI.skin.button.active.background = null;
 		GUI.skin.button.hover.background = null;
@@ -243,62 +239,62 @@ public class CreateUserScreen : MonoBehaviour
 		checked
 		{
 			// Layout is derived from screen width, e.g. 1280 wide gives a 720x400 panel.
-			GUI.BeginGroup(new Rect((float)(Screen.width / 32 * 7), (float)(Screen.height / 2 - Screen.width / 16 * 5 / 2), (float)(Screen.width / 16 * 9), (float)(Screen.width / 16 * 5)));
-			GUI.DrawTexture(new Rect((float)0, (float)0, (float)(Screen.width / 16 * 9), (float)(Screen.width / 16 * 5)), textarea);
-			GUI.DrawTexture(new Rect((float)0, (float)0, (float)(Screen.width / 16 * 9), (float)(Screen.width / 16 * 5)), textarea);
+			GUI.BeginGroup(new Rect(Screen.width / 32 * 7, Screen.height / 2 - Screen.width / 16 * 5 / 2, Screen.width / 16 * 9, Screen.width / 16 * 5));
+			GUI.DrawTexture(new Rect(0, 0, Screen.width / 16 * 9, Screen.width / 16 * 5), textarea);
+			GUI.DrawTexture(new Rect(0, 0, Screen.width / 16 * 9, Screen.width / 16 * 5), textarea);
 			// The texture grows as _but1XY goes negative; subtracting half keeps it centred on the
 			// fixed button rect.
-			GUI.DrawTexture(new Rect((float)(Screen.width / 32 * 9 - Screen.width / 16 - _but1XY / 2), (float)(Screen.width / 4 - Screen.width / 64 - _but1XY / 2), (float)(Screen.width / 8 + _but1XY), (float)(Screen.width / 16 + _but1XY)), _but1Tex);
-			if (GUI.Button(new Rect((float)(Screen.width / 32 * 9 - Screen.width / 16), (float)(Screen.width / 4 - Screen.width / 64), (float)(Screen.width / 8), (float)(Screen.width / 16)), string.Empty))
+			GUI.DrawTexture(new Rect(Screen.width / 32 * 9 - Screen.width / 16 - _but1XY / 2, Screen.width / 4 - Screen.width / 64 - _but1XY / 2, Screen.width / 8 + _but1XY, Screen.width / 16 + _but1XY), _but1Tex);
+			if (GUI.Button(new Rect(Screen.width / 32 * 9 - Screen.width / 16, Screen.width / 4 - Screen.width / 64, Screen.width / 8, Screen.width / 16), string.Empty))
 			{
-				_buttonId = (int)1;
+				_buttonId = 1;
 				SendMessage("_PlayButtonSound");
 			}
 			GUI.skin.label.normal.textColor = Color.black;
 			// Drawn twice, black offset by 2 px then orange, for a shadow.
-			GUI.Label(new Rect((float)(Screen.width / 32 * 9 - Screen.width / 4 + 2), (float)(Screen.width / 32 + 2), (float)(Screen.width / 2), (float)(Screen.width / 24)), "VILLAGE NAME");
+			GUI.Label(new Rect(Screen.width / 32 * 9 - Screen.width / 4 + 2, Screen.width / 32 + 2, Screen.width / 2, Screen.width / 24), "VILLAGE NAME");
 			GUI.skin.label.normal.textColor = new Color(1f, 0.5f, 0f);
-			GUI.Label(new Rect((float)(Screen.width / 32 * 9 - Screen.width / 4), (float)(Screen.width / 32), (float)(Screen.width / 2), (float)(Screen.width / 24)), "VILLAGE NAME");
+			GUI.Label(new Rect(Screen.width / 32 * 9 - Screen.width / 4, Screen.width / 32, Screen.width / 2, Screen.width / 24), "VILLAGE NAME");
 			// Text is forced to lower case each frame, capped at 11 characters.
-			username = GUI.TextField(new Rect((float)(Screen.width / 32 * 9 - Screen.width / 8), (float)(Screen.width / 16 + Screen.width / 64), (float)(Screen.width / 4), (float)(Screen.width / 24)), username.ToLower(), (int)11);
+			username = GUI.TextField(new Rect(Screen.width / 32 * 9 - Screen.width / 8, Screen.width / 16 + Screen.width / 64, Screen.width / 4, Screen.width / 24), username.ToLower(), 11);
 			GUI.skin.label.alignment = TextAnchor.MiddleRight;
 			GUI.skin.label.normal.textColor = Color.black;
-			GUI.Label(new Rect((float)(Screen.width / 32 * 11 + Screen.width / 64 - Screen.width / 4 + 2), (float)(Screen.width / 8 + Screen.width / 64 + 2), (float)(Screen.width / 4), (float)(Screen.width / 16)), "Choose nation ");
+			GUI.Label(new Rect(Screen.width / 32 * 11 + Screen.width / 64 - Screen.width / 4 + 2, Screen.width / 8 + Screen.width / 64 + 2, Screen.width / 4, Screen.width / 16), "Choose nation ");
 			GUI.skin.label.normal.textColor = new Color(1f, 0.5f, 0f);
-			GUI.Label(new Rect((float)(Screen.width / 32 * 11 + Screen.width / 64 - Screen.width / 4), (float)(Screen.width / 8 + Screen.width / 64), (float)(Screen.width / 4), (float)(Screen.width / 16)), "Choose nation ");
-			GUI.DrawTexture(new Rect((float)(Screen.width / 32 * 12), (float)(Screen.width / 8 + Screen.width / 32), (float)(Screen.width / 32), (float)(Screen.width / 32)), flags[countryid]);
+			GUI.Label(new Rect(Screen.width / 32 * 11 + Screen.width / 64 - Screen.width / 4, Screen.width / 8 + Screen.width / 64, Screen.width / 4, Screen.width / 16), "Choose nation ");
+			GUI.DrawTexture(new Rect(Screen.width / 32 * 12, Screen.width / 8 + Screen.width / 32, Screen.width / 32, Screen.width / 32), flags[countryid]);
 			// Tapping the flag toggles the picker open or shut.
-			if (GUI.Button(new Rect((float)(Screen.width / 32 * 11), (float)(Screen.width / 8 + Screen.width / 32), (float)(Screen.width / 12), (float)(Screen.width / 16)), string.Empty))
+			if (GUI.Button(new Rect(Screen.width / 32 * 11, Screen.width / 8 + Screen.width / 32, Screen.width / 12, Screen.width / 16), string.Empty))
 			{
 				if (flagstate == 0)
 				{
-					flagstate = (int)1;
+					flagstate = 1;
 				}
 				else
 				{
-					flagstate = (int)0;
+					flagstate = 0;
 				}
 			}
 			if (flagstate == 1)
 			{
-				GUI.BeginGroup(new Rect((float)(Screen.width / 32 * 16 - Screen.width / 64), (float)(Screen.width / 64), (float)(Screen.width / 32 + Screen.width / 64), (float)(Screen.width / 32 * 9)));
-				GUI.Box(new Rect((float)0, (float)0, (float)(Screen.width / 32 + Screen.width / 64), (float)(Screen.width / 32 * 9)), string.Empty);
-				int num3 = (int)0;
-				int num4 = (int)(((Array)flags).Length - 1);
-				if (num3 <= num4)
+				GUI.BeginGroup(new Rect(Screen.width / 32 * 16 - Screen.width / 64, Screen.width / 64, Screen.width / 32 + Screen.width / 64, Screen.width / 32 * 9));
+				GUI.Box(new Rect(0, 0, Screen.width / 32 + Screen.width / 64, Screen.width / 32 * 9), string.Empty);
+				int i = 0;
+				int last = flags.Length - 1;
+				if (i <= last)
 				{
 					do
 					{
 						// Rows are width/32 apart, offset by the scroll value texty.
-						GUI.DrawTexture(new Rect((float)(Screen.width / 128), (float)(Screen.width / 32 * num3 + texty), (float)(Screen.width / 32), (float)(Screen.width / 32)), flags[num3]);
-						if (GUI.Button(new Rect((float)(Screen.width / 128), (float)(Screen.width / 32 * num3 + texty), (float)(Screen.width / 32), (float)(Screen.width / 32)), string.Empty))
+						GUI.DrawTexture(new Rect(Screen.width / 128, Screen.width / 32 * i + texty, Screen.width / 32, Screen.width / 32), flags[i]);
+						if (GUI.Button(new Rect(Screen.width / 128, Screen.width / 32 * i + texty, Screen.width / 32, Screen.width / 32), string.Empty))
 						{
-							countryid = (int)num3;
-							flagstate = (int)0;
+							countryid = i;
+							flagstate = 0;
 						}
-						num3++;
+						i++;
 					}
-					while (num3 <= num4);
+					while (i <= last);
 				}
 				GUI.EndGroup();
 			}
@@ -313,20 +309,20 @@ public class CreateUserScreen : MonoBehaviour
 	{
 		checked
 		{
-			int num = (int)0;
+			int i = 0;
 			while (true)
 			{
-				if (num >= text.Length)
+				if (i >= text.Length)
 				{
 					return false;
 				}
-				string text2 = text.Substring(num, (int)1);
-				text2 = text2.ToLower();
-				if (text2.Equals("@"))
+				string character = text.Substring(i, 1);
+				character = character.ToLower();
+				if (character.Equals("@"))
 				{
 					break;
 				}
-				num++;
+				i++;
 			}
 			return true;
 		}
