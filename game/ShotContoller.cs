@@ -20,7 +20,7 @@ public class ShotContoller : MonoBehaviour
 
 	private int myScore;
 
-	private int killedAline;
+	private int killedAlien;
 
 	private int spentBullets;
 
@@ -63,7 +63,7 @@ public class ShotContoller : MonoBehaviour
 		{
 			item.SendMessage("MatchName", PlayerPrefs.GetString("Hunter"));
 		}
-		bhole = (GameObject)(object)Resources.Load("Aliens/bhole", typeof(GameObject));
+		bhole = (GameObject)Resources.Load("Aliens/bhole", typeof(GameObject));
 		shooted = 0;
 		eye = Camera.mainCamera.transform.Find("eye").transform;
 		gun = Camera.mainCamera.transform.Find("gun").transform;
@@ -82,11 +82,11 @@ public class ShotContoller : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// Whole seconds since the round began; the remaining time is _time - num.
-		int num = (int)(Mathf.Round(Time.realtimeSinceStartup) - (float)_ctime);
+		// Whole seconds since the round began; the remaining time is _time - elapsed.
+		int elapsed = (int)(Mathf.Round(Time.realtimeSinceStartup) - _ctime);
 		// This branch fires only while the rounded remaining time is exactly zero, so it can run
 		// for several frames within that second.
-		if (_time - num == 0)
+		if (_time - elapsed == 0)
 		{
 			pastate = 1;
 			sttime = (int)(Mathf.Round(Time.realtimeSinceStartup) + 2f);
@@ -95,7 +95,7 @@ public class ShotContoller : MonoBehaviour
 				// With no opponent state the results screen opens at once and nothing is sent.
 				if (Creator.playerState == -1)
 				{
-					if (Camera.mainCamera.gameObject.GetComponent("MatchStatistics") == (UnityEngine.Object)null)
+					if (Camera.mainCamera.gameObject.GetComponent("MatchStatistics") == null)
 					{
 						pastate = 1;
 						Camera.mainCamera.gameObject.AddComponent("MatchStatistics");
@@ -113,17 +113,17 @@ public class ShotContoller : MonoBehaviour
 				sendtime = (int)(Mathf.Round(Time.realtimeSinceStartup) + 3f);
 				// Format is "score;kills;shots;", the three fields SendStatsOf reads back into
 				// mydata[3..5].
-				string text = Creator.mydata[0] + ";" + Creator.mydata[1] + ";" + Creator.mydata[2] + ";";
+				string stats = Creator.mydata[0] + ";" + Creator.mydata[1] + ";" + Creator.mydata[2] + ";";
 				foreach (Transform item in mco)
 				{
-					if ((UnityEngine.Object)item != (UnityEngine.Object)transform)
+					if (item != transform)
 					{
-						item.SendMessage("SendStatsOf", text);
+						item.SendMessage("SendStatsOf", stats);
 					}
 				}
 			}
 		}
-		else if (_time - num > 0)
+		else if (_time - elapsed > 0)
 		{
 			if (Input.touches.Length > 0)
 			{
@@ -141,7 +141,7 @@ public class ShotContoller : MonoBehaviour
 					if (hit.transform.tag.Equals("reptile") || hit.transform.tag.Equals("rhinoceros"))
 					{
 						alientag = hit.transform.tag;
-						killedAline++;
+						killedAlien++;
 						myScore += 1000;
 						Creator.mydata[0] += 1000;
 						Creator.mydata[1]++;
@@ -154,7 +154,7 @@ public class ShotContoller : MonoBehaviour
 					else if (hit.transform.tag.Equals("fbird"))
 					{
 						alientag = hit.transform.tag;
-						killedAline++;
+						killedAlien++;
 						myScore += 3000;
 						Creator.mydata[0] += 3000;
 						Creator.mydata[1]++;
@@ -164,9 +164,9 @@ public class ShotContoller : MonoBehaviour
 					}
 					else if (hit.transform.tag.Equals("grave"))
 					{
-						GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(bhole);
-						gameObject.transform.position = hit.point;
-						gameObject.transform.parent = hit.transform;
+						GameObject hole = (GameObject)UnityEngine.Object.Instantiate(bhole);
+						hole.transform.position = hit.point;
+						hole.transform.parent = hit.transform;
 					}
 				}
 				else if (bullet <= 0 && shooted == 0 && infostate == 0)
@@ -181,10 +181,10 @@ public class ShotContoller : MonoBehaviour
 		else
 		{
 			// Compared against real time, the clock sttime was set from.
-			if (sttime == (float)(int)Mathf.Round(Time.realtimeSinceStartup))
+			if (sttime == (int)Mathf.Round(Time.realtimeSinceStartup))
 			{
 				sttime = -1;
-				if (Camera.mainCamera.gameObject.GetComponent("MatchStatistics") == (UnityEngine.Object)null)
+				if (Camera.mainCamera.gameObject.GetComponent("MatchStatistics") == null)
 				{
 					pastate = 1;
 					Camera.mainCamera.gameObject.AddComponent("MatchStatistics");
@@ -194,9 +194,9 @@ public class ShotContoller : MonoBehaviour
 			}
 			// Falls back to opening the results five seconds after time runs out, or once the send
 			// deadline passes.
-			if ((pastate == 0 && _time - num < -5) || sendtime < Mathf.Round(Time.realtimeSinceStartup))
+			if ((pastate == 0 && _time - elapsed < -5) || sendtime < Mathf.Round(Time.realtimeSinceStartup))
 			{
-				if (Camera.mainCamera.gameObject.GetComponent("MatchStatistics") == (UnityEngine.Object)null)
+				if (Camera.mainCamera.gameObject.GetComponent("MatchStatistics") == null)
 				{
 					pastate = 1;
 					Camera.mainCamera.gameObject.AddComponent("MatchStatistics");
@@ -217,14 +217,12 @@ public class ShotContoller : MonoBehaviour
 		// Message is "score;objectName;x;z;tag;", with x and z truncated to whole units;
 		// ParseInfos reads these five fields.
 		string text = scr + ";" + eid + ";";
-		int num = (int)pos.x;
-		text = text + num + ";";
-		num = (int)pos.z;
-		text = text + num + ";";
+		text = text + (int)pos.x + ";";
+		text = text + (int)pos.z + ";";
 		text = text + alientag + ";";
 		foreach (Transform item in mco)
 		{
-			if ((UnityEngine.Object)item != (UnityEngine.Object)transform)
+			if (item != transform)
 			{
 				item.SendMessage("MatchScore", text);
 			}
@@ -239,7 +237,7 @@ public class ShotContoller : MonoBehaviour
 
 	public virtual void MatchScore(string info)
 	{
-		MonoBehaviour.print("Score = " + info);
+		print("Score = " + info);
 		ParseInfos(info);
 	}
 
@@ -252,26 +250,26 @@ public class ShotContoller : MonoBehaviour
 		if (!isReceived)
 		{
 			isReceived = true;
-			MonoBehaviour.print("SendStatsOf info = " + info);
+			print("SendStatsOf info = " + info);
 			if (!info.Equals(string.Empty))
 			{
-				int num = 0;
-				int num2 = 0;
-				string item = string.Empty;
+				int length = 0;
+				int start = 0;
+				string field = string.Empty;
 				for (int i = 0; i < info.Length; i++)
 				{
-					string text = info.Substring(i, 1);
-					num++;
-					if (text.Equals(";"))
+					string character = info.Substring(i, 1);
+					length++;
+					if (character.Equals(";"))
 					{
-						item = info.Substring(num2, num - 1);
-						array.Add(item);
-						num2 = i + 1;
-						num = 0;
+						field = info.Substring(start, length - 1);
+						array.Add(field);
+						start = i + 1;
+						length = 0;
 					}
 				}
 			}
-			if (Camera.mainCamera.gameObject.GetComponent("MatchStatistics") == (UnityEngine.Object)null)
+			if (Camera.mainCamera.gameObject.GetComponent("MatchStatistics") == null)
 			{
 				Creator.mydata[3] = int.Parse((string)array[0]);
 				Creator.mydata[4] = int.Parse((string)array[1]);
@@ -287,25 +285,25 @@ public class ShotContoller : MonoBehaviour
 
 	public virtual void ParseInfos(string _data)
 	{
-		MonoBehaviour.print("_data = " + _data);
+		print("_data = " + _data);
 		UnityScript.Lang.Array array = new UnityScript.Lang.Array(4);
-		int num = 0;
+		int index = 0;
 		if (!_data.Equals(string.Empty))
 		{
-			int num2 = 0;
-			int num3 = 0;
-			string item = string.Empty;
+			int length = 0;
+			int start = 0;
+			string field = string.Empty;
 			for (int i = 0; i < _data.Length; i++)
 			{
-				string text = _data.Substring(i, 1);
-				num2++;
-				if (text.Equals(";"))
+				string character = _data.Substring(i, 1);
+				length++;
+				if (character.Equals(";"))
 				{
-					item = _data.Substring(num3, num2 - 1);
-					array[num] = item;
-					num3 = i + 1;
-					num++;
-					num2 = 0;
+					field = _data.Substring(start, length - 1);
+					array[index] = field;
+					start = i + 1;
+					index++;
+					length = 0;
 				}
 			}
 		}
