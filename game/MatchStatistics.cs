@@ -47,7 +47,7 @@ public class MatchStatistics : MonoBehaviour
 	
 	private int won;
 	
-	private global::UnityScript.Lang.Array array = new global::UnityScript.Lang.Array();
+	private UnityScript.Lang.Array array = new UnityScript.Lang.Array();
 	
 	private int connState;
 	
@@ -63,39 +63,39 @@ public class MatchStatistics : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		textarea = ((Texture)Resources.Load("DuelloSceneTextures/final"));
-		gold = ((Texture2D)Resources.Load("DuelloSceneTextures/gold"));
-		button = ((Texture2D)Resources.Load("DuelloSceneTextures/ok"));
-		_fnt = ((Font)Resources.Load("fonts/soup52", typeof(Font)));
-		_fnt32 = ((Font)Resources.Load("fonts/soup32", typeof(Font)));
+		textarea = (Texture)Resources.Load("DuelloSceneTextures/final");
+		gold = (Texture2D)Resources.Load("DuelloSceneTextures/gold");
+		button = (Texture2D)Resources.Load("DuelloSceneTextures/ok");
+		_fnt = (Font)Resources.Load("fonts/soup52", typeof(Font));
+		_fnt32 = (Font)Resources.Load("fonts/soup32", typeof(Font));
 		// Both branches load jungle60 for the large font, so the soup52 and soup32 loads above are
 		// always replaced and only the small font depends on width.
 		if (Screen.width < 1500)
 		{
-			_fnt = ((Font)Resources.Load("fonts/jungle60"));
-			_fnt32 = ((Font)Resources.Load("fonts/jungle22"));
+			_fnt = (Font)Resources.Load("fonts/jungle60");
+			_fnt32 = (Font)Resources.Load("fonts/jungle22");
 		}
 		else
 		{
-			_fnt = ((Font)Resources.Load("fonts/jungle60"));
-			_fnt32 = ((Font)Resources.Load("fonts/jungle40"));
+			_fnt = (Font)Resources.Load("fonts/jungle60");
+			_fnt32 = (Font)Resources.Load("fonts/jungle40");
 		}
 		Transform killtransform;
 		// Destroys every child of this object and the CameraMoves component, so nothing from the
 		// match scene keeps drawing or moving behind the results.
-		System.Collections.IEnumerator iterator = global::UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.transform);
+		System.Collections.IEnumerator iterator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.transform);
 		while ( iterator.MoveNext() )
 		{
 			killtransform = (Transform)iterator.Current;
-			UnityEngine.Object.Destroy((killtransform).gameObject);
-			global::UnityScript.Lang.UnityRuntimeServices.Update(iterator, (global::System.Object)(killtransform));
+			UnityEngine.Object.Destroy(killtransform.gameObject);
+			UnityScript.Lang.UnityRuntimeServices.Update(iterator, killtransform);
 		}
-		UnityEngine.Object.Destroy((this.gameObject.GetComponent("CameraMoves")));
+		UnityEngine.Object.Destroy(this.gameObject.GetComponent("CameraMoves"));
 		// Cup frames are loaded as cups/0 to cups/5, one per slot of cup, so the array length sets
 		// how many frames the cup animation has.
 		for (int i = 0; i < cup.Length; i++)
 		{
-			cup[i] = ((Texture2D)Resources.Load(String.Concat("DuelloSceneTextures/cups/", i)));
+			cup[i] = (Texture2D)Resources.Load("DuelloSceneTextures/cups/" + i);
 		}
 	}
 	
@@ -133,7 +133,7 @@ public class MatchStatistics : MonoBehaviour
 					}
 					if (_buttonXY == -8)
 					{
-						_direction = (-1);
+						_direction = -1;
 					}
 					break;
 				}
@@ -179,12 +179,12 @@ public class MatchStatistics : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		GUI.BeginGroup(new Rect(((float)(0)), ((float)(0)), ((float)(Screen.width)), ((float)(Screen.height))));
-		GUI.Box(new Rect(((float)(0)), ((float)(0)), ((float)(Screen.width)), ((float)(Screen.height))), String.Empty);
-		GUI.DrawTexture(new Rect(((float)(0)), ((float)(0)), ((float)(Screen.width)), ((float)(Screen.height))), textarea);
+		GUI.BeginGroup(new Rect(0, 0, Screen.width, Screen.height));
+		GUI.Box(new Rect(0, 0, Screen.width, Screen.height), String.Empty);
+		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), textarea);
 		// The inner group starts at 2/16 of the width. All later rects are relative to it, and
 		// most heights are taken from the width so the layout keeps its shape.
-		GUI.BeginGroup(new Rect(((float)(Screen.width / 16 * 2)), ((float)(Screen.height / 8)), ((float)(Screen.width / 16 * 12)), ((float)(Screen.width / 16 * 10))));
+		GUI.BeginGroup(new Rect(Screen.width / 16 * 2, Screen.height / 8, Screen.width / 16 * 12, Screen.width / 16 * 10));
 		GUI.skin.label.font = _fnt;
 		GUI.skin.label.normal.textColor = Color.black;
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
@@ -193,76 +193,76 @@ public class MatchStatistics : MonoBehaviour
 		{
 			zeroX = Screen.width / 32 * 9;
 			GUI.skin.label.normal.textColor = Color.black;
-			GUI.Label(new Rect(((float)(2)), ((float)(Screen.width / 16 + 2)), ((float)(Screen.width / 16 * 12)), ((float)(Screen.width / 20))), "You won.");
+			GUI.Label(new Rect(2, Screen.width / 16 + 2, Screen.width / 16 * 12, Screen.width / 20), "You won.");
 			GUI.skin.label.normal.textColor = Color.white;
-			GUI.Label(new Rect(((float)(0)), ((float)(Screen.width / 16)), ((float)(Screen.width / 16 * 12)), ((float)(Screen.width / 20))), "You won.");
+			GUI.Label(new Rect(0, Screen.width / 16, Screen.width / 16 * 12, Screen.width / 20), "You won.");
 			if (cupcount == 1)
 			{
-				GUI.DrawTexture(new Rect(((float)(Screen.width / 16 * 6)), ((float)(Screen.width / 32 * 2)), ((float)(Screen.width / 6)), ((float)(Screen.width / 6))), cup[cupid[0]]);
+				GUI.DrawTexture(new Rect(Screen.width / 16 * 6, Screen.width / 32 * 2, Screen.width / 6, Screen.width / 6), cup[cupid[0]]);
 			}
 			else if (cupcount == 2)
 			{
-				GUI.DrawTexture(new Rect(((float)(Screen.width / 16 * 6)), ((float)(Screen.width / 32 * 2)), ((float)(Screen.width / 6)), ((float)(Screen.width / 6))), cup[cupid[0]]);
-				GUI.DrawTexture(new Rect(((float)(Screen.width / 16 * 7)), ((float)(Screen.width / 32 * 2)), ((float)(Screen.width / 6)), ((float)(Screen.width / 6))), cup[cupid[1]]);
+				GUI.DrawTexture(new Rect(Screen.width / 16 * 6, Screen.width / 32 * 2, Screen.width / 6, Screen.width / 6), cup[cupid[0]]);
+				GUI.DrawTexture(new Rect(Screen.width / 16 * 7, Screen.width / 32 * 2, Screen.width / 6, Screen.width / 6), cup[cupid[1]]);
 			}
 			else if (cupcount == 3)
 			{
-				GUI.DrawTexture(new Rect(((float)(Screen.width / 16 * 5)), ((float)(Screen.width / 32 * 2)), ((float)(Screen.width / 6)), ((float)(Screen.width / 6))), cup[cupid[0]]);
-				GUI.DrawTexture(new Rect(((float)(Screen.width / 16 * 6)), ((float)(Screen.width / 32 * 2)), ((float)(Screen.width / 6)), ((float)(Screen.width / 6))), cup[cupid[1]]);
-				GUI.DrawTexture(new Rect(((float)(Screen.width / 16 * 7)), ((float)(Screen.width / 32 * 2)), ((float)(Screen.width / 6)), ((float)(Screen.width / 6))), cup[cupid[2]]);
+				GUI.DrawTexture(new Rect(Screen.width / 16 * 5, Screen.width / 32 * 2, Screen.width / 6, Screen.width / 6), cup[cupid[0]]);
+				GUI.DrawTexture(new Rect(Screen.width / 16 * 6, Screen.width / 32 * 2, Screen.width / 6, Screen.width / 6), cup[cupid[1]]);
+				GUI.DrawTexture(new Rect(Screen.width / 16 * 7, Screen.width / 32 * 2, Screen.width / 6, Screen.width / 6), cup[cupid[2]]);
 			}
 		}
 		else if (won == -1)
 		{
 			zeroX = Screen.width / 32 * 13;
 			GUI.skin.label.normal.textColor = Color.black;
-			GUI.Label(new Rect(((float)(2)), ((float)(Screen.width / 16 + 2)), ((float)(Screen.width / 16 * 12)), ((float)(Screen.width / 20))), "You lost.");
+			GUI.Label(new Rect(2, Screen.width / 16 + 2, Screen.width / 16 * 12, Screen.width / 20), "You lost.");
 			GUI.skin.label.normal.textColor = Color.white;
-			GUI.Label(new Rect(((float)(0)), ((float)(Screen.width / 16)), ((float)(Screen.width / 16 * 12)), ((float)(Screen.width / 20))), "You lost.");
+			GUI.Label(new Rect(0, Screen.width / 16, Screen.width / 16 * 12, Screen.width / 20), "You lost.");
 		}
 		GUI.skin.label.alignment = TextAnchor.MiddleRight;
 		GUI.skin.label.normal.textColor = Color.black;
 		// Each text is drawn twice, first in black offset by 2 px and then in white, which gives
 		// it a drop shadow. Keep the pair together when moving one.
-		GUI.Label(new Rect(((float)(zeroX - Screen.width / 5 + 2)), ((float)(Screen.width / 32 * 5 - Screen.width / 32 + 2)), ((float)(Screen.width / 5)), ((float)(Screen.width / 20))), String.Concat(String.Empty, cCount));
+		GUI.Label(new Rect(zeroX - Screen.width / 5 + 2, Screen.width / 32 * 5 - Screen.width / 32 + 2, Screen.width / 5, Screen.width / 20), String.Empty + cCount);
 		GUI.skin.label.normal.textColor = Color.white;
-		GUI.Label(new Rect(((float)(zeroX - Screen.width / 5)), ((float)(Screen.width / 32 * 5 - Screen.width / 32)), ((float)(Screen.width / 5)), ((float)(Screen.width / 20))), String.Concat(String.Empty, cCount));
-		GUI.DrawTexture(new Rect(((float)(zeroX + Screen.width / 256)), ((float)(Screen.width / 32 * 5 - Screen.width / 32 - 8)), ((float)(Screen.width / 18)), ((float)(Screen.width / 18))), gold);
+		GUI.Label(new Rect(zeroX - Screen.width / 5, Screen.width / 32 * 5 - Screen.width / 32, Screen.width / 5, Screen.width / 20), String.Empty + cCount);
+		GUI.DrawTexture(new Rect(zeroX + Screen.width / 256, Screen.width / 32 * 5 - Screen.width / 32 - 8, Screen.width / 18, Screen.width / 18), gold);
 		GUI.skin.label.font = _fnt32;
 		GUI.skin.label.alignment = TextAnchor.MiddleLeft;
 		GUI.skin.label.normal.textColor = Color.black;
-		GUI.Label(new Rect(((float)(Screen.width / 16 + Screen.width / 32 + 2)), ((float)(Screen.width / 32 * 6 + 2)), ((float)(Screen.width / 16 * 6)), ((float)(Screen.width / 24))), String.Concat("your point : ", Creator.mydata[0]));
+		GUI.Label(new Rect(Screen.width / 16 + Screen.width / 32 + 2, Screen.width / 32 * 6 + 2, Screen.width / 16 * 6, Screen.width / 24), "your point : " + Creator.mydata[0]);
 		GUI.skin.label.normal.textColor = Color.white;
-		GUI.Label(new Rect(((float)(Screen.width / 16 + Screen.width / 32)), ((float)(Screen.width / 32 * 6)), ((float)(Screen.width / 16 * 6)), ((float)(Screen.width / 24))), String.Concat("your point : ", Creator.mydata[0]));
+		GUI.Label(new Rect(Screen.width / 16 + Screen.width / 32, Screen.width / 32 * 6, Screen.width / 16 * 6, Screen.width / 24), "your point : " + Creator.mydata[0]);
 		GUI.skin.label.normal.textColor = Color.black;
-		GUI.Label(new Rect(((float)(Screen.width / 16 + Screen.width / 32 + 2)), ((float)(Screen.width / 32 * 7 + 2)), ((float)(Screen.width / 16 * 6)), ((float)(Screen.width / 24))), String.Concat("killed alien : ", Creator.mydata[1]));
+		GUI.Label(new Rect(Screen.width / 16 + Screen.width / 32 + 2, Screen.width / 32 * 7 + 2, Screen.width / 16 * 6, Screen.width / 24), "killed alien : " + Creator.mydata[1]);
 		GUI.skin.label.normal.textColor = Color.white;
-		GUI.Label(new Rect(((float)(Screen.width / 16 + Screen.width / 32)), ((float)(Screen.width / 32 * 7)), ((float)(Screen.width / 16 * 6)), ((float)(Screen.width / 24))), String.Concat("killed alien : ", Creator.mydata[1]));
+		GUI.Label(new Rect(Screen.width / 16 + Screen.width / 32, Screen.width / 32 * 7, Screen.width / 16 * 6, Screen.width / 24), "killed alien : " + Creator.mydata[1]);
 		GUI.skin.label.normal.textColor = Color.black;
-		GUI.Label(new Rect(((float)(Screen.width / 16 + Screen.width / 32 + 2)), ((float)(Screen.width / 32 * 8 + 2)), ((float)(Screen.width / 16 * 6)), ((float)(Screen.width / 24))), String.Concat("spent bullets : ", Creator.mydata[2]));
+		GUI.Label(new Rect(Screen.width / 16 + Screen.width / 32 + 2, Screen.width / 32 * 8 + 2, Screen.width / 16 * 6, Screen.width / 24), "spent bullets : " + Creator.mydata[2]);
 		GUI.skin.label.normal.textColor = Color.white;
-		GUI.Label(new Rect(((float)(Screen.width / 16 + Screen.width / 32)), ((float)(Screen.width / 32 * 8)), ((float)(Screen.width / 16 * 6)), ((float)(Screen.width / 24))), String.Concat("spent bullets : ", Creator.mydata[2]));
+		GUI.Label(new Rect(Screen.width / 16 + Screen.width / 32, Screen.width / 32 * 8, Screen.width / 16 * 6, Screen.width / 24), "spent bullets : " + Creator.mydata[2]);
 		GUI.skin.label.normal.textColor = Color.black;
-		GUI.Label(new Rect(((float)(Screen.width / 16 * 6 + 2 + Screen.width / 32)), ((float)(Screen.width / 32 * 6 + 2)), ((float)(Screen.width / 16 * 6)), ((float)(Screen.width / 24))), String.Concat("op. point : ", Creator.mydata[3]));
+		GUI.Label(new Rect(Screen.width / 16 * 6 + 2 + Screen.width / 32, Screen.width / 32 * 6 + 2, Screen.width / 16 * 6, Screen.width / 24), "op. point : " + Creator.mydata[3]);
 		GUI.skin.label.normal.textColor = Color.white;
-		GUI.Label(new Rect(((float)(Screen.width / 16 * 6 + Screen.width / 32)), ((float)(Screen.width / 32 * 6)), ((float)(Screen.width / 16 * 6)), ((float)(Screen.width / 24))), String.Concat("op. point : ", Creator.mydata[3]));
+		GUI.Label(new Rect(Screen.width / 16 * 6 + Screen.width / 32, Screen.width / 32 * 6, Screen.width / 16 * 6, Screen.width / 24), "op. point : " + Creator.mydata[3]);
 		GUI.skin.label.normal.textColor = Color.black;
-		GUI.Label(new Rect(((float)(Screen.width / 16 * 6 + 2 + Screen.width / 32)), ((float)(Screen.width / 32 * 7 + 2)), ((float)(Screen.width / 16 * 6)), ((float)(Screen.width / 24))), String.Concat("op. killed alien : ", Creator.mydata[4]));
+		GUI.Label(new Rect(Screen.width / 16 * 6 + 2 + Screen.width / 32, Screen.width / 32 * 7 + 2, Screen.width / 16 * 6, Screen.width / 24), "op. killed alien : " + Creator.mydata[4]);
 		GUI.skin.label.normal.textColor = Color.white;
-		GUI.Label(new Rect(((float)(Screen.width / 16 * 6 + Screen.width / 32)), ((float)(Screen.width / 32 * 7)), ((float)(Screen.width / 16 * 6)), ((float)(Screen.width / 24))), String.Concat("op. killed alien : ", Creator.mydata[4]));
+		GUI.Label(new Rect(Screen.width / 16 * 6 + Screen.width / 32, Screen.width / 32 * 7, Screen.width / 16 * 6, Screen.width / 24), "op. killed alien : " + Creator.mydata[4]);
 		GUI.skin.label.normal.textColor = Color.black;
-		GUI.Label(new Rect(((float)(Screen.width / 16 * 6 + Screen.width / 32 + 2)), ((float)(Screen.width / 32 * 8 + 2)), ((float)(Screen.width / 16 * 6)), ((float)(Screen.width / 24))), String.Concat("op. spent bullets : ", Creator.mydata[5]));
+		GUI.Label(new Rect(Screen.width / 16 * 6 + Screen.width / 32 + 2, Screen.width / 32 * 8 + 2, Screen.width / 16 * 6, Screen.width / 24), "op. spent bullets : " + Creator.mydata[5]);
 		GUI.skin.label.normal.textColor = Color.white;
-		GUI.Label(new Rect(((float)(Screen.width / 16 * 6 + Screen.width / 32)), ((float)(Screen.width / 32 * 8)), ((float)(Screen.width / 16 * 6)), ((float)(Screen.width / 24))), String.Concat("op. spent bullets : ", Creator.mydata[5]));
+		GUI.Label(new Rect(Screen.width / 16 * 6 + Screen.width / 32, Screen.width / 32 * 8, Screen.width / 16 * 6, Screen.width / 24), "op. spent bullets : " + Creator.mydata[5]);
 		if (buttonState > -1)
 		{
-			GUI.skin.button.normal.background = (Texture2D)(null);
-			GUI.skin.button.hover.background = (Texture2D)(null);
-			GUI.skin.button.active.background = (Texture2D)(null);
+			GUI.skin.button.normal.background = null;
+			GUI.skin.button.hover.background = null;
+			GUI.skin.button.active.background = null;
 			// The texture grows by _but1XY while the hit rect stays fixed. Because _but1XY is
 			// negative while animating, the image shrinks about its centre.
-			GUI.DrawTexture(new Rect(((float)(Screen.width / 32 * 12 - (Screen.width / 64 * 7) - _but1XY / 2)), ((float)(Screen.height / 8 * 5 - Screen.width / 16 + Screen.width / 256 - _but1XY / 2)), ((float)(Screen.width / 32 * 7 + _but1XY)), ((float)(Screen.width / 12 + _but1XY))), button);
-			if (GUI.Button(new Rect(((float)(Screen.width / 32 * 12 - (Screen.width / 64 * 7))), ((float)(Screen.height / 8 * 5 - Screen.width / 16 + Screen.width / 256)), ((float)(Screen.width / 32 * 7)), ((float)(Screen.width / 12))), String.Empty))
+			GUI.DrawTexture(new Rect(Screen.width / 32 * 12 - (Screen.width / 64 * 7) - _but1XY / 2, Screen.height / 8 * 5 - Screen.width / 16 + Screen.width / 256 - _but1XY / 2, Screen.width / 32 * 7 + _but1XY, Screen.width / 12 + _but1XY), button);
+			if (GUI.Button(new Rect(Screen.width / 32 * 12 - (Screen.width / 64 * 7), Screen.height / 8 * 5 - Screen.width / 16 + Screen.width / 256, Screen.width / 32 * 7, Screen.width / 12), String.Empty))
 			{
 				_direction = 1;
 				_buttonId = 1;
@@ -272,11 +272,11 @@ public class MatchStatistics : MonoBehaviour
 		GUI.skin.label.normal.textColor = Color.red;
 		if (connState == 1)
 		{
-			GUI.Label(new Rect(((float)(0)), ((float)(Screen.height / 8 * 5 - Screen.height / 16)), ((float)(Screen.width / 4 * 3)), ((float)(Screen.width / 16))), "Your connection was interrupted.");
+			GUI.Label(new Rect(0, Screen.height / 8 * 5 - Screen.height / 16, Screen.width / 4 * 3, Screen.width / 16), "Your connection was interrupted.");
 		}
 		else if (connState == -1)
 		{
-			GUI.Label(new Rect(((float)(0)), ((float)(Screen.height / 8 * 5 - Screen.height / 16)), ((float)(Screen.width / 4 * 3)), ((float)(Screen.width / 16))), "Opponent connection was interrupted.");
+			GUI.Label(new Rect(0, Screen.height / 8 * 5 - Screen.height / 16, Screen.width / 4 * 3, Screen.width / 16), "Opponent connection was interrupted.");
 		}
 		GUI.EndGroup();
 		GUI.EndGroup();
@@ -291,7 +291,7 @@ public class MatchStatistics : MonoBehaviour
 		connState = state;
 		for (int i = 0; i < 6; i++)
 		{
-			array.Add((System.Object)(Creator.mydata[i]));
+			array.Add(Creator.mydata[i]);
 		}
 		if (array != null && array.length > 2)
 		{
@@ -332,12 +332,12 @@ public class MatchStatistics : MonoBehaviour
 			countDif = Mathf.Max(1, Mathf.Abs(goldCount) / 50);
 			// Lifetime kills and bullets are added on every call, so calling this twice for one
 			// match counts them twice.
-			int kil = PlayerPrefs.GetInt("kill");
-			kil += Creator.mydata[(1)];
-			PlayerPrefs.SetInt("kill", kil);
-			kil = PlayerPrefs.GetInt("spent");
-			kil += Creator.mydata[(2)];
-			PlayerPrefs.SetInt("spent", kil);
+			int total = PlayerPrefs.GetInt("kill");
+			total += Creator.mydata[1];
+			PlayerPrefs.SetInt("kill", total);
+			total = PlayerPrefs.GetInt("spent");
+			total += Creator.mydata[2];
+			PlayerPrefs.SetInt("spent", total);
 			// mtPoint is our raw score, not goldCount, which was changed above.
 			CalculateParams(mtPoint, point);
 		}

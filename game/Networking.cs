@@ -38,14 +38,14 @@ public class Networking : MonoBehaviour
 	{
 		// Resets avatCount each time the search screen opens.
 		PlayerPrefs.SetInt("avatCount", 0);
-		button = ((Texture2D)Resources.Load("DuelloSceneTextures/exit"));
+		button = (Texture2D)Resources.Load("DuelloSceneTextures/exit");
 		if (Screen.width < 1500)
 		{
-			_fnt = ((Font)Resources.Load("fonts/jungle40"));
+			_fnt = (Font)Resources.Load("fonts/jungle40");
 		}
 		else
 		{
-			_fnt = ((Font)Resources.Load("fonts/jungle64"));
+			_fnt = (Font)Resources.Load("fonts/jungle64");
 		}
 	}
 	
@@ -63,7 +63,7 @@ public class Networking : MonoBehaviour
 					}
 					if (_buttonXY == -8)
 					{
-						_direction = (-1);
+						_direction = -1;
 					}
 					break;
 				}
@@ -98,16 +98,16 @@ public class Networking : MonoBehaviour
 		if (!found)
 		{
 			time++;
-			int textDeliimeter = 0;
+			int textHidden = 0;
 			// The text blinks on a 60-frame cycle and is shown during frames 30 to 59. The compass
 			// advances one image every 5 frames and wraps at compass.Length.
 			if (time % 60 < 30)
 			{
-				textDeliimeter = 1;
+				textHidden = 1;
 			}
 			addx++;
 			// compass must hold at least one texture, because cid indexes it directly.
-			GUI.DrawTexture(new Rect(((float)(Screen.width / 2 - Screen.width / 16 - compass[cid].width / 2)), ((float)(Screen.height / 2 - compass[cid].height / 2)), ((float)(compass[cid].width)), ((float)(compass[cid].height))), compass[cid]);
+			GUI.DrawTexture(new Rect(Screen.width / 2 - Screen.width / 16 - compass[cid].width / 2, Screen.height / 2 - compass[cid].height / 2, compass[cid].width, compass[cid].height), compass[cid]);
 			if (time % 5 == 0)
 			{
 				cid++;
@@ -116,20 +116,20 @@ public class Networking : MonoBehaviour
 					cid = 0;
 				}
 			}
-			if (textDeliimeter == 0)
+			if (textHidden == 0)
 			{
 				GUI.skin.label.font = _fnt;
 				GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 				GUI.skin.label.normal.textColor = Color.black;
-				GUI.Label(new Rect(((float)(2)), ((float)(Screen.height - Screen.width / 5 + 2)), ((float)(Screen.width)), ((float)(Screen.width / 16))), "Searching opponent...");
+				GUI.Label(new Rect(2, Screen.height - Screen.width / 5 + 2, Screen.width, Screen.width / 16), "Searching opponent...");
 				GUI.skin.label.normal.textColor = Color.white;
-				GUI.Label(new Rect(((float)(0)), ((float)(Screen.height - Screen.width / 5)), ((float)(Screen.width)), ((float)(Screen.width / 16))), "Searching opponent...");
+				GUI.Label(new Rect(0, Screen.height - Screen.width / 5, Screen.width, Screen.width / 16), "Searching opponent...");
 			}
-			GUI.skin.button.normal.background = (Texture2D)(null);
-			GUI.skin.button.hover.background = (Texture2D)(null);
-			GUI.skin.button.active.background = (Texture2D)(null);
-			GUI.DrawTexture(new Rect(((float)(Screen.width - Screen.width / 16 - Screen.width / 64 - _but1XY / 2)), ((float)(Screen.height - Screen.width / 16 - Screen.width / 64 - _but1XY / 2)), ((float)(Screen.width / 16 + _but1XY)), ((float)(Screen.width / 16 + _but1XY))), button);
-			if (GUI.Button(new Rect(((float)(Screen.width - Screen.width / 16 - Screen.width / 64)), ((float)(Screen.height - Screen.width / 16 - Screen.width / 64)), ((float)(Screen.width / 16)), ((float)(Screen.width / 16))), String.Empty))
+			GUI.skin.button.normal.background = null;
+			GUI.skin.button.hover.background = null;
+			GUI.skin.button.active.background = null;
+			GUI.DrawTexture(new Rect(Screen.width - Screen.width / 16 - Screen.width / 64 - _but1XY / 2, Screen.height - Screen.width / 16 - Screen.width / 64 - _but1XY / 2, Screen.width / 16 + _but1XY, Screen.width / 16 + _but1XY), button);
+			if (GUI.Button(new Rect(Screen.width - Screen.width / 16 - Screen.width / 64, Screen.height - Screen.width / 16 - Screen.width / 64, Screen.width / 16, Screen.width / 16), String.Empty))
 			{
 				_direction = 1;
 				_buttonId = 1;
@@ -153,6 +153,6 @@ public class Networking : MonoBehaviour
 	public virtual void Created()
 	{
 		found = true;
-		((Component)(transform.Find("bg"))).SendMessage("SetZoomParams");
+		transform.Find("bg").SendMessage("SetZoomParams");
 	}
 }
