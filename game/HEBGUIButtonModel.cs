@@ -19,7 +19,7 @@ public class HEBGUIButtonModel : GUIViewModel
 	/// <summary>
 	/// With no rect given, the view spans the whole screen.
 	/// </summary>
-	public HEBGUIButtonModel() : base(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height))
+	public HEBGUIButtonModel() : base(new Rect(0f, 0f, Screen.width, Screen.height))
 	{
 		this._button = new GUIButtonModel(base.rect);
 		this._info = new HEBGUIButtonInfoModel(base.rect);

@@ -87,18 +87,18 @@ public class LoginScreen : MonoBehaviour
 		{
 			// The group clips the fill texture. At width 1280 the visible fill is 400-40 = 360 px
 			// wide.
-			GUI.BeginGroup(new Rect((float)(Screen.width / 2 - this.owidth * 5 + Screen.width / 96), (float)(Screen.height - this.owidth * 2 + Screen.width / 256), (float)(this.owidth * 10 - Screen.width / 32), (float)this.owidth));
-			GUI.DrawTexture(new Rect(0f, 0f, (float)this._barInIndex, (float)this.owidth), this._barin);
+			GUI.BeginGroup(new Rect(Screen.width / 2 - this.owidth * 5 + Screen.width / 96, Screen.height - this.owidth * 2 + Screen.width / 256, this.owidth * 10 - Screen.width / 32, this.owidth));
+			GUI.DrawTexture(new Rect(0f, 0f, this._barInIndex, this.owidth), this._barin);
 			GUI.EndGroup();
-			GUI.DrawTexture(new Rect((float)(Screen.width / 2 - this.owidth * 5), (float)(Screen.height - this.owidth * 5 / 2 + Screen.width / 64), (float)(this.owidth * 10), (float)(this.owidth * 3 / 2)), this._bar);
+			GUI.DrawTexture(new Rect(Screen.width / 2 - this.owidth * 5, Screen.height - this.owidth * 5 / 2 + Screen.width / 64, this.owidth * 10, this.owidth * 3 / 2), this._bar);
 			GUI.skin.label.font = this._fnt28;
 			GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 			GUI.skin.label.normal.textColor = Color.black;
-			GUI.Label(new Rect((float)(Screen.width / 2 - this.owidth * 4 + Screen.width / 128 + 2), (float)(Screen.height - this.owidth * 4 + Screen.width / 64 + 2), (float)(this.owidth * 8), (float)(this.owidth * 2)), "loading...");
+			GUI.Label(new Rect(Screen.width / 2 - this.owidth * 4 + Screen.width / 128 + 2, Screen.height - this.owidth * 4 + Screen.width / 64 + 2, this.owidth * 8, this.owidth * 2), "loading...");
 		}
 		else
 		{
-			GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.bgm);
+			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.bgm);
 		}
 	}
 

@@ -273,30 +273,30 @@ public class _GunStore : MonoBehaviour
             GUI.color = new Color32((byte)byte.MaxValue, (byte)byte.MaxValue, (byte)byte.MaxValue, (byte)byte.MaxValue);
             // The background is drawn 8 pixels past every screen edge so the borders are never
             // visible.
-            GUI.DrawTexture(new Rect(-8f, -8f, (float)(Screen.width + 16), (float)(Screen.height + 16)), _background);
+            GUI.DrawTexture(new Rect(-8f, -8f, Screen.width + 16, Screen.height + 16), _background);
             GUI.color = new Color32((byte)byte.MaxValue, (byte)byte.MaxValue, (byte)byte.MaxValue, (byte)100);
-            GUI.DrawTexture(new Rect(-8f, -8f, (float)(Screen.width + 16), (float)(Screen.height + 16)), _background2);
+            GUI.DrawTexture(new Rect(-8f, -8f, Screen.width + 16, Screen.height + 16), _background2);
             GUI.color = new Color32((byte)byte.MaxValue, (byte)byte.MaxValue, (byte)byte.MaxValue, (byte)byte.MaxValue);
             // The tile grows by the negative animation offset and shifts by half of it, so it
             // shrinks around its centre while pressed.
-            GUI.DrawTexture(new Rect((float)(Screen.width / 32 * 4 - _but1XY / 2), (float)(Screen.height / 2 - Screen.width / 5 + Screen.height / 32 - _but1XY / 2), (float)(mull + _but1XY), (float)(mull + _but1XY)), _but1Tex);
+            GUI.DrawTexture(new Rect(Screen.width / 32 * 4 - _but1XY / 2, Screen.height / 2 - Screen.width / 5 + Screen.height / 32 - _but1XY / 2, mull + _but1XY, mull + _but1XY), _but1Tex);
             // The buy button exists only when the gun is not owned and no info overlay is open.
             // Once guncode is 1 it can no longer be pressed.
-            if (_info_state == 0 && guncode == 0 && GUI.Button(new Rect((float)(Screen.width / 32 * 4), (float)(Screen.height / 2 - Screen.width / 5 - Screen.height / 64), (float)(Screen.width / 4), (float)(Screen.width / 4)), string.Empty))
+            if (_info_state == 0 && guncode == 0 && GUI.Button(new Rect(Screen.width / 32 * 4, Screen.height / 2 - Screen.width / 5 - Screen.height / 64, Screen.width / 4, Screen.width / 4), string.Empty))
             {
                 _buttonId = 1;
                 states[0] = 1;
             }
             if (guncode == 1)
             {
-                GUI.DrawTexture(new Rect((float)(Screen.width / 32 * 4), (float)(Screen.height / 2 - Screen.width / 16 + Screen.height / 32), (float)(Screen.width / 32 * 7 + Screen.width / 64), (float)(Screen.width / 28)), selected);
+                GUI.DrawTexture(new Rect(Screen.width / 32 * 4, Screen.height / 2 - Screen.width / 16 + Screen.height / 32, Screen.width / 32 * 7 + Screen.width / 64, Screen.width / 28), selected);
             }
-            GUI.DrawTexture(new Rect((float)(Screen.width / 64 * 25 - _but2XY / 2), (float)(Screen.height / 2 - Screen.width / 5 + Screen.height / 32 - _but2XY / 2), (float)(mull + _but2XY), (float)(mull + _but2XY)), _but2Tex);
-            GUI.DrawTexture(new Rect((float)(Screen.width / 32 * 21 - _but3XY / 2), (float)(Screen.height / 2 - Screen.width / 5 + Screen.height / 32 - _but3XY / 2), (float)(mull + _but3XY), (float)(mull + _but3XY)), _but3Tex);
-            GUI.DrawTexture(new Rect((float)(Screen.width / 16 * 5), (float)-8, (float)(Screen.width / 16 * 6), (float)(Screen.width / 20)), _caption);
-            GUI.DrawTexture(new Rect((float)(Screen.width / 4), (float)(Screen.height - Screen.width / 20 + 4), (float)(Screen.width / 2), (float)(Screen.width / 18)), _downbar);
-            GUI.DrawTexture(new Rect((float)(Screen.width - Screen.width / 14 - _but7XY / 2), (float)(Screen.height - Screen.width / 14 - _but7XY / 2), (float)(Screen.width / 16 + _but7XY), (float)(Screen.width / 16 + _but7XY)), _exitTexture);
-            if (GUI.Button(new Rect((float)(Screen.width - Screen.width / 14), (float)(Screen.height - Screen.width / 14), (float)(Screen.width / 16), (float)(Screen.width / 16)), string.Empty))
+            GUI.DrawTexture(new Rect(Screen.width / 64 * 25 - _but2XY / 2, Screen.height / 2 - Screen.width / 5 + Screen.height / 32 - _but2XY / 2, mull + _but2XY, mull + _but2XY), _but2Tex);
+            GUI.DrawTexture(new Rect(Screen.width / 32 * 21 - _but3XY / 2, Screen.height / 2 - Screen.width / 5 + Screen.height / 32 - _but3XY / 2, mull + _but3XY, mull + _but3XY), _but3Tex);
+            GUI.DrawTexture(new Rect(Screen.width / 16 * 5, -8, Screen.width / 16 * 6, Screen.width / 20), _caption);
+            GUI.DrawTexture(new Rect(Screen.width / 4, Screen.height - Screen.width / 20 + 4, Screen.width / 2, Screen.width / 18), _downbar);
+            GUI.DrawTexture(new Rect(Screen.width - Screen.width / 14 - _but7XY / 2, Screen.height - Screen.width / 14 - _but7XY / 2, Screen.width / 16 + _but7XY, Screen.width / 16 + _but7XY), _exitTexture);
+            if (GUI.Button(new Rect(Screen.width - Screen.width / 14, Screen.height - Screen.width / 14, Screen.width / 16, Screen.width / 16), string.Empty))
             {
                 _buttonId = 7;
                 SendMessage("_PlayButtonSound");
@@ -304,25 +304,25 @@ public class _GunStore : MonoBehaviour
             GUI.skin.label.font = jungle40;
             GUI.skin.label.alignment = TextAnchor.MiddleRight;
             GUI.skin.label.normal.textColor = new Color(1f, 0.4f, 0.0f);
-            GUI.Label(new Rect((float)(Screen.width / 2 - factor * 28), (float)(Screen.height - Screen.width / 24), (float)(Screen.width / 10), (float)(Screen.width / 20)), _diamondCount);
-            GUI.DrawTexture(new Rect((float)(Screen.width / 2 - factor * 15), (float)(Screen.height - Screen.width / 30), (float)(Screen.width / 32), (float)(Screen.width / 32)), _diaTex);
-            GUI.Label(new Rect((float)(Screen.width / 2 - factor * 13), (float)(Screen.height - Screen.width / 24), (float)(Screen.width / 8), (float)(Screen.width / 20)), _goldCount);
-            GUI.DrawTexture(new Rect((float)(Screen.width / 2 + factor * 3), (float)(Screen.height - Screen.width / 30), (float)(Screen.width / 32), (float)(Screen.width / 32)), _goldTex);
-            GUI.Label(new Rect((float)(Screen.width / 2 + factor * 4), (float)(Screen.height - Screen.width / 24), (float)(Screen.width / 8), (float)(Screen.width / 20)), _iksirCount);
-            GUI.DrawTexture(new Rect((float)(Screen.width / 2 + factor * 20), (float)(Screen.height - Screen.width / 28), (float)(Screen.width / 32), (float)(Screen.width / 32)), _iksirTex);
+            GUI.Label(new Rect(Screen.width / 2 - factor * 28, Screen.height - Screen.width / 24, Screen.width / 10, Screen.width / 20), _diamondCount);
+            GUI.DrawTexture(new Rect(Screen.width / 2 - factor * 15, Screen.height - Screen.width / 30, Screen.width / 32, Screen.width / 32), _diaTex);
+            GUI.Label(new Rect(Screen.width / 2 - factor * 13, Screen.height - Screen.width / 24, Screen.width / 8, Screen.width / 20), _goldCount);
+            GUI.DrawTexture(new Rect(Screen.width / 2 + factor * 3, Screen.height - Screen.width / 30, Screen.width / 32, Screen.width / 32), _goldTex);
+            GUI.Label(new Rect(Screen.width / 2 + factor * 4, Screen.height - Screen.width / 24, Screen.width / 8, Screen.width / 20), _iksirCount);
+            GUI.DrawTexture(new Rect(Screen.width / 2 + factor * 20, Screen.height - Screen.width / 28, Screen.width / 32, Screen.width / 32), _iksirTex);
             if (infoState == 1)
             {
                 GUI.color = new Color32((byte)byte.MaxValue, (byte)byte.MaxValue, (byte)byte.MaxValue, (byte)guiop);
-                GUI.BeginGroup(new Rect((float)(Screen.width / 16 * 5), (float)(Screen.height / 2 - Screen.width / 16), (float)(Screen.width / 16 * 6), (float)(Screen.width / 16 * 2)));
-                GUI.DrawTexture(new Rect(0.0f, 0.0f, (float)(Screen.width / 16 * 6), (float)(Screen.width / 16 * 2)), textarea);
+                GUI.BeginGroup(new Rect(Screen.width / 16 * 5, Screen.height / 2 - Screen.width / 16, Screen.width / 16 * 6, Screen.width / 16 * 2));
+                GUI.DrawTexture(new Rect(0.0f, 0.0f, Screen.width / 16 * 6, Screen.width / 16 * 2), textarea);
                 GUI.skin.label.font = fntInfo;
                 GUI.skin.label.alignment = TextAnchor.MiddleCenter;
                 GUI.skin.label.normal.textColor = Color.black;
                 // The black label at an offset of 2 pixels acts as a drop shadow under the
                 // coloured text. Type 1 is drawn in green and any other type in red.
-                GUI.Label(new Rect(2f, 2f, (float)(Screen.width / 16 * 6), (float)(Screen.width / 16 * 2)), this.text.ToUpper());
+                GUI.Label(new Rect(2f, 2f, Screen.width / 16 * 6, Screen.width / 16 * 2), this.text.ToUpper());
                 GUI.skin.label.normal.textColor = this.type != 1 ? new Color(0.85f, 0.0f, 0.0f) : new Color(0.1f, 0.55f, 0.0f);
-                GUI.Label(new Rect(0.0f, 0.0f, (float)(Screen.width / 16 * 6), (float)(Screen.width / 16 * 2)), this.text.ToUpper());
+                GUI.Label(new Rect(0.0f, 0.0f, Screen.width / 16 * 6, Screen.width / 16 * 2), this.text.ToUpper());
                 GUI.EndGroup();
             }
         }
@@ -332,11 +332,11 @@ public class _GunStore : MonoBehaviour
             return;
         // The box is drawn twice so its semi-transparent default skin covers the shop underneath
         // more darkly.
-        GUI.Box(new Rect((float)(-(Screen.width / 32)), (float)(-(Screen.width / 32)), (float)(Screen.width + Screen.width / 16), (float)Screen.width), string.Empty);
-        GUI.Box(new Rect((float)(-(Screen.width / 32)), (float)(-(Screen.width / 32)), (float)(Screen.width + Screen.width / 16), (float)Screen.width), string.Empty);
-        GUI.DrawTexture(new Rect((float)(Screen.width / 2 - Screen.width / 32 * 8), (float)(Screen.height / 2 - Screen.width / 32 * 6), (float)(Screen.width / 16 * 8), (float)(Screen.width / 16 * 6)), _info_image);
-        GUI.DrawTexture(new Rect((float)(Screen.width / 2 + Screen.width / 32 * 6 + Screen.width / 128 - 4), (float)(Screen.height / 2 + Screen.width / 16 * 3 - Screen.width / 20 - 8), (float)(Screen.width / 24), (float)(Screen.width / 24)), _exitTexture);
-        if (GUI.Button(new Rect((float)(Screen.width / 2 + Screen.width / 32 * 6 + Screen.width / 128 - 4), (float)(Screen.height / 2 + Screen.width / 16 * 3 - Screen.width / 20 - 8), (float)(Screen.width / 24), (float)(Screen.width / 24)), string.Empty))
+        GUI.Box(new Rect(-(Screen.width / 32), -(Screen.width / 32), Screen.width + Screen.width / 16, Screen.width), string.Empty);
+        GUI.Box(new Rect(-(Screen.width / 32), -(Screen.width / 32), Screen.width + Screen.width / 16, Screen.width), string.Empty);
+        GUI.DrawTexture(new Rect(Screen.width / 2 - Screen.width / 32 * 8, Screen.height / 2 - Screen.width / 32 * 6, Screen.width / 16 * 8, Screen.width / 16 * 6), _info_image);
+        GUI.DrawTexture(new Rect(Screen.width / 2 + Screen.width / 32 * 6 + Screen.width / 128 - 4, Screen.height / 2 + Screen.width / 16 * 3 - Screen.width / 20 - 8, Screen.width / 24, Screen.width / 24), _exitTexture);
+        if (GUI.Button(new Rect(Screen.width / 2 + Screen.width / 32 * 6 + Screen.width / 128 - 4, Screen.height / 2 + Screen.width / 16 * 3 - Screen.width / 20 - 8, Screen.width / 24, Screen.width / 24), string.Empty))
         {
             _info_state = 0;
             _drawState = 1;

@@ -267,23 +267,23 @@ public class _ItemsStore : MonoBehaviour
 			GUI.skin.button.hover.background = null;
 			GUI.color = new Color32(255, 255, 255, 255);
 			// Drawn 8 px past every edge so no gap shows at the borders.
-			GUI.DrawTexture(new Rect(-8f, -8f, (float)(Screen.width + 16), (float)(Screen.height + 16)), _background);
+			GUI.DrawTexture(new Rect(-8f, -8f, Screen.width + 16, Screen.height + 16), _background);
 			GUI.color = new Color32(255, 255, 255, 100);
 			// Second backdrop is laid over the first at alpha 100 to tint it.
-			GUI.DrawTexture(new Rect(-8f, -8f, (float)(Screen.width + 16), (float)(Screen.height + 16)), _background2);
+			GUI.DrawTexture(new Rect(-8f, -8f, Screen.width + 16, Screen.height + 16), _background2);
 			GUI.color = new Color32(255, 255, 255, 255);
 			// Adding a negative offset to the size and subtracting half of it from the position
 			// shrinks the button about its centre. For example, -6 makes it 6 px smaller and moves
 			// it 3 px inward.
-			GUI.DrawTexture(new Rect((float)(Screen.width / 32 * 4 - _but1XY / 2), (float)(Screen.height / 2 - Screen.width / 5 + Screen.height / 32 - _but1XY / 2), (float)(mull + _but1XY), (float)(mull + _but1XY)), _but1Tex);
-			GUI.DrawTexture(new Rect((float)(Screen.width / 64 * 25 - _but2XY / 2), (float)(Screen.height / 2 - Screen.width / 5 + Screen.height / 32 - _but2XY / 2), (float)(mull + _but2XY), (float)(mull + _but2XY)), _but2Tex);
-			GUI.DrawTexture(new Rect((float)(Screen.width / 32 * 21 - _but3XY / 2), (float)(Screen.height / 2 - Screen.width / 5 + Screen.height / 32 - _but3XY / 2), (float)(mull + _but3XY), (float)(mull + _but3XY)), _but3Tex);
-			GUI.DrawTexture(new Rect((float)(Screen.width / 16 * 5), -8f, (float)(Screen.width / 16 * 6), (float)(Screen.width / 20)), _caption);
-			GUI.DrawTexture(new Rect((float)(Screen.width / 4), (float)(Screen.height - Screen.width / 20 + 4), (float)(Screen.width / 2), (float)(Screen.width / 18)), _downbar);
-			GUI.DrawTexture(new Rect((float)(Screen.width - Screen.width / 14 - _but7XY / 2), (float)(Screen.height - Screen.width / 14 - _but7XY / 2), (float)(Screen.width / 16 + _but7XY), (float)(Screen.width / 16 + _but7XY)), _exitTexture);
+			GUI.DrawTexture(new Rect(Screen.width / 32 * 4 - _but1XY / 2, Screen.height / 2 - Screen.width / 5 + Screen.height / 32 - _but1XY / 2, mull + _but1XY, mull + _but1XY), _but1Tex);
+			GUI.DrawTexture(new Rect(Screen.width / 64 * 25 - _but2XY / 2, Screen.height / 2 - Screen.width / 5 + Screen.height / 32 - _but2XY / 2, mull + _but2XY, mull + _but2XY), _but2Tex);
+			GUI.DrawTexture(new Rect(Screen.width / 32 * 21 - _but3XY / 2, Screen.height / 2 - Screen.width / 5 + Screen.height / 32 - _but3XY / 2, mull + _but3XY, mull + _but3XY), _but3Tex);
+			GUI.DrawTexture(new Rect(Screen.width / 16 * 5, -8f, Screen.width / 16 * 6, Screen.width / 20), _caption);
+			GUI.DrawTexture(new Rect(Screen.width / 4, Screen.height - Screen.width / 20 + 4, Screen.width / 2, Screen.width / 18), _downbar);
+			GUI.DrawTexture(new Rect(Screen.width - Screen.width / 14 - _but7XY / 2, Screen.height - Screen.width / 14 - _but7XY / 2, Screen.width / 16 + _but7XY, Screen.width / 16 + _but7XY), _exitTexture);
 			// An invisible button over the exit texture catches the click. Its rectangle does not
 			// follow the bounce offset.
-			if (GUI.Button(new Rect((float)(Screen.width - Screen.width / 14), (float)(Screen.height - Screen.width / 14), (float)(Screen.width / 16), (float)(Screen.width / 16)), string.Empty))
+			if (GUI.Button(new Rect(Screen.width - Screen.width / 14, Screen.height - Screen.width / 14, Screen.width / 16, Screen.width / 16), string.Empty))
 			{
 				_buttonId = 7;
 				SendMessage("_PlayButtonSound");
@@ -291,23 +291,23 @@ public class _ItemsStore : MonoBehaviour
 			GUI.skin.label.font = jungle40;
 			GUI.skin.label.alignment = TextAnchor.MiddleRight;
 			GUI.skin.label.normal.textColor = new Color(1f, 0.4f, 0f);
-			GUI.Label(new Rect((float)(Screen.width / 2 - factor * 28), (float)(Screen.height - Screen.width / 24), (float)(Screen.width / 10), (float)(Screen.width / 20)), _diamondCount);
-			GUI.DrawTexture(new Rect((float)(Screen.width / 2 - factor * 15), (float)(Screen.height - Screen.width / 30), (float)(Screen.width / 32), (float)(Screen.width / 32)), _diaTex);
-			GUI.Label(new Rect((float)(Screen.width / 2 - factor * 13), (float)(Screen.height - Screen.width / 24), (float)(Screen.width / 8), (float)(Screen.width / 20)), _goldCount);
-			GUI.DrawTexture(new Rect((float)(Screen.width / 2 + factor * 3), (float)(Screen.height - Screen.width / 30), (float)(Screen.width / 32), (float)(Screen.width / 32)), _goldTex);
-			GUI.Label(new Rect((float)(Screen.width / 2 + factor * 4), (float)(Screen.height - Screen.width / 24), (float)(Screen.width / 8), (float)(Screen.width / 20)), _iksirCount);
-			GUI.DrawTexture(new Rect((float)(Screen.width / 2 + factor * 20), (float)(Screen.height - Screen.width / 28), (float)(Screen.width / 32), (float)(Screen.width / 32)), _iksirTex);
+			GUI.Label(new Rect(Screen.width / 2 - factor * 28, Screen.height - Screen.width / 24, Screen.width / 10, Screen.width / 20), _diamondCount);
+			GUI.DrawTexture(new Rect(Screen.width / 2 - factor * 15, Screen.height - Screen.width / 30, Screen.width / 32, Screen.width / 32), _diaTex);
+			GUI.Label(new Rect(Screen.width / 2 - factor * 13, Screen.height - Screen.width / 24, Screen.width / 8, Screen.width / 20), _goldCount);
+			GUI.DrawTexture(new Rect(Screen.width / 2 + factor * 3, Screen.height - Screen.width / 30, Screen.width / 32, Screen.width / 32), _goldTex);
+			GUI.Label(new Rect(Screen.width / 2 + factor * 4, Screen.height - Screen.width / 24, Screen.width / 8, Screen.width / 20), _iksirCount);
+			GUI.DrawTexture(new Rect(Screen.width / 2 + factor * 20, Screen.height - Screen.width / 28, Screen.width / 32, Screen.width / 32), _iksirTex);
 			if (infoState == 1)
 			{
 				// This alpha also applies to the panel and both labels.
 				GUI.color = new Color32(255, 255, 255, (byte)guiop);
-				GUI.BeginGroup(new Rect((float)(Screen.width / 16 * 5), (float)(Screen.height / 2 - Screen.width / 16), (float)(Screen.width / 16 * 6), (float)(Screen.width / 16 * 2)));
-				GUI.DrawTexture(new Rect(0f, 0f, (float)(Screen.width / 16 * 6), (float)(Screen.width / 16 * 2)), textarea);
+				GUI.BeginGroup(new Rect(Screen.width / 16 * 5, Screen.height / 2 - Screen.width / 16, Screen.width / 16 * 6, Screen.width / 16 * 2));
+				GUI.DrawTexture(new Rect(0f, 0f, Screen.width / 16 * 6, Screen.width / 16 * 2), textarea);
 				GUI.skin.label.font = fntInfo;
 				GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 				GUI.skin.label.normal.textColor = Color.black;
 				// Black copy offset by 2 px acts as a shadow behind the coloured text drawn next.
-				GUI.Label(new Rect(2f, 2f, (float)(Screen.width / 16 * 6), (float)(Screen.width / 16 * 2)), text.ToUpper());
+				GUI.Label(new Rect(2f, 2f, Screen.width / 16 * 6, Screen.width / 16 * 2), text.ToUpper());
 				if (type == 1)
 				{
 					GUI.skin.label.normal.textColor = new Color(0.1f, 0.55f, 0f);
@@ -316,7 +316,7 @@ public class _ItemsStore : MonoBehaviour
 				{
 					GUI.skin.label.normal.textColor = new Color(0.85f, 0f, 0f);
 				}
-				GUI.Label(new Rect(0f, 0f, (float)(Screen.width / 16 * 6), (float)(Screen.width / 16 * 2)), text.ToUpper());
+				GUI.Label(new Rect(0f, 0f, Screen.width / 16 * 6, Screen.width / 16 * 2), text.ToUpper());
 				GUI.EndGroup();
 			}
 		}
