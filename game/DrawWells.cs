@@ -25,7 +25,7 @@ public class DrawWells : MonoBehaviour
 
     public DrawWells()
     {
-        _description = new Array((int) 10);
+        _description = new Array(10);
         _owngrid = new int[5];
         _gridBack = new int[2];
     }
@@ -56,8 +56,8 @@ public class DrawWells : MonoBehaviour
             // _GetOldPosition can restore it without recomputing from the grid.
             PlayerPrefs.SetFloat(RuntimeServices.op_Addition(_prefKey, "X"), transform.localPosition.x);
             PlayerPrefs.SetFloat(RuntimeServices.op_Addition(_prefKey, "Z"), transform.localPosition.z);
-            DateTime _cor = DateTime.Now;
-            _prefValue = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(_cor.Year, ";"), _cor.Month), ";"), _cor.Day), ";"), _cor.Hour), ";"), _cor.Minute), ";"), _cor.Second), ";");
+            DateTime _now = DateTime.Now;
+            _prefValue = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(_now.Year, ";"), _now.Month), ";"), _now.Day), ";"), _now.Hour), ";"), _now.Minute), ";"), _now.Second), ";");
             PlayerPrefs.SetString(RuntimeServices.op_Addition("IX", _prefKey), _prefValue);
         }
         else
@@ -75,7 +75,7 @@ public class DrawWells : MonoBehaviour
         _prefValue = PlayerPrefs.GetString(_prefKey);
         _ParseInfos(_prefValue);
         _child = transform.FindChild("own");
-        float _moverZ = (float) -4.0f;
+        float _moverZ = -4.0f;
         var _collider = transform.Find("_collider");
         var _mover = _collider.transform.FindChild("mover");
         Vector3 _moverPosition = _mover.localPosition;
@@ -94,7 +94,7 @@ public class DrawWells : MonoBehaviour
     {
         print(RuntimeServices.op_Addition(" X = ", _avaliables[0]));
         print(RuntimeServices.op_Addition(" Y = ", _avaliables[1]));
-        if (((int) _avaliables[0]) < 0)
+        if (_avaliables[0] < 0)
         {
             _GetOldPosition();
         }
@@ -102,26 +102,26 @@ public class DrawWells : MonoBehaviour
         {
             // Moves by the grid delta from the current cell, using the same 2.32/1.45 mapping as
             // the initial placement, so the world position stays in step with _owngrid.
-            int _deltaX = (int) ((int) _avaliables[0] - (int) _owngrid[0]);
-            int _deltaY = (int) ((int) _avaliables[1] - (int) _owngrid[1]);
+            int _deltaX = _avaliables[0] - _owngrid[0];
+            int _deltaY = _avaliables[1] - _owngrid[1];
             Vector3 _position = transform.localPosition;
             _position.x = transform.localPosition.x + (-(_deltaX * 2.32f) + _deltaY * 2.32f);
             transform.localPosition = _position;
             _position = transform.localPosition;
             _position.z = transform.localPosition.z + (-(_deltaX * 1.45f) - _deltaY * 1.45f);
             transform.localPosition = _position;
-            _owngrid[0] = (int) _avaliables[0];
-            _owngrid[1] = (int) _avaliables[1];
+            _owngrid[0] = _avaliables[0];
+            _owngrid[1] = _avaliables[1];
             PlayerPrefs.SetFloat(RuntimeServices.op_Addition(_description[1], "X"), transform.localPosition.x);
             PlayerPrefs.SetFloat(RuntimeServices.op_Addition(_description[1], "Z"), transform.localPosition.z);
             int[] _newgrids = new int[7];
-            int _i = (int) 0;
+            int _i = 0;
             // Grid fields 5 and 6 are updated before the record is rebuilt so the saved string
             // holds the new cell.
             _description[5] = _owngrid[0];
             _description[6] = _owngrid[1];
             var _prefValue = string.Empty;
-            for (_i = (int) 0; _i < _description.length; _i++)
+            for (_i = 0; _i < _description.length; _i++)
             {
                 _prefValue = RuntimeServices.op_Addition(_prefValue, RuntimeServices.op_Addition(_description[_i], ";"));
             }
@@ -129,11 +129,11 @@ public class DrawWells : MonoBehaviour
             PlayerPrefs.SetString((string) RuntimeServices.Coerce(_description[1], typeof(string)), _prefValue);
             // Message layout: [0],[1] the cell held when _GetDescription last ran, [2..6] the five
             // _owngrid values, so the receiver can free the old cells and occupy the new ones.
-            _newgrids[0] = (int) _gridBack[0];
-            _newgrids[1] = (int) _gridBack[1];
-            for (_i = (int) 2; _i < ((int) _newgrids.Length); _i++)
+            _newgrids[0] = _gridBack[0];
+            _newgrids[1] = _gridBack[1];
+            for (_i = 2; _i < _newgrids.Length; _i++)
             {
-                _newgrids[_i] = (int) _owngrid[_i - 2];
+                _newgrids[_i] = _owngrid[_i - 2];
             }
 
             Camera.mainCamera.SendMessage("SetNewGrids", _newgrids);
@@ -144,12 +144,12 @@ public class DrawWells : MonoBehaviour
     {
         // Sends name, level and key in that order, and snapshots the current cell into _gridBack
         // as the fallback for a failed move.
-        Array _transferData = new Array((int) 3);
+        Array _transferData = new Array(3);
         _transferData[0] = _description[0];
         _transferData[1] = _description[2];
         _transferData[2] = _description[1];
-        _gridBack[0] = (int) _owngrid[0];
-        _gridBack[1] = (int) _owngrid[1];
+        _gridBack[0] = _owngrid[0];
+        _gridBack[1] = _owngrid[1];
         Camera.main.SendMessage("_SetDescription", _transferData);
     }
 
@@ -168,8 +168,8 @@ public class DrawWells : MonoBehaviour
         transform.localPosition = _position;
         // Only correct if _GetDescription ran before the move began; otherwise _gridBack still
         // holds its initial zeros.
-        _owngrid[0] = (int) _gridBack[0];
-        _owngrid[1] = (int) _gridBack[1];
+        _owngrid[0] = _gridBack[0];
+        _owngrid[1] = _gridBack[1];
     }
 
     public virtual void _AvaliablePosition()
@@ -184,7 +184,7 @@ public class DrawWells : MonoBehaviour
 
     public virtual void _SetPosition()
     {
-        float _moverZ = (float) -4.0f;
+        float _moverZ = -4.0f;
         var _collider = transform.Find("_collider");
         var _mover = _collider.transform.FindChild("mover");
         Vector3 _moverPosition = _mover.localPosition;
@@ -201,21 +201,21 @@ public class DrawWells : MonoBehaviour
             PlayerPrefs.SetFloat(RuntimeServices.op_Addition(_description[1], "X"), transform.localPosition.x);
             PlayerPrefs.SetFloat(RuntimeServices.op_Addition(_description[1], "Z"), transform.localPosition.z);
             int[] _newgrids = new int[7];
-            int _i = (int) 0;
+            int _i = 0;
             _description[5] = _owngrid[0];
             _description[6] = _owngrid[1];
             var _prefValue = string.Empty;
-            for (_i = (int) 0; _i < _description.length; _i++)
+            for (_i = 0; _i < _description.length; _i++)
             {
                 _prefValue = RuntimeServices.op_Addition(_prefValue, RuntimeServices.op_Addition(_description[_i], ";"));
             }
 
             PlayerPrefs.SetString((string) RuntimeServices.Coerce(_description[1], typeof(string)), _prefValue);
-            _newgrids[0] = (int) _gridBack[0];
-            _newgrids[1] = (int) _gridBack[1];
-            for (_i = (int) 2; _i < ((int) _newgrids.Length); _i++)
+            _newgrids[0] = _gridBack[0];
+            _newgrids[1] = _gridBack[1];
+            for (_i = 2; _i < _newgrids.Length; _i++)
             {
-                _newgrids[_i] = (int) _owngrid[_i - 2];
+                _newgrids[_i] = _owngrid[_i - 2];
             }
 
             Camera.mainCamera.SendMessage("SetNewGrids", _newgrids);
@@ -224,15 +224,15 @@ public class DrawWells : MonoBehaviour
 
     public virtual void _ParseInfos(string _data)
     {
-        int _i = (int) 0;
+        int _i = 0;
         // Each field must be terminated by ';'; text after the last ';' is dropped. An empty
         // string leaves _description unchanged.
         if (!_data.Equals(string.Empty))
         {
-            int _count = (int) 0;
-            int _old_positioned_char = (int) 0;
+            int _count = 0;
+            int _old_positioned_char = 0;
             string _description_slice = string.Empty;
-            for (int _char_counter = (int) 0; _char_counter < _data.Length; _char_counter++)
+            for (int _char_counter = 0; _char_counter < _data.Length; _char_counter++)
             {
                 string _current_char = _data.Substring(_char_counter, 1);
 
@@ -243,9 +243,9 @@ public class DrawWells : MonoBehaviour
                     // separator.
                     _description_slice = _data.Substring(_old_positioned_char, _count - 1);
                     _description[_i] = _description_slice;
-                    _old_positioned_char = (int) _char_counter + 1;
+                    _old_positioned_char = _char_counter + 1;
                     _i++;
-                    _count = (int) 0;
+                    _count = 0;
                 }
             }
         }
@@ -253,11 +253,11 @@ public class DrawWells : MonoBehaviour
         transform.name = (string) RuntimeServices.Coerce(_description[1], typeof(string));
         // _owngrid layout: [0],[1] cell, [2],[3] footprint from fields 3 and 4, [4] from field 8.
         // Any of these fields that is not a number makes int.Parse throw.
-        _owngrid[0] = (int) int.Parse((string) RuntimeServices.Coerce(_description[5], typeof(string)));
-        _owngrid[1] = (int) int.Parse((string) RuntimeServices.Coerce(_description[6], typeof(string)));
-        _owngrid[2] = (int) int.Parse((string) RuntimeServices.Coerce(_description[3], typeof(string)));
-        _owngrid[3] = (int) int.Parse((string) RuntimeServices.Coerce(_description[4], typeof(string)));
-        _owngrid[4] = (int) int.Parse((string) RuntimeServices.Coerce(_description[8], typeof(string)));
+        _owngrid[0] = int.Parse((string) RuntimeServices.Coerce(_description[5], typeof(string)));
+        _owngrid[1] = int.Parse((string) RuntimeServices.Coerce(_description[6], typeof(string)));
+        _owngrid[2] = int.Parse((string) RuntimeServices.Coerce(_description[3], typeof(string)));
+        _owngrid[3] = int.Parse((string) RuntimeServices.Coerce(_description[4], typeof(string)));
+        _owngrid[4] = int.Parse((string) RuntimeServices.Coerce(_description[8], typeof(string)));
         Camera.mainCamera.SendMessage("SetObjectGrids", _owngrid);
         var _iksir = transform.Find("_iksir");
         _iksir.SendMessage("_SetTimeLoop", int.Parse((string) RuntimeServices.Coerce(_description[7], typeof(string))));
@@ -265,67 +265,66 @@ public class DrawWells : MonoBehaviour
 
     public virtual void _SetNewGrid(int _direct)
     {
-        int _free_grid = (int) -1;
-        bool _cor;
-        _cor = false;
-        int _direction = (int) _direct;
-        if (_direction == 1)
+        int _free_grid = -1;
+        bool _out;
+        _out = false;
+        if (_direct == 1)
         {
             // Moving up on the first axis is allowed only if the far edge (cell + width + 1) stays
             // within 30; moving down only if the cell stays at or above 0. Directions 3 and 4 do
             // the same on the second axis with field [3].
-            _free_grid = (int) (_owngrid[0] + _owngrid[2] + 1);
+            _free_grid = _owngrid[0] + _owngrid[2] + 1;
             if (_free_grid <= 30)
             {
-                _owngrid[0] = (int) _owngrid[0] + 1;
+                _owngrid[0] = _owngrid[0] + 1;
             }
             else
             {
-                _cor = (bool) true;
+                _out = true;
             }
         }
-        else if (_direction == 2)
+        else if (_direct == 2)
         {
-            _free_grid = (int) (_owngrid[0] - 1);
+            _free_grid = _owngrid[0] - 1;
             if (_free_grid >= 0)
             {
-                _owngrid[0] = (int) _owngrid[0] - 1;
+                _owngrid[0] = _owngrid[0] - 1;
             }
             else
             {
-                _cor = (bool) true;
+                _out = true;
             }
         }
-        else if (_direction == 3)
+        else if (_direct == 3)
         {
-            _free_grid = (int) (_owngrid[1] + _owngrid[3] + 1);
+            _free_grid = _owngrid[1] + _owngrid[3] + 1;
             if (_free_grid <= 30)
             {
-                _owngrid[1] = (int) _owngrid[1] + 1;
+                _owngrid[1] = _owngrid[1] + 1;
             }
             else
             {
-                _cor = (bool) true;
+                _out = true;
             }
         }
-        else if (_direction == 4)
+        else if (_direct == 4)
         {
-            _free_grid = (int) (_owngrid[1] - 1);
+            _free_grid = _owngrid[1] - 1;
             if (_free_grid >= 0)
             {
-                _owngrid[1] = (int) _owngrid[1] - 1;
+                _owngrid[1] = _owngrid[1] - 1;
             }
             else
             {
-                _cor = (bool) true;
+                _out = true;
             }
         }
 
         // _OutArea is sent only when the out-of-bounds state changes; grids are checked only while
         // inside the area.
-        if (_cor != isOut)
+        if (_out != isOut)
         {
-            isOut = (bool) _cor;
+            isOut = _out;
             SendMessage("_OutArea", isOut);
         }
         else if (!isOut)
@@ -371,12 +370,11 @@ public class DrawWells : MonoBehaviour
     /// </summary>
     public virtual void _SetGridStatus(int _gridStatus)
     {
-        int _status = (int) _gridStatus;
-        if (_status == -1)
+        if (_gridStatus == -1)
         {
             _SetGreen();
         }
-        else if (_status == 1)
+        else if (_gridStatus == 1)
         {
             _SetRed();
         }
@@ -394,7 +392,7 @@ public class DrawWells : MonoBehaviour
         var _prefValue = string.Empty;
         // This loop stops one field before the end, so the saved string has one field fewer than
         // the one written by the other save loops.
-        for (int i = (int) 0; i < _description.length - 1; i++)
+        for (int i = 0; i < _description.length - 1; i++)
         {
             _prefValue = RuntimeServices.op_Addition(_prefValue, RuntimeServices.op_Addition(_description[i], ";"));
         }
@@ -407,16 +405,15 @@ public class DrawWells : MonoBehaviour
 
     public virtual void SetLevelTextures(int level)
     {
-        int _level = (int) level;
-        // Only levels 1 and 2 load textures; any other level keeps the previous ones but still
+                // Only levels 1 and 2 load textures; any other level keeps the previous ones but still
         // applies _own and sends SetSequences.
-        if (_level == 1)
+        if (level == 1)
         {
             _green = (Texture2D) Resources.Load("sources/draw/1/green");
             _red = (Texture2D) Resources.Load("sources/draw/1/red");
             _own = (Texture2D) Resources.Load("sources/draw/1/0");
         }
-        else if (_level == 2)
+        else if (level == 2)
         {
             _green = (Texture2D) Resources.Load("sources/draw/2/green");
             _red = (Texture2D) Resources.Load("sources/draw/2/red");
