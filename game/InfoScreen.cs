@@ -112,8 +112,6 @@ public class InfoScreen : MonoBehaviour{
    
    public void OnGUI () { 
       GUI.DrawTexture(new Rect(-60,-60,Screen.width+120, Screen.height+120), _background);
-     int _x =(Screen.width-_buttonBackG.width*3)/2;
-     int _y = (Screen.height-_buttonBackG.height*2)/2;
      
       GUI.skin.button.normal.background = null;
     GUI.skin.button.active.background = null;

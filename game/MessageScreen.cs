@@ -109,8 +109,6 @@ public class MessageScreen : MonoBehaviour{
    
    public void OnGUI () { 
       GUI.DrawTexture(new Rect(-60,-60,Screen.width+120, Screen.height+120), _background);
-     int _x =(Screen.width-_buttonBackG.width*3)/2;
-     int _y = (Screen.height-_buttonBackG.height*2)/2;
      // Panel is two thirds of the width wide and half the width tall, centred vertically. At 1280
      // wide it is 853 by 640 at x 213.
      GUI.DrawTexture(new Rect(Screen.width/6, Screen.height/2-(Screen.width/4), Screen.width/3*2,  Screen.width/2),_buttonBackG);

@@ -240,10 +240,6 @@ public class SettingScreen : MonoBehaviour {
 	void OnGUI() {
 		GUI.DrawTexture (new Rect(-60, -60, Screen.width + 120, Screen.height + 120), _background);
 		
-		// These two values are computed but not used below.
-		int _buttonBackgWidth = (Screen.width - _buttonBackG.width * 3 ) / 2;
-		int _buttonBackgHeight = (Screen.height - _buttonBackG.height * 2 ) / 2;
-		
 		// The button backgrounds are cleared so each GUI.Button is an invisible hit area over the
 		// texture drawn just before it.
 		GUI.skin.button.normal.background = null;

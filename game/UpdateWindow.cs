@@ -135,10 +135,6 @@ public class UpdateWindow : MonoBehaviour
 		//----------------------BACK-------------------------
 		GUI.DrawTexture(new Rect(-60, -60, Screen.width+120, Screen.height+120), _background);
 		
-		// w and h are not used for any drawing.
-		int w = (Screen.width-_buttonBackG.width*3)/2;
-		int h = (Screen.height-_buttonBackG.height*2)/2;
-		
 		// Panel width is two thirds of the screen and its height half the screen width. It is
 		// centred vertically from the width, so it keeps its shape on any aspect ratio.
 		GUI.DrawTexture(new Rect(Screen.width/6, Screen.height/2-Screen.width/4, Screen.width/3*2, Screen.width/2), _buttonBackG); 

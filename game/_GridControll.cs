@@ -66,8 +66,6 @@ public class _GridControll : MonoBehaviour {
 	/// full-grid scan when nothing is found.
 	/// </summary>
 	public virtual void ControllFirstGrids(int[] _xy) {
-			int i = 0;
-			int x = 0;
 			int _controll = -1;
 			int _endController = -1;
 			int[] _newpoisiton = new int[2];
@@ -220,8 +218,6 @@ public class _GridControll : MonoBehaviour {
 	/// distances 1..4; a cell off the grid is skipped.
 	/// </summary>
 	public virtual void ControllNearstGrids(int[] _xy) {
-			int i = 0;
-			int x = 0;
 			int _controll = -1;
 			int _endController = -1;
 			int[] _newpoisiton = new int[2];
