@@ -167,24 +167,22 @@ public class _ItemsStore : MonoBehaviour
 		// six frames. Any new press during that time replaces _buttonId.
 		if (_buttonId > 0)
 		{
-			int direction = _direction;
-			if (direction == 1)
+			if (_direction == 1)
 			{
 				if (_buttonXY > -6)
 				{
-					_buttonXY += -2;
+					_buttonXY -= 2;
 				}
 				if (_buttonXY == -6)
 				{
 					_direction = -1;
 				}
 			}
-			else if (direction == -1 && _buttonXY < 0)
+			else if (_direction == -1 && _buttonXY < 0)
 			{
 				_buttonXY += 2;
 			}
-			int buttonId = _buttonId;
-			if (buttonId == 1)
+			if (_buttonId == 1)
 			{
 				_but1XY = _buttonXY;
 				if (_buttonXY == 0)
@@ -193,7 +191,7 @@ public class _ItemsStore : MonoBehaviour
 					_buttonId = 0;
 				}
 			}
-			else if (buttonId == 2)
+			else if (_buttonId == 2)
 			{
 				_but2XY = _buttonXY;
 				if (_buttonXY == 0)
@@ -202,7 +200,7 @@ public class _ItemsStore : MonoBehaviour
 					_buttonId = 0;
 				}
 			}
-			else if (buttonId == 3)
+			else if (_buttonId == 3)
 			{
 				_but3XY = _buttonXY;
 				if (_buttonXY == 0)
@@ -211,7 +209,7 @@ public class _ItemsStore : MonoBehaviour
 					_buttonId = 0;
 				}
 			}
-			else if (buttonId == 11)
+			else if (_buttonId == 11)
 			{
 				i1xy = _buttonXY;
 				if (_buttonXY == 0)
@@ -220,7 +218,7 @@ public class _ItemsStore : MonoBehaviour
 					_buttonId = 0;
 				}
 			}
-			else if (buttonId == 21)
+			else if (_buttonId == 21)
 			{
 				i2xy = _buttonXY;
 				if (_buttonXY == 0)
@@ -229,7 +227,7 @@ public class _ItemsStore : MonoBehaviour
 					_buttonId = 0;
 				}
 			}
-			else if (buttonId == 31)
+			else if (_buttonId == 31)
 			{
 				i3xy = _buttonXY;
 				if (_buttonXY == 0)
@@ -238,7 +236,7 @@ public class _ItemsStore : MonoBehaviour
 					_buttonId = 0;
 				}
 			}
-			else if (buttonId == 7)
+			else if (_buttonId == 7)
 			{
 				_but7XY = _buttonXY;
 				// The exit button leaves only after its bounce returns to rest. Its reset is done

@@ -239,13 +239,12 @@ public class _ScreenMenu : MonoBehaviour
             // the == -8 and == 0 checks are hit exactly.
             if (_buttonId > 0)
             {
-                int direction = _direction;
-                if (direction == 1)
+                if (_direction == 1)
                 {
                     if (_buttonXY > -8) _buttonXY -= 2;
                     if (_buttonXY == -8) _direction = -1;
                 }
-                else if (direction == -1)
+                else if (_direction == -1)
                 {
                     if (_buttonXY < 0) _buttonXY += 2;
                 }
