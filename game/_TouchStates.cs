@@ -99,13 +99,13 @@ public class _TouchStates : MonoBehaviour{
                         _currentTransform.transform.Find("_collider").transform.FindChild("mover").tag = "active";
 
                         float tmpPointZ = 4;
-                         _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition = _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition = new Vector3( _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition.x,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition.y, tmpPointZ);
+                         _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition = new Vector3( _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition.x,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition.y, tmpPointZ);
 
                         float tmpScaleX = 20;
-                        _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale = _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale = new Vector3( tmpScaleX,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.y,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.z);
+                        _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale = new Vector3( tmpScaleX,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.y,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.z);
 
                         float tmpScaleZ = 20;
-                        _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale = _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale = new Vector3( _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.x,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.y,  tmpScaleZ);
+                        _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale = new Vector3( _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.x,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.y,  tmpScaleZ);
                     }
 
                 }
@@ -136,13 +136,13 @@ public class _TouchStates : MonoBehaviour{
                         _currentTransform.transform.Find("_collider").transform.FindChild("mover").tag = "pasive";
 
                         float tmpPointZ = -4;
-                         _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition = _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition = new Vector3( _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition.x,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition.y, tmpPointZ);
+                         _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition = new Vector3( _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition.x,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition.y, tmpPointZ);
 
                         float tmpScaleX = 1;
-                        _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale = _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale = new Vector3( tmpScaleX,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.y,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.z);
+                        _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale = new Vector3( tmpScaleX,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.y,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.z);
 
                         float tmpScaleZ = 1;
-                        _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale = _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale = new Vector3( _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.x,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.y,  tmpScaleZ);
+                        _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale = new Vector3( _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.x,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.y,  tmpScaleZ);
                     }
                 }
 
@@ -159,13 +159,13 @@ public class _TouchStates : MonoBehaviour{
                         _currentTransform.transform.Find("_collider").transform.FindChild("mover").tag = "pasive";
 
                         float tmpPointZ = -4;
-                         _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition = _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition = new Vector3( _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition.x,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition.y, tmpPointZ);
+                         _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition = new Vector3( _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition.x,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localPosition.y, tmpPointZ);
 
                         float tmpScaleX = 1;
-                        _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale = _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale = new Vector3( tmpScaleX,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.y,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.z);
+                        _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale = new Vector3( tmpScaleX,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.y,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.z);
 
                         float tmpScaleZ = 1;
-                        _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale = _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale = new Vector3( _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.x,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.y,  tmpScaleZ);
+                        _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale = new Vector3( _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.x,  _currentTransform.transform.Find("_collider").transform.FindChild("mover").localScale.y,  tmpScaleZ);
                     }
                 }
 
