@@ -13,8 +13,8 @@ public class BRIDATOScrollView : MonoBehaviour
 	public BRIDATOScrollView()
 	{
 		this.scrollPosition = Vector2.zero;
-		this.height = (float)Screen.height;
-		this.width = (float)Screen.width;
+		this.height = Screen.height;
+		this.width = Screen.width;
 	}
 
 	public virtual void OnGUI()

@@ -32,7 +32,7 @@ public class WindAnim : MonoBehaviour
 			this._waittime++;
 			if (this._waittime > this._time_loop)
 			{
-				if (this._seqId < ((System.Array)this._sequences).Length - 1)
+				if (this._seqId < this._sequences.Length - 1)
 				{
 					this._seqId++;
 					this._waittime = 0;
@@ -48,7 +48,7 @@ public class WindAnim : MonoBehaviour
 
 			}
 
-			((Transform)((Transform)this.transform)).renderer.material.mainTexture = this._sequences[(int) this._seqId];
+			this.transform.renderer.material.mainTexture = this._sequences[this._seqId];
 		}
 	}
 
@@ -63,11 +63,11 @@ public class WindAnim : MonoBehaviour
 	/// </summary>
 	public virtual void SetSequences(int type)
 	{
-		this._sequences = new Texture[(int) 8];
+		this._sequences = new Texture[8];
 		for (int i = 0;
-		i < ((System.Array)this._sequences).Length; i++)
+		i < this._sequences.Length; i++)
 		{
-			this._sequences[(int) i] = (Texture)Resources.Load("sources/wind/" + type + "/" + i);
+			this._sequences[i] = (Texture)Resources.Load("sources/wind/" + type + "/" + i);
 		}
 
 	}

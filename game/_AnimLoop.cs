@@ -36,7 +36,7 @@ public class _AnimLoop : MonoBehaviour
 				this._waittime++;
 				if (this._waittime > this._time_loop)
 				{
-					if (this._seqId < ((System.Array)this._sequences).Length - 1)
+					if (this._seqId < this._sequences.Length - 1)
 						this._seqId++;
 					else
 						this._seqId = 0;
@@ -44,7 +44,7 @@ public class _AnimLoop : MonoBehaviour
 					this._waittime = 0;
 				}
 
-				((Transform)((Transform)this.transform)).renderer.material.mainTexture = this._sequences[(int) this._seqId];
+				this.transform.renderer.material.mainTexture = this._sequences[this._seqId];
 			}
 
 			else

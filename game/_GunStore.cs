@@ -104,7 +104,7 @@ public class _GunStore : MonoBehaviour
         {
             // Both sides are compared in whole seconds, so the message lasts about 2 to 3 seconds
             // after SetText.
-            if ((double)curtime <= (double)Mathf.Round(Time.realtimeSinceStartup))
+            if (curtime <= Mathf.Round(Time.realtimeSinceStartup))
             {
                 if (guiop > 0)
                 {
@@ -270,13 +270,13 @@ public class _GunStore : MonoBehaviour
             GUI.skin.button.hover.background = null;
             // GUI.color is global state, so full opacity has to be restored after the translucent
             // second background.
-            GUI.color = new Color32((byte)byte.MaxValue, (byte)byte.MaxValue, (byte)byte.MaxValue, (byte)byte.MaxValue);
+            GUI.color = new Color32(255, 255, 255, 255);
             // The background is drawn 8 pixels past every screen edge so the borders are never
             // visible.
             GUI.DrawTexture(new Rect(-8f, -8f, Screen.width + 16, Screen.height + 16), _background);
-            GUI.color = new Color32((byte)byte.MaxValue, (byte)byte.MaxValue, (byte)byte.MaxValue, (byte)100);
+            GUI.color = new Color32(255, 255, 255, 100);
             GUI.DrawTexture(new Rect(-8f, -8f, Screen.width + 16, Screen.height + 16), _background2);
-            GUI.color = new Color32((byte)byte.MaxValue, (byte)byte.MaxValue, (byte)byte.MaxValue, (byte)byte.MaxValue);
+            GUI.color = new Color32(255, 255, 255, 255);
             // The tile grows by the negative animation offset and shifts by half of it, so it
             // shrinks around its centre while pressed.
             GUI.DrawTexture(new Rect(Screen.width / 32 * 4 - _but1XY / 2, Screen.height / 2 - Screen.width / 5 + Screen.height / 32 - _but1XY / 2, mull + _but1XY, mull + _but1XY), _but1Tex);
@@ -312,7 +312,7 @@ public class _GunStore : MonoBehaviour
             GUI.DrawTexture(new Rect(Screen.width / 2 + factor * 20, Screen.height - Screen.width / 28, Screen.width / 32, Screen.width / 32), _iksirTex);
             if (infoState == 1)
             {
-                GUI.color = new Color32((byte)byte.MaxValue, (byte)byte.MaxValue, (byte)byte.MaxValue, (byte)guiop);
+                GUI.color = new Color32(255, 255, 255, (byte)guiop);
                 GUI.BeginGroup(new Rect(Screen.width / 16 * 5, Screen.height / 2 - Screen.width / 16, Screen.width / 16 * 6, Screen.width / 16 * 2));
                 GUI.DrawTexture(new Rect(0.0f, 0.0f, Screen.width / 16 * 6, Screen.width / 16 * 2), textarea);
                 GUI.skin.label.font = fntInfo;

@@ -75,7 +75,7 @@ public class _ObjectStore : MonoBehaviour {
 	public virtual void Start () {
 		
 		// Получаем данные из памяти
-		int wmell		= PlayerPrefs.GetInt("windmell");
+		int count		= PlayerPrefs.GetInt("windmell");
 		int sl			= PlayerPrefs.GetInt("hsl");
 		int pllvl		= PlayerPrefs.GetInt("Ulevel");
 		
@@ -87,7 +87,7 @@ public class _ObjectStore : MonoBehaviour {
 		// states[i] == 1 locks slot i: its buy and info buttons are not drawn. A windmill is
 		// locked once the count reaches the player level or the hard cap of 12. Texture suffix 1
 		// is the locked look and 0 the available one.
-		if(wmell >= pllvl || wmell >= 12)
+		if(count >= pllvl || count >= 12)
 		{
 			states[0] = 1;
 			_but1Tex	= (Texture)Resources.Load("shop/sources/11");
@@ -95,8 +95,8 @@ public class _ObjectStore : MonoBehaviour {
 			_but1Tex	= (Texture)Resources.Load("shop/sources/10");
 		}
 		
-		wmell = PlayerPrefs.GetInt("minezone");
-		if(wmell >= pllvl || wmell >= 12)
+		count = PlayerPrefs.GetInt("minezone");
+		if(count >= pllvl || count >= 12)
 		{
 			states[1] = 1;
 			_but2Tex	= (Texture)Resources.Load("shop/sources/21");
@@ -104,8 +104,8 @@ public class _ObjectStore : MonoBehaviour {
 			_but2Tex	= (Texture)Resources.Load("shop/sources/20");
 		}
 		
-		wmell = PlayerPrefs.GetInt("drawwells");
-		if(wmell >= pllvl || wmell >= 10)
+		count = PlayerPrefs.GetInt("drawwells");
+		if(count >= pllvl || count >= 10)
 		{
 			states[2] = 1;
 			_but3Tex	= (Texture)Resources.Load("shop/sources/31");
@@ -113,9 +113,9 @@ public class _ObjectStore : MonoBehaviour {
 			_but3Tex	= (Texture)Resources.Load("shop/sources/30");
 		}
 		
-		wmell = PlayerPrefs.GetInt("plant");
+		count = PlayerPrefs.GetInt("plant");
 		// Plantations allow two per level, up to 16, and stay locked while "hsl" is below 3.
-		if(wmell >= pllvl*2 || wmell >= 16 || sl < 3)
+		if(count >= pllvl*2 || count >= 16 || sl < 3)
 		{
 			states[3] = 1;
 			_but4Tex	= (Texture)Resources.Load("shop/sources/41");
