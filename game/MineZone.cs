@@ -10,17 +10,17 @@ public class MineZone : MonoBehaviour
     {
         // The save key is the key letter ("M") followed by the zone id; the same key gets the suffixes "X" and "Z"
         // for the position and the prefix "IX" for the timestamp.
-        var _string = (_letter + _idCode[0]);
+        var _key = _letter + _idCode[0];
         var _data = String.Empty;
         // A missing key reads back as an empty string, so a record shorter than 8 characters is
         // treated as absent and a fresh one is written.
-        if (PlayerPrefs.GetString(_string).Length < 8)
+        if (PlayerPrefs.GetString(_key).Length < 8)
         {
             // Semicolon-terminated fields: [0] type, [1] key, [2] level "1", [3] and [4] "3", [5]
             // row, [6] column, [7] "4", [8] the grid code joined with the id (id 7 gives "47").
             // _ParseInfos reads fields by these indexes.
-            _data = ((((((((((((_title + ";" + _string) + ";") + "1;") + "3;3;") + _idCode[1]) + ";") + _idCode[2]) + ";") + "4;") + _code) + _idCode[0]) + ";");
-            PlayerPrefs.SetString(_string, _data);
+            _data = _title + ";" + _key + ";" + "1;" + "3;3;" + _idCode[1] + ";" + _idCode[2] + ";" + "4;" + _code + _idCode[0] + ";";
+            PlayerPrefs.SetString(_key, _data);
             // Isometric placement. Each row step moves by (-2.32, -1.45) in x,z and each column
             // step by (+2.32, -1.45). Row 2, column 1 gives an offset of x -2.32, z -4.35.
             var x = (transform.localPosition.x + ((-(_idCode[1] * 2.32f)) + (_idCode[2] * 2.32f)));
@@ -32,26 +32,26 @@ public class MineZone : MonoBehaviour
             _v2.z = z;
             transform.localPosition = _v2;
 
-            PlayerPrefs.SetFloat((_string + "X"), transform.localPosition.x);
-            PlayerPrefs.SetFloat((_string + "Z"), transform.localPosition.z);
+            PlayerPrefs.SetFloat(_key + "X", transform.localPosition.x);
+            PlayerPrefs.SetFloat(_key + "Z", transform.localPosition.z);
             var now = DateTime.Now;
-            var _ix = ((((((((((now.Year + ";") + now.Month) + ";") + now.Day) + ";") + now.Hour) + ";") + now.Minute) + ";") + now.Second) + ";";
-            PlayerPrefs.SetString(("IX" + _string), _ix);
+            var _ix = now.Year + ";" + now.Month + ";" + now.Day + ";" + now.Hour + ";" + now.Minute + ";" + now.Second + ";";
+            PlayerPrefs.SetString("IX" + _key, _ix);
         }
         else
         {
-            var x = PlayerPrefs.GetFloat((_string + "X"));
+            var x = PlayerPrefs.GetFloat(_key + "X");
             var _v = transform.localPosition;
             _v.x = x;
             transform.localPosition = _v;
-            var z = PlayerPrefs.GetFloat((_string + "Z"));
+            var z = PlayerPrefs.GetFloat(_key + "Z");
             var _v2 = transform.localPosition;
             _v2.z = z;
             transform.localPosition = _v2;
         }
         // Both branches reread the stored record, so a new zone and a restored zone are parsed the
         // same way.
-        _data = PlayerPrefs.GetString(_string);
+        _data = PlayerPrefs.GetString(_key);
         _ParseInfos(_data);
         _child = transform.FindChild("own");
         var z2 = -4f;
@@ -199,28 +199,28 @@ public class MineZone : MonoBehaviour
 
     public virtual void _ParseInfos(string _data)
     {
-        // _max counts parsed fields. Text after the last ';' is dropped, so every field needs its
+        // _field counts parsed fields. Text after the last ';' is dropped, so every field needs its
         // terminator.
-        var _max = 0;
+        var _field = 0;
         if (!_data.Equals(String.Empty))
         {
-            var j = 0;
-            var _cab = 0;
+            var _length = 0;
+            var _start = 0;
             var _parsed = String.Empty;
             var i = 0;
             while (i < _data.Length)
             {
-                var _aux = _data.Substring(i, 1);
-                j++;
-                if (_aux.Equals(";"))
+                var _char = _data.Substring(i, 1);
+                _length++;
+                if (_char.Equals(";"))
                 {
-                    // j counts the characters since the last separator, including the ';', so j -
-                    // 1 is the field length.
-                    _parsed = _data.Substring(_cab, (j - 1));
-                    _description[_max] = _parsed;
-                    _cab = i + 1;
-                    _max++;
-                    j = 0;
+                    // _length counts the characters since the last separator, including the ';', so
+                    // _length - 1 is the field length.
+                    _parsed = _data.Substring(_start, _length - 1);
+                    _description[_field] = _parsed;
+                    _start = i + 1;
+                    _field++;
+                    _length = 0;
                 }
 
                 i++;
