@@ -198,22 +198,22 @@ public class Garden : MonoBehaviour {
         // Every field must end with ';'; text after the last ';' is ignored, and an empty string
         // leaves earlier values in place.
         if (!_data.Equals(string.Empty)){
-            int _c = 0;
-            int _p = 0;
+            int _length = 0;
+            int _start = 0;
             string tmpData = string.Empty;
         
             for (int _i = 0; _i < _data.Length; _i++){
                 string _char = _data.Substring(_i, 1);
-                _c++;
+                _length++;
                 if (_char.Equals(";")){
-                    tmpData = _data.Substring(_p, _c -1);
+                    tmpData = _data.Substring(_start, _length -1);
                 
                     _description[_index] = tmpData;
                 
                 
                 
-                    _p = _i + 1; _index++;
-                    _c = 0;
+                    _start = _i + 1; _index++;
+                    _length = 0;
                 }
             }
         }
@@ -229,7 +229,7 @@ public class Garden : MonoBehaviour {
     
     public virtual void _SetNewGrid(int _direct){
         int _newNo = -1;
-        bool _var = false;
+        bool _out = false;
         
         switch(_direct){
             case 1:
@@ -239,7 +239,7 @@ public class Garden : MonoBehaviour {
             if ( _newNo <= 30)
                 _owngrid[0]++;
             else
-                _var = true;
+                _out = true;
             break;
             
             case 2:
@@ -247,7 +247,7 @@ public class Garden : MonoBehaviour {
             if (_newNo >= 0)
                 _owngrid[0]--;
             else
-                _var = true;
+                _out = true;
             break;
             
             case 3:
@@ -255,7 +255,7 @@ public class Garden : MonoBehaviour {
             if ( _newNo <= 30)
                 _owngrid[1]++;
             else
-                _var = true;
+                _out = true;
             break;
             
             case 4:
@@ -263,14 +263,14 @@ public class Garden : MonoBehaviour {
             if (_newNo >= 0)
                 _owngrid[1]--;
             else
-                _var = true;
+                _out = true;
             break;
         }
         
         // _OutArea is sent only when the out-of-area state changes; the grid check runs only while
         // the garden is inside the area.
-        if (_var != isOut){
-            isOut = _var;
+        if (_out != isOut){
+            isOut = _out;
             SendMessage("_OutArea", isOut);
         }else{
             if (!isOut)

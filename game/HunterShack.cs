@@ -174,22 +174,22 @@ public class HunterShack : MonoBehaviour {
     public virtual void _ParseInfos(string _data){
         int _index = 0;
         if (!_data.Equals(string.Empty)){
-            int _c = 0;
-            int _p = 0;
+            int _length = 0;
+            int _start = 0;
             string tmpData = string.Empty;
         
             for (int _i = 0; _i < _data.Length; _i++){
                 string _char = _data.Substring(_i, 1);
-                _c++;
+                _length++;
                 if (_char.Equals(";")){
-                    tmpData = _data.Substring(_p, _c -1);
+                    tmpData = _data.Substring(_start, _length -1);
                 
                     _description[_index] = tmpData;
                 
                 
                 
-                    _p = _i + 1; _index++;
-                    _c = 0;
+                    _start = _i + 1; _index++;
+                    _length = 0;
                 }
             }
         }
@@ -203,7 +203,7 @@ public class HunterShack : MonoBehaviour {
     
     public virtual void _SetNewGrid(int _direct){
         int _newNo = -1;
-        bool _var = false;
+        bool _out = false;
         
         switch(_direct){
             case 1:
@@ -213,7 +213,7 @@ public class HunterShack : MonoBehaviour {
             if ( _newNo <= 30)
                 _owngrid[0]++;
             else
-                _var = true;
+                _out = true;
             break;
             
             case 2:
@@ -221,7 +221,7 @@ public class HunterShack : MonoBehaviour {
             if (_newNo >= 0)
                 _owngrid[0]--;
             else
-                _var = true;
+                _out = true;
             break;
             
             case 3:
@@ -229,7 +229,7 @@ public class HunterShack : MonoBehaviour {
             if ( _newNo <= 30)
                 _owngrid[1]++;
             else
-                _var = true;
+                _out = true;
             break;
             
             case 4:
@@ -237,12 +237,12 @@ public class HunterShack : MonoBehaviour {
             if (_newNo >= 0)
                 _owngrid[1]--;
             else
-                _var = true;
+                _out = true;
             break;
         }
         
-        if (_var != isOut){
-            isOut = _var;
+        if (_out != isOut){
+            isOut = _out;
             SendMessage("_OutArea", isOut);
         } else{
             if (!isOut)

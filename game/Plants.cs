@@ -83,14 +83,14 @@ public class Plants : MonoBehaviour
             int[] _grids = new int[7];
             _description[5] = _owngrid[0];
             _description[6] = _owngrid[1];
-            string _mode = "";
+            string _record = "";
             int _index = 0;
             while(_index < _description.length)
             {
-                _mode = _mode + (_description[_index] + ";");
+                _record = _record + (_description[_index] + ";");
                 _index++;
             }
-            PlayerPrefs.SetString((string)_description[1], _mode);
+            PlayerPrefs.SetString((string)_description[1], _record);
             _grids[0] = _gridBack[0];
             _grids[1] = _gridBack[1];
             // The message array holds the previous cell from _gridBack in slots 0-1, then all five
@@ -156,14 +156,14 @@ public class Plants : MonoBehaviour
             int[] _grids = new int[7];
             _description[5] = _owngrid[0];
             _description[6] = _owngrid[1];
-            string _mode = "";
+            string _record = "";
             int _index = 0;
             while(_index < _description.length)
             {
-                _mode = _mode + (_description[_index] + ";");
+                _record = _record + (_description[_index] + ";");
                 _index++;
             }
-            PlayerPrefs.SetString((string)_description[1], _mode);
+            PlayerPrefs.SetString((string)_description[1], _record);
             _grids[0] = _gridBack[0];
             _grids[1] = _gridBack[1];
             _index = 2;
@@ -183,22 +183,22 @@ public class Plants : MonoBehaviour
         // still run on it.
         if(!_data.Equals(""))
         {
-            int _index = 0;
+            int _length = 0;
             int _pointer = 0;
             string _content = "";
             for(int i = 0; i < _data.Length; i++)
             {
-                string _word = _data.Substring(i, 1);
-                _index++;
-                if(_word.Equals(";"))
+                string _char = _data.Substring(i, 1);
+                _length++;
+                if(_char.Equals(";"))
                 {
-                    // _index counts the characters since the last separator including the ';'
-                    // itself, so _index - 1 is the field length without it.
-                    _content = _data.Substring(_pointer, _index - 1);
+                    // _length counts the characters since the last separator including the ';'
+                    // itself, so _length - 1 is the field length without it.
+                    _content = _data.Substring(_pointer, _length - 1);
                     _description[_counter] = _content;
                     _pointer = i + 1;
                     _counter = _counter + 1;
-                    _index = 0;
+                    _length = 0;
                 }
             }
 

@@ -173,27 +173,27 @@ public class d : MonoBehaviour
 	/// </summary>
 	public virtual int[] _ParseInfos(string _data)
 	{
-		int _j = 0;
+		int _field = 0;
 		UnityScript.Lang.Array _arr;
 		_arr = new UnityScript.Lang.Array(10);
 		int[] _xyz = new int[5];
 		if (!_data.Equals(""))
 		{
-			int _a = 0;
-			int _b = 0;
-			string _getB = "";
+			int _length = 0;
+			int _start = 0;
+			string _value = "";
 			for (int _i = 0;
 			_i < _data.Length; _i++)
 			{
 				string _str = _data.Substring(_i, 1);
-				_a++;
+				_length++;
 				if (_str.Equals(";"))
 				{
-					_getB = _data.Substring(_b, _a - 1);
-					_arr[_j] = _getB;
-					_b = _i + 1;
-					_j++;
-					_a = 0;
+					_value = _data.Substring(_start, _length - 1);
+					_arr[_field] = _value;
+					_start = _i + 1;
+					_field++;
+					_length = 0;
 				}
 			}
 		}
