@@ -85,35 +85,35 @@ public class _ObjectInfoBar : MonoBehaviour {
 	/// </summary>
 	private void SetUpdateWindows() {
 		var lvl = PlayerPrefs.GetInt("Ulevel");
-		int msz = 1;
+		int shackLevel = 1;
 		int msg = 0;
 		if (upcode == 10) {
-				msz = PlayerPrefs.GetInt("hsl");
-				if (msz < 2 && lvl >= 4) {
+				shackLevel = PlayerPrefs.GetInt("hsl");
+				if (shackLevel < 2 && lvl >= 4) {
 					camera.gameObject.AddComponent("UpdateWindow");
 					this.SendMessage("SetUpgInfo", upcode);
 				}
 				else {
 					msg = 10;
-					if (msz == 2)
+					if (shackLevel == 2)
 						msg = 11;
 					gameObject.AddComponent("InfoScreen");
 					this.SendMessage("SetText", msg);
 				}
 		}
 		else {
-			msz = PlayerPrefs.GetInt("hsl");
-			if ( msz == 2) {
+			shackLevel = PlayerPrefs.GetInt("hsl");
+			if ( shackLevel == 2) {
 				// _array[1] is the object level; only below level 2 can it be upgraded.
-				var cs = int.Parse(System.Convert.ToString(_array[1]));
-				if (cs < 2)	{
+				var level = int.Parse(System.Convert.ToString(_array[1]));
+				if (level < 2)	{
 					camera.gameObject.AddComponent("UpdateWindow");
 					this.SendMessage("SetUpgInfo", upcode);
 					return;
 				}
 			}
 			msg = 20;
-			if (msz == 2)
+			if (shackLevel == 2)
 				msg = 21;
 			gameObject.AddComponent("InfoScreen");
 			this.SendMessage("SetText", msg);
