@@ -74,10 +74,10 @@ public class Armory : MonoBehaviour
 			Vector3 position = base.transform.localPosition;
 			// Each cell step moves the building diagonally. Example: +1 in cell 0 moves x by -2.32
 			// and z by -1.45.
-			position.x = base.transform.localPosition.x + (-((float)(_avaliables[0] - this._owngrid[0]) * 2.32f) + (float)(_avaliables[1] - this._owngrid[1]) * 2.32f);
+			position.x = base.transform.localPosition.x + (-((_avaliables[0] - this._owngrid[0]) * 2.32f) + (_avaliables[1] - this._owngrid[1]) * 2.32f);
 			base.transform.localPosition = position;
 			position = base.transform.localPosition;
-			position.z = base.transform.localPosition.z + (-((float)(_avaliables[0] - this._owngrid[0]) * 1.45f) - (float)(_avaliables[1] - this._owngrid[1]) * 1.45f);
+			position.z = base.transform.localPosition.z + (-((_avaliables[0] - this._owngrid[0]) * 1.45f) - (_avaliables[1] - this._owngrid[1]) * 1.45f);
 			base.transform.localPosition = position;
 			this._owngrid[0] = _avaliables[0];
 			this._owngrid[1] = _avaliables[1];

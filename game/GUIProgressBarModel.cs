@@ -64,16 +64,16 @@ public class GUIProgressBarModel : GUIViewModel
 			_val = value;
 			// The fraction of min..max: with min 0 and max 100, val 25 fills a quarter; with min 50,
 			// val 75 fills a half. If min equals max the bar is empty.
-			float num = max == min ? 0f : (_val - min) / (max - min);
+			float fraction = max == min ? 0f : (_val - min) / (max - min);
 			switch (direction)
 			{
 			case ProgressDisplay.pLeft:
-				percentage.rect = new Rect(bar.rect.x, bar.rect.y, bar.rect.width * num, bar.rect.height);
+				percentage.rect = new Rect(bar.rect.x, bar.rect.y, bar.rect.width * fraction, bar.rect.height);
 				break;
 			case ProgressDisplay.pRight:
 				// Right-aligned fill: for width 200 and fraction 0.25 it starts at x + 150 and is
 				// 50 wide.
-				percentage.rect = new Rect(bar.rect.x + bar.rect.width * (1f - num), bar.rect.y, bar.rect.width * num, bar.rect.height);
+				percentage.rect = new Rect(bar.rect.x + bar.rect.width * (1f - fraction), bar.rect.y, bar.rect.width * fraction, bar.rect.height);
 				break;
 			}
 		}

@@ -47,7 +47,7 @@ public class MatchStatistics : MonoBehaviour
 	
 	private int won;
 	
-	private UnityScript.Lang.Array array = new UnityScript.Lang.Array();
+	private UnityScript.Lang.Array stats = new UnityScript.Lang.Array();
 	
 	private int connState;
 	
@@ -291,9 +291,9 @@ public class MatchStatistics : MonoBehaviour
 		connState = state;
 		for (int i = 0; i < 6; i++)
 		{
-			array.Add(Creator.mydata[i]);
+			stats.Add(Creator.mydata[i]);
 		}
-		if (array != null && array.length > 2)
+		if (stats != null && stats.length > 2)
 		{
 			// Score = points/20 + kills*20 - bullets*5. For example, 4000 points, 3 kills and 10
 			// bullets give 200 + 60 - 50 = 210.

@@ -59,9 +59,9 @@ public class ShotContoller : MonoBehaviour
 		// Siblings under this parent are the players of the match; every score and stats message
 		// is sent to them.
 		mco = transform.parent.transform;
-		foreach (Transform item in mco)
+		foreach (Transform player in mco)
 		{
-			item.SendMessage("MatchName", PlayerPrefs.GetString("Hunter"));
+			player.SendMessage("MatchName", PlayerPrefs.GetString("Hunter"));
 		}
 		bhole = (GameObject)Resources.Load("Aliens/bhole", typeof(GameObject));
 		shooted = 0;
@@ -114,11 +114,11 @@ public class ShotContoller : MonoBehaviour
 				// Format is "score;kills;shots;", the three fields SendStatsOf reads back into
 				// mydata[3..5].
 				string stats = Creator.mydata[0] + ";" + Creator.mydata[1] + ";" + Creator.mydata[2] + ";";
-				foreach (Transform item in mco)
+				foreach (Transform player in mco)
 				{
-					if (item != transform)
+					if (player != transform)
 					{
-						item.SendMessage("SendStatsOf", stats);
+						player.SendMessage("SendStatsOf", stats);
 					}
 				}
 			}
@@ -220,11 +220,11 @@ public class ShotContoller : MonoBehaviour
 		text = text + (int)pos.x + ";";
 		text = text + (int)pos.z + ";";
 		text = text + alientag + ";";
-		foreach (Transform item in mco)
+		foreach (Transform player in mco)
 		{
-			if (item != transform)
+			if (player != transform)
 			{
-				item.SendMessage("MatchScore", text);
+				player.SendMessage("MatchScore", text);
 			}
 		}
 	}
@@ -245,7 +245,7 @@ public class ShotContoller : MonoBehaviour
 	{
 		// Fields split on ";"; text after the last separator is dropped, and an empty string
 		// leaves the array empty so int.Parse below would fail.
-		UnityScript.Lang.Array array = new UnityScript.Lang.Array();
+		UnityScript.Lang.Array fields = new UnityScript.Lang.Array();
 		// Only the first stats message is accepted.
 		if (!isReceived)
 		{
@@ -263,7 +263,7 @@ public class ShotContoller : MonoBehaviour
 					if (character.Equals(";"))
 					{
 						field = info.Substring(start, length - 1);
-						array.Add(field);
+						fields.Add(field);
 						start = i + 1;
 						length = 0;
 					}
@@ -271,9 +271,9 @@ public class ShotContoller : MonoBehaviour
 			}
 			if (Camera.mainCamera.gameObject.GetComponent("MatchStatistics") == null)
 			{
-				Creator.mydata[3] = int.Parse((string)array[0]);
-				Creator.mydata[4] = int.Parse((string)array[1]);
-				Creator.mydata[5] = int.Parse((string)array[2]);
+				Creator.mydata[3] = int.Parse((string)fields[0]);
+				Creator.mydata[4] = int.Parse((string)fields[1]);
+				Creator.mydata[5] = int.Parse((string)fields[2]);
 				pastate = 1;
 				Camera.mainCamera.gameObject.AddComponent("MatchStatistics");
 				Camera.mainCamera.gameObject.SendMessage("SetStatisticsScene", 0);
@@ -286,7 +286,7 @@ public class ShotContoller : MonoBehaviour
 	public virtual void ParseInfos(string _data)
 	{
 		print("_data = " + _data);
-		UnityScript.Lang.Array array = new UnityScript.Lang.Array(4);
+		UnityScript.Lang.Array fields = new UnityScript.Lang.Array(4);
 		int index = 0;
 		if (!_data.Equals(string.Empty))
 		{
@@ -300,7 +300,7 @@ public class ShotContoller : MonoBehaviour
 				if (character.Equals(";"))
 				{
 					field = _data.Substring(start, length - 1);
-					array[index] = field;
+					fields[index] = field;
 					start = i + 1;
 					index++;
 					length = 0;
@@ -309,13 +309,13 @@ public class ShotContoller : MonoBehaviour
 		}
 		// Index 4 is the tag field; the array is created with length 4, so the fifth field must
 		// grow it.
-		alientag = (string)array[4];
-		Creator.mydata[3] = int.Parse((string)array[0]);
+		alientag = (string)fields[4];
+		Creator.mydata[3] = int.Parse((string)fields[0]);
 		// Opponent kills and shots are counted one per score message rather than read from it.
 		Creator.mydata[4]++;
 		Creator.mydata[5]++;
-		Camera.main.transform.Find("mscore").transform.SendMessage("WriteText", string.Empty + array[0]);
-		Camera.main.transform.root.transform.SendMessage("SetAlien", array[1]);
+		Camera.main.transform.Find("mscore").transform.SendMessage("WriteText", string.Empty + fields[0]);
+		Camera.main.transform.root.transform.SendMessage("SetAlien", fields[1]);
 	}
 
 	public virtual void Main()
