@@ -10,7 +10,6 @@ public class CreateUserScreen : MonoBehaviour
 {
 
 	private Texture _background;
-	private Texture _buttonBackG;
 	private Texture textarea;
 	private Texture _but1Tex;
 	private Texture[] flags;
@@ -69,7 +68,6 @@ public class CreateUserScreen : MonoBehaviour
 	public virtual void  Start()
 	{
 		_background = (Texture)Resources.Load("MenuScenes/trans");
-		_buttonBackG = (Texture)Resources.Load("MenuScenes/settings/blueback");
 		textarea = (Texture)Resources.Load("MenuScenes/message/textarea");
 		_but1Tex = (Texture)Resources.Load("MenuScenes/message/ok");
 		// Larger fonts on screens at least 1500 px wide.

@@ -8,7 +8,6 @@ using UnityEngine;
 public class InfoScreen : MonoBehaviour{
    
    Texture  _background;
-   Texture	_buttonBackG;
    Texture  textarea;
    
    Texture _but1Tex;
@@ -34,7 +33,6 @@ public class InfoScreen : MonoBehaviour{
    public void Start(){
       _background =Resources.Load("MenuScenes/trans") as Texture;
       
-      _buttonBackG=Resources.Load("MenuScenes/settings/blueback") as Texture;
       
       textarea=Resources.Load("MenuScenes/message/textarea") as Texture;
       _but1Tex=Resources.Load("exit") as Texture;
